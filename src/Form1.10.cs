@@ -16,13 +16,11 @@ using System.Security.Cryptography;
 using System.Security;
 using System.IO;
 using System.Globalization;
-using Microsoft.Shell;
 using System.Resources;
 using System.Security.Principal;
 using NetFwTypeLib;
-using BibliotecaProtocol;
-using Captura;
 using TagLib;
+using TextBox = System.Windows.Forms.TextBox;
 using QRCoder;
 using Microsoft.WindowsAPICodePack.Shell;
 using NAudio.CoreAudioApi;
@@ -199,8 +197,7 @@ namespace FileTransfer
                 {
                     bool result = false;
                     NetFwTypeLib.INetFwPolicy2 firewallPolicy
-     = (NetFwTypeLib.INetFwPolicy2)Activator.CreateInstance(
-                                      Type.GetTypeFromProgID(StringTable.Ushn1vyok(34304)));
+     = new NetFwTypeLib.NetFwPolicy2();
 
                     
                     foreach (INetFwRule firewallRule
@@ -282,8 +279,7 @@ namespace FileTransfer
                             return false;
                         bool result = false;
                         NetFwTypeLib.INetFwPolicy2 firewallPolicy
-         = (NetFwTypeLib.INetFwPolicy2)Activator.CreateInstance(
-                                          Type.GetTypeFromProgID(StringTable.Ushn1vyok(34304)));
+         = new NetFwTypeLib.NetFwPolicy2();
 
 
                         foreach (INetFwRule firewallRule in firewallPolicy.Rules)
@@ -404,7 +400,7 @@ namespace FileTransfer
         {
             try
             {
-			    var nm = (NETWORKLIST.NetworkListManager)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid(StringTable.Ushn1vyok(20882))));
+			    var nm = new NETWORKLIST.NetworkListManager();
                 var netconns = nm.GetNetworkConnections();
                 foreach (NETWORKLIST.INetworkConnection netcon in netconns)
                 {
@@ -484,7 +480,7 @@ namespace FileTransfer
             {
                 List<String> nets_name = new List<string>();
 
-                var nm = (NETWORKLIST.NetworkListManager)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid(StringTable.Ushn1vyok(20882))));
+                var nm = new NETWORKLIST.NetworkListManager();
                 var netconns = nm.GetNetworkConnections();
                 foreach (NETWORKLIST.INetworkConnection netcon in netconns)
                 {

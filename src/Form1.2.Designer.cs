@@ -1391,7 +1391,7 @@ namespace FileTransfer {
 			this.lbl_web_2.TabIndex = 16;
 			this.lbl_web_2.Text = Localization.StringTable.Ushn1vyok(30526);
 			this.lbl_web_2.TextAlign = ContentAlignment.MiddleCenter;
-			this.lbl_web_2.SizeChanged += new EventHandler(this.lbl_name_searche_SizeChanged);
+			this.lbl_web_2.SizeChanged += new EventHandler(this.center_horizontal_SizeChanged);
 			// 
 			// lbl_web_1
 			// 

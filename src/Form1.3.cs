@@ -20,6 +20,7 @@ using System.Security.Cryptography;
 
 using System.Diagnostics;
 using TagLib;
+using TextBox = System.Windows.Forms.TextBox;
 using File = System.IO.File;
 
 

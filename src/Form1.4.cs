@@ -17,7 +17,6 @@ using System.Runtime.CompilerServices;
 
 using Microsoft.WindowsAPICodePack.Shell;
 using Microsoft.WindowsAPICodePack.Shell.PropertySystem;
-using Hash;
 using DirectShowLib;
 
 namespace FileTransfer
@@ -99,36 +98,12 @@ namespace FileTransfer
                         if (found || (add != null && add.ToString().StartsWith("192.168.")) || k == 10 || qr_code.str_ip_to_connect != "")
                         {
                             // UI controls may only be touched on the UI thread, so the connection
-                            // setup is posted there and this worker returns at once.
-                            this.BeginInvoke(new Action(delegate
-                        {
-                            bool iconn;
-                            Control[] array = tbc_ip_scan.Controls.Find("ip" + qr_code.str_ip_to_connect.Replace(".", ""), true);
-                            if (array.Length > 0)
-                            {
-                                iconn = F_process_toolstrip_iconnect((Button)array[0]);
-                                F_write_default_position_ip(qr_code.str_ip_to_connect);
-                            }
-                            else
-                            {
-                                tbc_ip_scan.Focus();
-                                iconn = F_process_toolstrip_iconnect(button3);
-                                tbc_ip_scan.SelectedTab = tbp_ip_scan;
-                                F_write_default_position_ip(ip);
-                                // A 192.168. address here came from the access point or discovery,
-                                // and is_able_connect(false) is applied only in that case.
-                                if (ip.ToString().StartsWith("192.168."))
-                                {
-                                    is_able_connect(false);
-                                }
-                            }
-
-                            // The receive thread is started only after the message tab is
-                            // selected, and it is passed the result of the connect step.
-                            Thread t_rec = new Thread(F_rec_File);
-                            tbc_chat.SelectedTab = tbp_msg;
-                            t_rec.Start(iconn);
-                        }));
+                            // setup is posted there and this worker returns at once. A scanned QR
+                            // address takes precedence over the one found here.
+                            AutoConnectContext context = new AutoConnectContext();
+                            context.Host = this;
+                            context.ip = ip;
+                            this.BeginInvoke(new Action(context.ConnectOrOpen));
                             return;
                         }
                     }

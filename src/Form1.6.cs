@@ -30,11 +30,11 @@ namespace FileTransfer
 
         public Form1()
         {
-            b_new_silfer = true;
+            b_new_evrilio = true;
 
             Analytics = new GoogleAnalytics(int_version);
 
-            nlm = (NETWORKLIST.NetworkListManager)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("DCB00C01-570F-4A9B-8D69-199FDBA5723B")));
+            nlm = new NETWORKLIST.NetworkListManager();
 
             AppDomain currentDomain = AppDomain.CurrentDomain;
             currentDomain.AssemblyResolve += new ResolveEventHandler(F_cd_Assembly_Resolve);
@@ -126,15 +126,15 @@ namespace FileTransfer
             {
                 System.Windows.Forms.Button btt = (System.Windows.Forms.Button)sender;
                 System.Reflection.Assembly myAssembly = System.Reflection.Assembly.GetExecutingAssembly();
-                if (btt.Name == "btt_slt_tbp_SilFer")
+                if (btt == btt_slt_tbp_svdr)
                 {
                     btt.BackgroundImage = Image.FromStream(myAssembly.GetManifestResourceStream("FileTransfer.SilFer_focus.png"));
                 }
-                else if (btt.Name == "btt_slt_tbp_Preferences")
+                else if (btt == btt_slt_tbp_cnnt)
                 {
                     btt.BackgroundImage = Image.FromStream(myAssembly.GetManifestResourceStream("FileTransfer.Preferences_focus.png"));
                 }
-                else if (btt.Name == "btt_slt_tbp_Info")
+                else if (btt == btt_slt_tbp_clt)
                 {
                     btt.BackgroundImage = Image.FromStream(myAssembly.GetManifestResourceStream("FileTransfer.Info_focus.png"));
                 }
@@ -151,15 +151,15 @@ namespace FileTransfer
             {
                 System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Form1));
                 System.Windows.Forms.Button btt = (System.Windows.Forms.Button)sender;
-                if (btt.Name == "btt_slt_tbp_SilFer")
+                if (btt == btt_slt_tbp_svdr)
                 {
                     btt.BackgroundImage = (System.Drawing.Image)resources.GetObject("btt_slt_tbp_SilFer.BackgroundImage");
                 }
-                else if (btt.Name == "btt_slt_tbp_Preferences")
+                else if (btt == btt_slt_tbp_cnnt)
                 {
                     btt.BackgroundImage = (System.Drawing.Image)resources.GetObject("btt_slt_tbp_Preferences.BackgroundImage");
                 }
-                else if (btt.Name == "btt_slt_tbp_Info")
+                else if (btt == btt_slt_tbp_clt)
                 {
                     btt.BackgroundImage = (System.Drawing.Image)resources.GetObject("btt_slt_tbp_Info.BackgroundImage");
                 }
@@ -175,29 +175,25 @@ namespace FileTransfer
             try
             {
                 System.Windows.Forms.Button btt = (System.Windows.Forms.Button)sender;
-                if (btt.Name == "btt_slt_tbp_SilFer")
+                if (btt == btt_slt_tbp_svdr)
                 {
-                    tbc_main.SelectTab("tabPage_SilFew");
+                    tbc_main.SelectTab(tbp_rede_new);
                 }
-                else if (btt.Name == "btt_slt_tbp_Preferences")
+                else if (btt == btt_slt_tbp_cnnt)
                 {
-                    tbc_main.SelectTab("tabPage_Preferences");
+                    tbc_main.SelectTab(tbg_connect);
                 }
-                else if (btt.Name == "btt_slt_tbp_Info")
+                else if (btt == btt_slt_tbp_clt)
                 {
-                    tbc_main.SelectTab("tabPage_Info");
+                    tbc_main.SelectTab(tbg_chat);
                 }
-                else if (btt.Name == "btt_slt_tbp_Call")
+                else if (btt == btt_slt_tbp_conf)
                 {
-                    tbc_main.SelectTab("tabPage4");
+                    tbc_main.SelectTab(tbp_settings);
                 }
-                else if (btt.Name == "btt_slt_tbp_context_menu")
+                else if (btt == btt_web_server)
                 {
-                    tbc_main.SelectTab("tabPage_context_menu");
-                }
-                else if (btt.Name == "btt_slt_tbp_teste")
-                {
-                    tbc_main.SelectTab("tabPage1");
+                    tbc_main.SelectTab(tbg_web_server);
                 }
                
            }
@@ -262,9 +258,9 @@ namespace FileTransfer
 
             IPAddress ipAddress;
 
+            str_server_ip = Localization.StringTable.Get(21778);
             while (true)
             {
-                str_server_ip = Localization.StringTable.Get(21778);
 
                 if (!IPAddress.TryParse(str_server_ip, out ipAddress))
                 {
@@ -477,7 +473,7 @@ namespace FileTransfer
 
                         int http_port;
 
-                        if (b_new_silfer)
+                        if (b_new_evrilio)
                         {
                             b_hostedNetwork = false;
                         }
@@ -673,7 +669,7 @@ namespace FileTransfer
 
                                 if (peerInfo.Lbl_Remain != null)
                                 {
-                                    string str_time = F_convert_to_time(l_remain_seconds);
+                                    string str_time = F_convert_seconds_to_string(l_remain_seconds);
 
                                     if (str_time == Localization.StringTable.Get(20888))
                                     {
@@ -740,7 +736,7 @@ namespace FileTransfer
 
                                 if (peerInfo.Lbl_Remain != null)
                                 {
-                                    string str_time = F_convert_to_time(l_remain_seconds);
+                                    string str_time = F_convert_seconds_to_string(l_remain_seconds);
 
                                     if (str_time == Localization.StringTable.Get(20888))
                                     {
@@ -935,7 +931,7 @@ namespace FileTransfer
 
                     servidor_up = 1;
 
-                    if (b_new_silfer)
+                    if (b_new_evrilio)
                     {
 
                         lbl_start.Text = rss_lang.GetString(Localization.StringTable.Get(21884));
@@ -1001,7 +997,7 @@ namespace FileTransfer
 
                 }
 
-                if (b_new_silfer)
+                if (b_new_evrilio)
                 {
                     if (bgw_gif_btt_start_new.IsBusy)
                     {

@@ -759,7 +759,7 @@ namespace FileTransfer
 					}
 				}
 				e.Effect = DragDropEffects.Copy;
-				tbc_main.SelectTab("tbp_slt");
+				tbc_main.SelectTab(tbg_chat);
 			}
 			else
 			{

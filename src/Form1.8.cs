@@ -476,31 +476,10 @@ namespace FileTransfer
                     {
                         btt_start_webserver.PerformClick();
                     }
-                    Task.Factory.StartNew(() =>
-                    {
-                        foreach (String s in array_all)
-                        {
-                            foreach (var v in WebServer.dictionary_file)
-                            {
-                                if (v.Value.Equals(s))
-                                    return;
-                            }
-
-                            string uurl = "/file_" + Guid.NewGuid().ToString();
-                            WebServer.dictionary_file.Add(uurl, s);
-
-                            Invoke(new Action(() =>
-                            {
-                                AddSendFileToView arq = new AddSendFileToView();
-                                arq.Dock = DockStyle.Top;
-                                arq.lbl_dir.Invoke((MethodInvoker)(() => arq.lbl_dir.Text = uurl));
-                                arq.F_file(s);
-                                pnl_webserver_file.Controls.Add(arq);
-                                lbl_web_server_nfile.Text = pnl_webserver_file.Controls.Count.ToString();
-                            }));
-
-                        }
-                    });
+                    DroppedFileUploader uploader = new DroppedFileUploader();
+                    uploader.array_all = array_all;
+                    uploader.Owner = this;
+                    Task.Factory.StartNew(uploader.UpdateWebRequest);
                 }
             }
             catch (Exception e1)

@@ -446,7 +446,7 @@ namespace FileTransfer
         }
         private void Form1_Shown(object sender, EventArgs e)
         {
-            Thread t_update = new Thread(F_update_evrilio);
+            Thread t_update = new Thread(F_update_silfer);
             t_update.SetApartmentState(ApartmentState.STA);
             t_update.Start(true);
 

@@ -16,6 +16,7 @@ using System.Security.Permissions;
 using Microsoft.WindowsAPICodePack.Dialogs;
 using System.Runtime.InteropServices.ComTypes;
 using TagLib;
+using TextBox = System.Windows.Forms.TextBox;
 
 namespace FileTransfer
 {

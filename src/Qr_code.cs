@@ -84,6 +84,45 @@ namespace FileTransfer
 
         }
 
+        /// <summary>
+        /// Builds the capture graph of the first video input device, shows its preview in the
+        /// panel and starts reading frames. False when there is no camera or the graph fails.
+        /// </summary>
+        public bool F_scan(Form1.Pnl_transparent pnl)
+        {
+            try
+            {
+                DsDevice[] devices = DsDevice.GetDevicesOfCat(FilterCategory.VideoInputDevice);
+                if (devices.Length == 0)
+                    return false;
+
+                FilterGraph graph = new FilterGraph();
+                graphBuilder = graph;
+                mediaControl = graph;
+                videoWindow = graph;
+                ibasicVideo = graph;
+                captureGraphBuilder = new CaptureGraphBuilder2();
+                captureGraphBuilder.SetFiltergraph(graphBuilder);
+
+                IBaseFilter source;
+                graphBuilder.AddSourceFilterForMoniker(devices[0], out source);
+                captureGraphBuilder.RenderStream(source);
+
+                videoWindow.put_Owner(pnl.Handle);
+                videoWindow.put_Visible(OABool.True);
+                mediaControl.Run();
+
+                b_is_scanning = true;
+                Scan_bitmap.Start();
+                return true;
+            }
+            catch (Exception ex)
+            {
+                F_stop_scan();
+                return false;
+            }
+        }
+
         private void Scan_bitmap_Tick(Object sender, EventArgs e)
         {
             try

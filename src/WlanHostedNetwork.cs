@@ -90,6 +90,17 @@ namespace FileTransfer
             WLAN_NOTIFICATION_SOURCE_IHV = 0x0040,
             WLAN_NOTIFICATION_SOURCE_HNWK = 0x0080,
             WLAN_NOTIFICATION_SOURCE_ALL = 0XFFFF,
+            ACM = WLAN_NOTIFICATION_SOURCE_ACM,
+            HNWK = WLAN_NOTIFICATION_SOURCE_HNWK,
+        }
+        public enum WLAN_NOTIFICATION_ACM : uint
+        {
+            wlan_notification_acm_scan_complete = 7,
+            wlan_notification_acm_scan_fail = 8,
+            wlan_notification_acm_connection_complete = 10,
+            wlan_notification_acm_connection_attempt_fail = 11,
+            wlan_notification_acm_disconnected = 21,
+            wlan_notification_acm_connected = 28
         }
         public enum WLAN_HOSTED_NETWORK_NOTIFICATION_CODE : uint
         {
