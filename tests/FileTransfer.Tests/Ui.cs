@@ -1,0 +1,97 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using FileTransfer;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace FileTransfer.Tests
+{
+    /// <summary>
+    /// Reaches the program's own members and pumps its message loop, as the running program does.
+    /// </summary>
+    internal static class Ui
+    {
+        private const BindingFlags All = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+
+        public static T Get<T>(object owner, string name)
+        {
+            Type type = owner as Type ?? owner.GetType();
+            object target = owner is Type ? null : owner;
+            FieldInfo field = type.GetField(name, All);
+            return (T)(field != null ? field.GetValue(target) : type.GetProperty(name, All).GetValue(target));
+        }
+
+        public static void Set(object owner, string name, object value)
+        {
+            Type type = owner as Type ?? owner.GetType();
+            type.GetField(name, All).SetValue(owner is Type ? null : owner, value);
+        }
+
+        public static object Call(object owner, string name, params object[] args)
+        {
+            Type type = owner as Type ?? owner.GetType();
+            foreach (MethodInfo method in type.GetMethods(All))
+                if (method.Name == name && method.GetParameters().Length == args.Length)
+                {
+                    try { return method.Invoke(owner is Type ? null : owner, args); }
+                    catch (TargetInvocationException e) { throw e.InnerException; }
+                }
+            throw new MissingMethodException(type.Name, name);
+        }
+
+        /// <summary>Pumps the message loop until the condition holds; false after the timeout.</summary>
+        public static bool WaitFor(Func<bool> condition, int milliseconds = 10000)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!condition())
+            {
+                if (watch.ElapsedMilliseconds > milliseconds)
+                    return false;
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            return true;
+        }
+
+        public static void Pump(int milliseconds)
+        {
+            WaitFor(() => false, milliseconds);
+        }
+
+        /// <summary>Settings of a PC that has run the program before, so no first-run dialog shows.</summary>
+        public static void KnownSettings()
+        {
+            Properties.Settings.Default.Reset();
+            Properties.Settings.Default.welcome = false;
+            Properties.Settings.Default.PC_name = "TestPC";
+            Properties.Settings.Default.last_check = DateTime.Today;
+            Properties.Settings.Default.auto_accept_connection = true;
+            Properties.Settings.Default.sound_notification = false;
+            Properties.Settings.Default.broadcast_address = "127.255.255.255";
+            Properties.Settings.Default.Save();
+        }
+
+        /// <summary>The main window, created, loaded and shown as Program.Main does.</summary>
+        public static Form1 StartMainWindow()
+        {
+            KnownSettings();
+            Form1 form = new Form1();
+            form.Show();
+            Assert.True(WaitFor(() => Get<object>(form, "deviceDiscover") != null && form.Visible));
+            Pump(500);
+            return form;
+        }
+
+        public static string TempFolder()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "ft-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(path);
+            return path;
+        }
+    }
+}
