@@ -9,17 +9,13 @@ namespace FileTransfer.Tests
         public void TheProgramStartsToItsMainWindow()
         {
             Form1 form = Ui.StartMainWindow();
-            try
+            using (Ui.Closing(form))
             {
                 TabControl pages = Ui.Get<TabControl>(form, "tbc_main");
                 Assert.Same(Ui.Get<TabPage>(form, "tbp_rede_new"), pages.SelectedTab);
                 Assert.Equal("TestPC", Ui.Get<TextBox>(form, "tbx_name").Text);
                 // The language of the settings is loaded: a plain key comes out in English.
                 Assert.Equal("Start", form.rss_lang.GetString("iniciar"));
-            }
-            finally
-            {
-                form.Dispose();
             }
         }
 

@@ -87,6 +87,21 @@ namespace FileTransfer.Tests
             return form;
         }
 
+        /// <summary>
+        /// Hides the window at the end of a test. It is not disposed: the program's own threads
+        /// still finish their work on it, as they do until the process ends.
+        /// </summary>
+        public static IDisposable Closing(Form form)
+        {
+            return new Hide { Form = form };
+        }
+
+        private class Hide : IDisposable
+        {
+            public Form Form;
+            public void Dispose() { Form.Hide(); }
+        }
+
         public static string TempFolder()
         {
             string path = Path.Combine(Path.GetTempPath(), "ft-" + Guid.NewGuid().ToString("N"));
