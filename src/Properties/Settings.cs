@@ -125,7 +125,7 @@ namespace FileTransfer.Properties
         }
 
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("DIRECT")]
+        [global::System.Configuration.DefaultSettingValueAttribute("TTL-")]
         public string ssid_prefix
         {
             get { return ((string)(this["ssid_prefix"])); }
@@ -133,7 +133,7 @@ namespace FileTransfer.Properties
         }
 
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("DESKTOP")]
+        [global::System.Configuration.DefaultSettingValueAttribute("TTF-")]
         public string ssid_comp_demo
         {
             get { return ((string)(this["ssid_comp_demo"])); }
