@@ -104,9 +104,8 @@ namespace FileTransfer
             str_error = form_app.rss_lang.GetString("WebServer_32");
             str_lang = Properties.Settings.Default.app_language;
             // Only the part before the hyphen is kept for the lang attribute, for example "pt-BR"
-            // becomes "pt". A setting without a hyphen makes IndexOf return -1 and the Substring
-            // throws.
-            str_lang = str_lang.Substring(0, str_lang.IndexOf("-"));
+            // becomes "pt"; a code without a hyphen, such as "ja", is kept whole.
+            str_lang = str_lang.Split('-')[0];
         }
 
         public void F_stop_web_Server()

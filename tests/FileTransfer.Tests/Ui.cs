@@ -99,7 +99,23 @@ namespace FileTransfer.Tests
         private class Hide : IDisposable
         {
             public Form Form;
-            public void Dispose() { Form.Hide(); }
+            public void Dispose()
+            {
+                Form.Hide();
+                // The hidden window's discovery goes quiet, so later tests see only their own peers.
+                DeviceDiscover discover = Form is Form1 ? Get<DeviceDiscover>(Form, "deviceDiscover") : null;
+                if (discover != null && Get<object>(discover, "sender") != null)
+                {
+                    Get<System.Net.Sockets.UdpClient>(discover, "sender").Close();
+                    Get<System.Net.Sockets.UdpClient>(discover, "receiver").Close();
+                }
+            }
+        }
+
+        /// <summary>The text of the notice the window shows last.</summary>
+        public static string Notice(Form1 form)
+        {
+            return Get<Control>(Get<ToolTip>(form, "ttp_ntfc"), "tooltip_window").Text;
         }
 
         public static string TempFolder()
