@@ -244,7 +244,6 @@ namespace FileTransfer
                                         {
                                             socket.Close();
                                         }
-                                        MessageBox.Show(str_request);
                                         if (str_request.StartsWith("GET"))
                                         {
                                             // The path is taken from the request line "GET /path
@@ -261,31 +260,32 @@ namespace FileTransfer
                                             }
                                             else if (file.StartsWith("/Music/*"))
                                             {
-                                                // Each prefixed branch strips a fixed number of
-                                                // leading characters. The links written into the
-                                                // page must keep exactly these prefix forms, or the
-                                                // remaining key will be cut wrongly.
-                                                file = file.Substring(16);
+                                                // Each prefixed branch strips its prefix. The links
+                                                // written into the page must keep exactly these
+                                                // prefix forms, or the remaining key will be cut
+                                                // wrongly.
+                                                file = file.Substring("/Music/*".Length);
                                                 F_serve_file(socket, file, 1);
                                             }
                                             else if (file.StartsWith("/Img/*"))
                                             {
-                                                file = file.Substring(19);
+                                                // Covers are linked as "/Img/*img/" + the audio key.
+                                                file = file.Substring("/Img/*img/".Length);
                                                 F_serve_file(socket, file, 2);
                                             }
                                             else if (file.StartsWith("/Aplication/*"))
                                             {
-                                                file = file.Substring(16);
+                                                file = file.Substring("/Aplication/*".Length);
                                                 F_serve_file(socket, file, 3);
                                             }
                                             else if (file.StartsWith("/APP_Img/*"))
                                             {
-                                                file = file.Substring(17);
+                                                file = file.Substring("/APP_Img/*".Length);
                                                 F_serve_file(socket, file, 4);
                                             }
                                             else if (file.StartsWith("/PIMG/*"))
                                             {
-                                                file = file.Substring(15);
+                                                file = file.Substring("/PIMG/*".Length);
                                                 F_serve_file(socket, file, 5);
                                             }
                                             else
@@ -359,7 +359,7 @@ namespace FileTransfer
                                                 {
                                                     int pos_4 = str_request.IndexOf("Content-Type: ", end_file_name2);
                                                     int pos_5 = str_request.IndexOf("\r\n", pos_4 + 10);
-                                                    filename = str_request.Substring(pos_4 + 10, pos_5 - pos_4 - 10);
+                                                    filename = str_request.Substring(pos_4 + 14, pos_5 - pos_4 - 14);
                                                     // Each byte is re-read as one char so that string
                                                     // positions equal byte offsets. The UTF-8 string
                                                     // above can be shorter than the byte count when a
@@ -373,6 +373,9 @@ namespace FileTransfer
                                                     // 4096-byte read whose part headers end at offset
                                                     // 600 gives 3496.
                                                     downloaded_size = read_bytes - pos_start;
+                                                    // Content-Length counts the part headers too; the
+                                                    // file is what follows them.
+                                                    length -= pos_start - (str_request.IndexOf("\r\n\r\n") + 4);
                                                 }
                                                 else
                                                 {
@@ -386,12 +389,13 @@ namespace FileTransfer
                                                     pos_file_name = str_request.IndexOf("---");
                                                     pos_2 = str_request.IndexOf("Content-Type: ", pos_file_name);
                                                     int pos_3 = str_request.IndexOf("\r\n", pos_2 + 10);
-                                                    filename = str_request.Substring(pos_2 + 10, pos_3 - pos_2 - 10);
+                                                    filename = str_request.Substring(pos_2 + 14, pos_3 - pos_2 - 14);
                                                     str_request = new string(bytes.Select(bb => (char)bb).ToArray());
                                                     pos_file_name = str_request.IndexOf("---");
                                                     pos_2 = str_request.IndexOf("Content-Type: ", pos_file_name);
                                                     pos_start = str_request.IndexOf("\r\n\r\n", pos_2) + 4;
                                                     downloaded_size = read_bytes - pos_start;
+                                                    length -= pos_start;
                                                 }
 
                                                 if (filename == "")
@@ -901,10 +905,10 @@ namespace FileTransfer
                 {
 
                     // For "bytes=100-" on a 1000-byte file this produces "bytes 100-999/1000", and
-                    // 900 body bytes are then sent.
+                    // 900 body bytes are then sent; "bytes=100-499" sends 400.
                     String range = "bytes " + start + "-" + end_value.ToString() + "/" + total_size;
+                    total_size = end_value - start_value + 1;
                     response = F_genarate_parcial_header(total_size, F_GetMimeType(path), range);
-                    total_size = (end != "" ? end_value : total_size) - start_value;
                 }
                 form_app.F_send_msg(socket, response);
 
