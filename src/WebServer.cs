@@ -316,10 +316,11 @@ namespace FileTransfer
                                         {
                                             //get Bytes Fill
                                             int pos_start = str_request.IndexOf("\r\n\r\n");
-                                            // Everything before the first blank line is the
-                                            // request header block. All header lookups for the
-                                            // upload use only this part.
-                                            string str_get_bytes = str_request.Substring(0, str_request.IndexOf("\r\n\r\n"));
+                                            // Everything up to the first blank line is the
+                                            // request header block, with the line end of its last
+                                            // header. All header lookups for the upload use only
+                                            // this part.
+                                            string str_get_bytes = str_request.Substring(0, str_request.IndexOf("\r\n\r\n") + 2);
                                             long length = 0;
                                             try
                                             {
@@ -927,7 +928,7 @@ namespace FileTransfer
                     // what limits a range response.
                     while (sum < total_size)
                     {
-                        numBytes = fileStream.Read(buffer, 0, 256 * 1024);
+                        numBytes = fileStream.Read(buffer, 0, (int)Math.Min(256 * 1024, total_size - sum));
                         sum += numBytes;
                         if (numBytes != 0)
                         {

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -116,6 +117,33 @@ namespace FileTransfer.Tests
         public static string Notice(Form1 form)
         {
             return Get<Control>(Get<ToolTip>(form, "ttp_ntfc"), "tooltip_window").Text;
+        }
+
+        /// <summary>
+        /// Answers the program's dialogs as a user would, while the test runs: a message box with
+        /// the given button, a folder picker with the given folder.
+        /// </summary>
+        public static System.Windows.Forms.Timer AnswerDialogs(DialogResult answer, string folder)
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
+            timer.Tick += delegate
+            {
+                foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+                {
+                    FolderBrowserDialog picker = dialog.GetType().Name == "DialogForm" ? Get<object>(dialog, "owner") as FolderBrowserDialog : null;
+                    if (picker != null)
+                    {
+                        picker.SelectedPath = folder;
+                        ((Button)dialog.AcceptButton).PerformClick();
+                    }
+                    else
+                    {
+                        dialog.DialogResult = answer;
+                    }
+                }
+            };
+            timer.Start();
+            return timer;
         }
 
         public static string TempFolder()
