@@ -545,7 +545,11 @@ namespace FileTransfer
 					// Blocks with no timeout until at least one socket is readable or has closed;
 					// afterwards the list holds only the ready sockets, so the loop below touches
 					// nothing else.
-					Socket.Select(list, null, null, -1);
+					// An unconnected socket is always ready under Mono on Linux, so only the
+					// connected ones are waited on, and the wait ends every 100 ms to take up the
+					// sockets added since.
+					list.RemoveAll(s => !s.Connected);
+					if (list.Count > 0) Socket.Select(list, null, null, 100000); else Thread.Sleep(100);
 					int j = 0;
 					foreach (Socket ready_socket in list)
 					{

@@ -53,7 +53,9 @@ namespace FileTransfer
                     }
                     
                     list_sockets.Add(sock_udate_server);
-                    Socket.Select(list_sockets, null, null, -1);
+                    // As in bgw_Wait_Event_C_DoWork: only connected sockets, 100 ms at a time.
+                    list_sockets.RemoveAll(s => !s.Connected);
+                    if (list_sockets.Count > 0) Socket.Select(list_sockets, null, null, 100000); else Thread.Sleep(100);
                     int index_servidor = 0;
                     foreach (Socket sock in list_sockets)
                     {
@@ -308,7 +310,7 @@ namespace FileTransfer
                 switch (int_case)
                 {
                     case 1:
-                        tbc_main.SelectTab("tbp_files");
+                        tbc_main.SelectTab(tbg_chat);
                         break;
                     case 2:
                         tbx_find_peer.Enabled = true;

@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -68,6 +69,11 @@ namespace FileTransfer.Tests
         public static void KnownSettings()
         {
             Properties.Settings.Default.Reset();
+            // Under Mono, Reload after a Save of some settings only empties the others, so the
+            // ones each start reads are set too.
+            Properties.Settings.Default.app_language = "en-US";
+            Properties.Settings.Default.backcolor = Color.FromArgb(0, 109, 255);
+            Properties.Settings.Default.fonte = "Segoe UI";
             Properties.Settings.Default.welcome = false;
             Properties.Settings.Default.PC_name = "TestPC";
             Properties.Settings.Default.last_check = DateTime.Today;
@@ -109,6 +115,12 @@ namespace FileTransfer.Tests
                 {
                     Get<System.Net.Sockets.UdpClient>(discover, "sender").Close();
                     Get<System.Net.Sockets.UdpClient>(discover, "receiver").Close();
+                }
+                // The chat receive loops end with the server's receive worker.
+                if (Form is Form1)
+                {
+                    Get<System.ComponentModel.BackgroundWorker>(Form, "bgw_recv").CancelAsync();
+                    WaitFor(() => !Get<System.ComponentModel.BackgroundWorker>(Form, "bgw_Wait_Event_C").IsBusy);
                 }
             }
         }
