@@ -200,10 +200,9 @@ namespace FileTransfer
                                     try
                                     {
                                         // The key sits between the "\r" at i_ip+1 and the next
-                                        // "\n". The start is i_ip + 1, so the "\r" is taken into
-                                        // the key. With no trailing "\n", IndexOf returns -1,
+                                        // "\n". With no trailing "\n", IndexOf returns -1,
                                         // Substring throws, and the key stays empty.
-                                        password = s.Substring(i_ip + 1, s.IndexOf("\n", i_ip + 1) - i_ip - 1);
+                                        password = s.Substring(i_ip + 2, s.IndexOf("\n", i_ip + 2) - i_ip - 2);
                                     }
                                     catch (Exception ex) { }
 

@@ -84,9 +84,10 @@ namespace FileTransfer.Tests
         }
 
         /// <summary>The main window, created, loaded and shown as Program.Main does.</summary>
-        public static Form1 StartMainWindow()
+        public static Form1 StartMainWindow(Action settings = null)
         {
             KnownSettings();
+            settings?.Invoke();
             Form1 form = new Form1();
             form.Show();
             Assert.True(WaitFor(() => Get<object>(form, "deviceDiscover") != null && form.Visible));
@@ -137,7 +138,7 @@ namespace FileTransfer.Tests
         /// </summary>
         public static System.Windows.Forms.Timer AnswerDialogs(DialogResult answer, string folder)
         {
-            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200, Tag = new System.Collections.Generic.List<string>() };
             timer.Tick += delegate
             {
                 foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
@@ -150,6 +151,7 @@ namespace FileTransfer.Tests
                     }
                     else
                     {
+                        ((System.Collections.Generic.List<string>)timer.Tag).Add(string.Concat(dialog.Controls.OfType<Label>().Select(l => l.Text)) + dialog.Tag);
                         dialog.DialogResult = answer;
                     }
                 }
