@@ -36,7 +36,8 @@ namespace FileTransfer
         }
 
         /// <summary>
-        /// Opens the sockets and starts the receive and announce threads; returns at once.
+        /// Opens the sockets and starts the receive and announce threads, which end when their
+        /// sockets are closed; returns at once.
         /// </summary>
         public void StartReceive()
         {
@@ -105,7 +106,7 @@ namespace FileTransfer
 
         private void AnnounceLoop()
         {
-            while (true)
+            while (sender.Client != null)
             {
                 string state = WebServer.b_starde ? WebServer.port + ":w" : "0:";
                 SendBroadCast("", Properties.Settings.Default.PC_name + separator + state);
@@ -115,7 +116,7 @@ namespace FileTransfer
 
         private void ReceiveLoop()
         {
-            while (true)
+            while (receiver.Client != null)
             {
                 try
                 {

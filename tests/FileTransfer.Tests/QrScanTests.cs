@@ -42,12 +42,15 @@ namespace FileTransfer.Tests
             string networks = Path.Combine(Ui.TempFolder(), "networks.txt");
             File.WriteAllLines(networks, new[] { "DIRECT-Cam,WPA2,CCMP,cam-pass1" });
             Environment.SetEnvironmentVariable("FILETRANSFER_WIFI_NETWORKS", networks);
+            // Yes, should the adapter be on another network already and the program ask to leave it.
+            Timer yes = Ui.AnswerDialogs(DialogResult.Yes, null);
             Form1 form = StartScan(Picture("?DIRECT-Cam\n\n\rcam-pass1\n"));
             using (Ui.Closing(form))
             {
                 Assert.True(Ui.WaitFor(() => Wlanapi.F_get_connect_SSID(form.h_wifi_h, form.wifi_guid) == "DIRECT-Cam", 15000));
                 Assert.False(Ui.Get<Qr_code>(form, "qr_code").b_is_scanning);
             }
+            yes.Stop();
             Environment.SetEnvironmentVariable("FILETRANSFER_WIFI_NETWORKS", null);
         }
 

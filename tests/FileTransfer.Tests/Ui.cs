@@ -90,7 +90,7 @@ namespace FileTransfer.Tests
             settings?.Invoke();
             Form1 form = new Form1();
             form.Show();
-            Assert.True(WaitFor(() => Get<object>(form, "deviceDiscover") != null && form.Visible));
+            Assert.True(WaitFor(() => form.Visible && Get<object>(form.deviceDiscover, "sender") != null));
             Pump(500);
             return form;
         }

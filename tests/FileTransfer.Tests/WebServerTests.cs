@@ -16,6 +16,10 @@ namespace FileTransfer.Tests
         {
             Form1 form = Ui.StartMainWindow();
             Ui.Get<Button>(form, "btt_web_server").PerformClick();
+            // Started first: a drop on a stopped server starts it and shares the files at once,
+            // and the two page builds then race.
+            Ui.Call(form, "btt_start_webserver_Click", null, EventArgs.Empty);
+            Assert.True(Ui.WaitFor(() => WebServer.b_starde && Ui.Get<Button>(form, "btt_start_webserver").Enabled));
             TabPage page = Ui.Get<TabPage>(form, "tbg_web_server");
             DataObject drop = new DataObject(DataFormats.FileDrop, files);
             Ui.Call(form, "pnl_webserver_file_DragDrop", page, new DragEventArgs(drop, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
