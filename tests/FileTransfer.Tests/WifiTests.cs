@@ -100,6 +100,8 @@ namespace FileTransfer.Tests
             string file = Path.Combine(Ui.TempFolder(), "networks.txt");
             File.WriteAllLines(file, new[] { "TTF-Demo,WPA2,CCMP,demo-pass", "TTL-Room,WPA2,CCMP,room-pass", "Cafe,open,none," });
             Environment.SetEnvironmentVariable("FILETRANSFER_WIFI_NETWORKS", file);
+            // Yes, should the adapter be on another network already and the program ask to leave it.
+            Timer yes = Ui.AnswerDialogs(DialogResult.Yes, null);
             Form1 form = Ui.StartMainWindow();
             using (Ui.Closing(form))
             {
@@ -125,6 +127,7 @@ namespace FileTransfer.Tests
                 Assert.True(Ui.WaitFor(() => !Form1.b_connection_initiate_by_evrilio && Wlanapi.F_get_connect_SSID(form.h_wifi_h, form.wifi_guid) == "TTF-Demo"));
                 Assert.Equal(Wlanapi.WLAN_INTERFACE_STATE.wlan_interface_state_connected, Wlanapi.F_get_State(form.h_wifi_h, form.wifi_guid));
             }
+            yes.Stop();
             Environment.SetEnvironmentVariable("FILETRANSFER_WIFI_NETWORKS", null);
         }
 
