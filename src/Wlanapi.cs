@@ -14,7 +14,6 @@ namespace FileTransfer
     public class Wlanapi
     {
         public const uint WLAN_AVAILABLE_NETWORK_INCLUDE_ALL_ADHOC_PROFILES = 0x00000001;
-        private const uint WLAN_AVAILABLE_NETWORK_CONNECTED = 0x00000001;
 
         public enum WLAN_INTERFACE_STATE : int
         {
