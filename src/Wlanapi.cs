@@ -112,13 +112,7 @@ namespace FileTransfer
             {
                 dwNumberOfItems = (uint)Marshal.ReadInt32(ppAvailableNetworkList);
                 dwIndex = (uint)Marshal.ReadInt32(ppAvailableNetworkList, 4);
-                wlanAvailableNetwork = new WLAN_AVAILABLE_NETWORK[dwNumberOfItems];
-                int size = Marshal.SizeOf(typeof(WLAN_AVAILABLE_NETWORK));
-                for (int i = 0; i < dwNumberOfItems; i++)
-                {
-                    IntPtr item = new IntPtr(ppAvailableNetworkList.ToInt64() + 8 + i * size);
-                    wlanAvailableNetwork[i] = (WLAN_AVAILABLE_NETWORK)Marshal.PtrToStructure(item, typeof(WLAN_AVAILABLE_NETWORK));
-                }
+                wlanAvailableNetwork = F_read_items<WLAN_AVAILABLE_NETWORK>(ppAvailableNetworkList, (int)dwNumberOfItems);
             }
         }
 
@@ -141,13 +135,7 @@ namespace FileTransfer
             {
                 dwNumberOfItems = Marshal.ReadInt32(pList);
                 dwIndex = Marshal.ReadInt32(pList, 4);
-                InterfaceInfo = new WLAN_INTERFACE_INFO[dwNumberOfItems];
-                int size = Marshal.SizeOf(typeof(WLAN_INTERFACE_INFO));
-                for (int i = 0; i < dwNumberOfItems; i++)
-                {
-                    IntPtr item = new IntPtr(pList.ToInt64() + 8 + i * size);
-                    InterfaceInfo[i] = (WLAN_INTERFACE_INFO)Marshal.PtrToStructure(item, typeof(WLAN_INTERFACE_INFO));
-                }
+                InterfaceInfo = F_read_items<WLAN_INTERFACE_INFO>(pList, dwNumberOfItems);
             }
         }
 
@@ -161,6 +149,18 @@ namespace FileTransfer
             public IntPtr pDesiredBssidList;
             public DOT11_BSS_TYPE dot11BssType;
             public uint dwFlags;
+        }
+
+        /// <summary>
+        /// The items of a native WLAN list, which follow its count and index.
+        /// </summary>
+        private static T[] F_read_items<T>(IntPtr list, int count)
+        {
+            T[] items = new T[count];
+            int size = Marshal.SizeOf(typeof(T));
+            for (int i = 0; i < count; i++)
+                items[i] = (T)Marshal.PtrToStructure(new IntPtr(list.ToInt64() + 8 + i * size), typeof(T));
+            return items;
         }
 
         [DllImport("Wlanapi.dll")]
