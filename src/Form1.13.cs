@@ -108,6 +108,7 @@ namespace FileTransfer
         void F_show_pnl_searche_people()
         {
             F_prepare_pnl_scan_wifi_result();
+            pnl_scan_wifi_result.panel.Controls.Clear();
         }
 
         /// <summary>

@@ -217,6 +217,7 @@ namespace FileTransfer
                 }
                 else
                 {
+                    ttp_ntfc.Tag = ttp_ntfc1.Tag = text;
                     if (string.IsNullOrEmpty(ttp_ntfc.GetToolTip(this)))
                     {
                         ttp_ntfc.Show(text, this, 79, 256, tempo);

@@ -23,7 +23,9 @@ namespace FileTransfer
 			{
 				ToolTip toolTip = (ToolTip)sender;
 				Font f = new Font("Calibri", 11f);
-				e.ToolTipSize = TextRenderer.MeasureText(toolTip.GetToolTip(e.AssociatedControl), f);
+				// The text shown, which F_show_tootip keeps in Tag: under Mono, GetToolTip does not
+				// return a text given to Show.
+				e.ToolTipSize = TextRenderer.MeasureText((string)toolTip.Tag, f);
 				// 29 and 6 pixels of padding are added around the measured text so the Calibri 11
 				// text fits inside the tooltip frame.
 				e.ToolTipSize = new Size(e.ToolTipSize.Width + 29, e.ToolTipSize.Height + 6);

@@ -289,7 +289,8 @@ namespace FileTransfer
                 };
 
 
-                var result = barcodeWriter.Write(str);
+                // A 32bpp copy of the writer's bitmap: Mono's PictureBox does not paint a 24bpp one.
+                var result = new Bitmap(barcodeWriter.Write(str));
                 if (!ptb.InvokeRequired)
                 {
                     //no need to invoke

@@ -241,8 +241,9 @@ namespace FileTransfer
                     Assembly _assembly = Assembly.GetExecutingAssembly();
                     Stream _imageStream = _assembly.GetManifestResourceStream(sound);
                     SoundPlayer simpleSound = new SoundPlayer(_imageStream);
-                    // Play runs asynchronously; the stream is closed right after starting
-                    // playback.
+                    // The sound is read from the stream before it plays asynchronously, so the
+                    // stream can be closed right after starting playback.
+                    simpleSound.Load();
                     simpleSound.Play();
                     _imageStream.Close();
                 }

@@ -43,11 +43,15 @@ namespace FileTransfer.Tests
                 Assert.True(Ui.WaitFor(() => form.pnl_scan_wifi_result.Top != 0));
                 Assert.Null(Ui.Get<object>(form, "SocketArray_C"));
 
-                // The web server of the other copy stops: its share goes.
+                // The web server of the other copy stops: its share goes, and the next search, once
+                // the first one's animation ends, shows only the peer.
                 Send("Other PC:§:2000:");
-                Assert.True(Ui.WaitFor(() => form.deviceDiscover.list_web_sharing.Count == 0));
-                form.deviceDiscover.F_append_web_to_peers();
-                Assert.Equal(new[] { "127.0.0.1" }, form.deviceDiscover.list_peerInfo.Select(p => p.IP));
+                Assert.True(Ui.WaitFor(() => form.deviceDiscover.list_web_sharing.Count == 0
+                    && !Ui.Get<System.ComponentModel.BackgroundWorker>(form, "bgw_gif_btt_search").IsBusy));
+                Ui.Call(form, "btt_search_rede_Click", null, EventArgs.Empty);
+                Assert.True(Ui.WaitFor(() => form.pnl_scan_wifi_result.Top == 0 && form.pnl_scan_wifi_result.panel.Controls.Count > 0));
+                Ui.Pump(500);
+                Assert.Equal(new[] { "127.0.0.1" }, form.pnl_scan_wifi_result.panel.Controls.Cast<Control>().Select(t => ((PeerInfo)t.Tag).IP));
             }
         }
 

@@ -85,12 +85,19 @@ namespace FileTransfer.Tests
         }
 
         [Fact]
-        public void ANoticeDrawsItsText()
+        public void ANoticeIsAsLargeAsItsTextAndDrawsIt()
         {
             Form1 form = Ui.StartMainWindow();
+            using (Ui.Closing(form))
             using (Bitmap bitmap = new Bitmap(300, 30))
             using (Graphics graphics = Graphics.FromImage(bitmap))
             {
+                form.F_show_tootip("Error: Wrong password.", 5000);
+                Control notice = Ui.Get<Control>(Ui.Get<ToolTip>(form, "ttp_ntfc"), "tooltip_window");
+                Size text = TextRenderer.MeasureText("Error: Wrong password.", new Font("Calibri", 11f));
+                Assert.True(Ui.WaitFor(() => notice.Visible));
+                Assert.Equal(new Size(text.Width + 29, text.Height + 6), notice.Size);
+
                 graphics.Clear(Color.Black);
                 Rectangle bounds = new Rectangle(0, 0, 300, 30);
                 Ui.Call(form, "ttp_ntfc_Draw", Ui.Get<ToolTip>(form, "ttp_ntfc"), new DrawToolTipEventArgs(graphics, null, form, bounds, "Notice text", form.BackColor, Color.White, Control.DefaultFont));

@@ -31,7 +31,8 @@ namespace FileTransfer.Tests
         private static Form1 StartScan(string picture)
         {
             Environment.SetEnvironmentVariable("FILETRANSFER_CAMERA_IMAGE", picture);
-            Form1 form = Ui.StartMainWindow();
+            // Sounds on, as a new user has them: a code found plays one.
+            Form1 form = Ui.StartMainWindow(() => Properties.Settings.Default.sound_notification = true);
             Ui.Call(form, "pnl_scan_Click", null, EventArgs.Empty);
             return form;
         }

@@ -49,6 +49,15 @@ namespace FileTransfer.Tests
                     && (code = new BarcodeReader().Decode((Bitmap)qr.Image)?.Text ?? "").StartsWith("?" + ssid));
                 Assert.StartsWith("?" + ssid + "\n\n\r" + key + "\n", code);
                 Assert.Equal(8, key.Length);
+                // The code is on the screen too.
+                form.Activate();
+                Ui.Pump(500);
+                using (Bitmap screen = new Bitmap(qr.Width, qr.Height))
+                {
+                    using (Graphics graphics = Graphics.FromImage(screen))
+                        graphics.CopyFromScreen(qr.PointToScreen(Point.Empty), Point.Empty, qr.Size);
+                    Assert.Equal(code, new BarcodeReader().Decode(screen)?.Text);
+                }
 
                 // The started hotspot is handed to the listener's worker, which reports it back
                 // to show the server as up; that worker ended on its hidden bind address.
