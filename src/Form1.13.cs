@@ -237,6 +237,18 @@ namespace FileTransfer
             table[index] = null;
             connection.PrepareNewSocket();
         }
+
+        /// <summary>
+        /// Leaves in the list only its connected sockets that are readable or have closed, after
+        /// waiting at most 100 ms. An unconnected socket is always ready under Mono on Linux, so
+        /// only the connected ones are waited on; the short wait lets the receive loops take up
+        /// the sockets added since.
+        /// </summary>
+        private static void F_select_connected(List<Socket> list)
+        {
+            list.RemoveAll(s => !s.Connected);
+            if (list.Count > 0) Socket.Select(list, null, null, 100000); else Thread.Sleep(100);
+        }
         #endregion
 
         #region F_SEND_FILE

@@ -544,14 +544,9 @@ namespace FileTransfer
 						i++;
 					}
 					list.Add(sock_udate_client);
-					// Blocks with no timeout until at least one socket is readable or has closed;
-					// afterwards the list holds only the ready sockets, so the loop below touches
-					// nothing else.
-					// An unconnected socket is always ready under Mono on Linux, so only the
-					// connected ones are waited on, and the wait ends every 100 ms to take up the
-					// sockets added since.
-					list.RemoveAll(s => !s.Connected);
-					if (list.Count > 0) Socket.Select(list, null, null, 100000); else Thread.Sleep(100);
+					// Waits until at least one socket is readable or has closed; afterwards the list
+					// holds only the ready sockets, so the loop below touches nothing else.
+					F_select_connected(list);
 					int j = 0;
 					foreach (Socket ready_socket in list)
 					{

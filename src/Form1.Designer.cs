@@ -53,9 +53,7 @@ namespace FileTransfer
                     }
                     
                     list_sockets.Add(sock_udate_server);
-                    // As in bgw_Wait_Event_C_DoWork: only connected sockets, 100 ms at a time.
-                    list_sockets.RemoveAll(s => !s.Connected);
-                    if (list_sockets.Count > 0) Socket.Select(list_sockets, null, null, 100000); else Thread.Sleep(100);
+                    F_select_connected(list_sockets);
                     int index_servidor = 0;
                     foreach (Socket sock in list_sockets)
                     {
