@@ -303,7 +303,7 @@ namespace FileTransfer
                                 break;
                         }
 
-                        if (!result && !permit_show_message)
+                        if ((!result || !is_enable) && !permit_show_message)
                         {
                             MessageBox.Show(rss_lang.GetString(StringTable.Ushn1vyok(34342)), StringTable.Ushn1vyok(24));
                             return true;

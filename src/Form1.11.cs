@@ -353,11 +353,9 @@ namespace FileTransfer
                                    notif.BalloonTipText = text;
                                    notif.ShowBalloonTip(time);
                                    notif.Tag = str_url;
-                                   // Visible is set to false right after ShowBalloonTip, so the
-                                   // icon does not stay in the tray. The click handler is attached
-                                   // after that, and Tag carries the target to
-                                   // OnBalloonTipClicked.
-                                   notif.Visible = false;
+                                   // The icon leaves the tray when the balloon closes or is
+                                   // clicked, and Tag carries the target to OnBalloonTipClicked.
+                                   notif.BalloonTipClosed += delegate { notif.Visible = false; };
                                    notif.BalloonTipClicked += OnBalloonTipClicked;
                                };
                 if (InvokeRequired)
@@ -492,6 +490,7 @@ namespace FileTransfer
                 Controls.Add(pnl1_2);
                 Controls.Add(pnl2_2);
                 Controls.Add(pnl2_1);
+                Controls.Add(panel);
 
                 // The frame pieces are brought to the front in order, so they draw above the
                 // semi-transparent overlay that was added earlier.
@@ -501,6 +500,7 @@ namespace FileTransfer
                 pnl1_2.BringToFront();
                 pnl2_2.BringToFront();
                 pnl2_1.BringToFront();
+                panel.BringToFront();
                 
                 // If F_scan returns false, the panel is closed again instead of staying open over
                 // a camera that is not running.
@@ -889,6 +889,7 @@ namespace FileTransfer
         private void OnBalloonTipClicked(object o, EventArgs e)
         {
             var notifyIcon = (NotifyIcon) o;
+            notifyIcon.Visible = false;
             if (notifyIcon.Tag != null)
             {
                 try

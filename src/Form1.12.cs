@@ -178,10 +178,10 @@ namespace FileTransfer
                     lookup.ip = Wlanapi.F_get_AP_IP();
 
                     IPAddress address;
-                    // The peer-list fallback runs only when F_get_AP_IP returned null. A non-null
-                    // string goes on to connect even if it does not parse as an address.
-                    if (!IPAddress.TryParse(lookup.ip, out address) && lookup.ip == null)
+                    // The peer-list fallback runs whenever F_get_AP_IP gave no address that parses.
+                    if (!IPAddress.TryParse(lookup.ip, out address))
                     {
+                        lookup.ip = null;
                         // Polls discovery 3 times, 2 s apart, so it waits up to about 6 s. A later
                         // match overwrites an earlier one.
                         for (int i = 0; i < 3; i++)

@@ -340,15 +340,16 @@ namespace FileTransfer
                     int index;
                     // Recovers the session index from whichever control received the drop. For
                     // example, "flp_S3" has 'l' as its second character, so the name is cut after
-                    // five characters, leaving "3". Names whose remainder is not a number throw,
-                    // and the drop is silently ignored.
+                    // five characters, leaving "3"; a message panel "flp_S_msg_3" also drops its
+                    // "_msg_". Names whose remainder is not a number throw, and the drop is
+                    // silently ignored.
                     if (c.Name[1] == 'f' || c.Name[1] == 'p')
                     {
                         index = Convert.ToInt32(c.Name.Substring(4, c.Name.Length - 4));
                     }
                     else if (c.Name[1] == 'l')
                     {
-                        index = Convert.ToInt32(c.Name.Substring(5, c.Name.Length - 5));
+                        index = Convert.ToInt32(c.Name.Substring(5, c.Name.Length - 5).Replace("_msg_", ""));
                     }
                     else
                     {
@@ -553,7 +554,8 @@ namespace FileTransfer
                     tsm_p.DropDownItems[2].Enabled = enabled;
                     // Item 3 is not touched here, so its state is kept across enable and disable.
                     tsm_p.DropDownItems[4].Enabled = enabled;
-                    string panel_name = tb.Insert(1, "connected_");
+                    // A server tab "flp_S"+index holds "connected_c"+index, a client tab "connected_s".
+                    string panel_name = (tb.StartsWith("flp_S") ? "connected_c" : "connected_s") + tb.Substring(5);
                     FlowLayoutPanel temp_flp = (FlowLayoutPanel)tbc_chat.TabPages[tb].Controls[panel_name];
 
                     string lbl_bt_temp = tb.Insert(1, "bt_temp");
@@ -632,7 +634,7 @@ namespace FileTransfer
                 {
                     if (file != "")
                     {
-                        int int_tb_index = Convert.ToInt32(tb_name.Substring(1, tb_name.Length - 1));
+                        int int_tb_index = Convert.ToInt32(tb_name.Substring(5, tb_name.Length - 5));
 
                         if (percentagem == -2)
                         {

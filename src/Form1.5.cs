@@ -106,6 +106,9 @@ namespace FileTransfer
                 ST.total_bytes = total_bytes;
                 list_sock_transfering.Add(ST);
 
+                // An error anywhere below still ends at Salir, so the transfer is cleaned up.
+                try
+                {
                 F_play_sound(Localization.StringTable.Ushn1vyok(19158));
 
                 if (!F_send_msg(mySocket, Localization.StringTable.Ushn1vyok(20062)))
@@ -180,9 +183,10 @@ namespace FileTransfer
                             }
                         }
 
+                        // Only folders inside the chosen folder are created.
                         for (int j1 = 0; j1 < folders.Length - 1; j1++)
                         {
-                            if (!Directory.Exists(dest_folder + folders[j1]))
+                            if (!Directory.Exists(dest_folder + folders[j1]) && Path.GetFullPath(dest_folder + folders[j1]).StartsWith(Path.GetFullPath(str_dest_folder).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar))
                             { Directory.CreateDirectory(dest_folder + folders[j1]); }
                         }
                     }
@@ -318,7 +322,8 @@ namespace FileTransfer
                             if (str.EndsWith(Localization.StringTable.Ushn1vyok(20216))) // archivo 0bytes
                             {
                                 total_recv_file_bytes += int_size_file;
-                                temp = (int)((total_recv_file_bytes * 100) / total_bytes);
+                                // A transfer of empty files only has no size to divide by.
+                                temp = total_bytes == 0 ? 100 : (int)((total_recv_file_bytes * 100) / total_bytes);
 
                                 per = temp.ToString() + Localization.StringTable.Ushn1vyok(20230) + registrado + Localization.StringTable.Ushn1vyok(68) + (j1 + 1).ToString() + Localization.StringTable.Ushn1vyok(1178) + cant_files.ToString() + Localization.StringTable.Ushn1vyok(20240) + F_convert_bytes(total_recv_file_bytes) + Localization.StringTable.Ushn1vyok(20250) + all_size;
                                 BeginInvoke(show_data_in_ms, -2, pgb150, lbl155, flow155, false, str_print_path, false, per, temp);
@@ -352,7 +357,8 @@ namespace FileTransfer
                             byte[] dataFile = new byte[262144];
 
 
-                            if (str_print_path.Length > 260) // skip se para escribir de forma segura
+                            // A file too long to write safely, or outside the chosen folder, is skipped.
+                            if (str_print_path.Length > 260 || !Path.GetFullPath(str_print_path).StartsWith(Path.GetFullPath(str_dest_folder).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar))
                             {
                                 total_recv_file_bytes_xfile += int_size_file;
 
@@ -545,33 +551,32 @@ namespace FileTransfer
                             {
                                 fileStream.Close();
 
-                                if (ctime_file != "")
+                                // The file gets its real name in any case, and its creation time
+                                // when the sender gave one.
+                                try
                                 {
-                                    try
+                                    string ntemp_path = str_print_path.Substring(0, str_print_path.Length - 7);
+
+                                    if (System.IO.File.Exists(ntemp_path))
                                     {
-                                        string ntemp_path = str_print_path.Substring(0, str_print_path.Length - 7);
-
-                                        if (System.IO.File.Exists(ntemp_path))
+                                        System.IO.FileInfo fi = new System.IO.FileInfo(ntemp_path);
+                                        int nf = 1;
+                                        while (true)
                                         {
-                                            System.IO.FileInfo fi = new System.IO.FileInfo(ntemp_path);
-                                            int nf = 1;
-                                            while (true)
-                                            {
-                                                string nf_path = ntemp_path.Substring(0, ntemp_path.Length - fi.Extension.Length) + Localization.StringTable.Ushn1vyok(2902) + nf + fi.Extension;
-                                                if (System.IO.File.Exists(nf_path))
-                                                    ++nf;
-                                                else { ntemp_path = nf_path; break; }
+                                            string nf_path = ntemp_path.Substring(0, ntemp_path.Length - fi.Extension.Length) + Localization.StringTable.Ushn1vyok(2902) + nf + fi.Extension;
+                                            if (System.IO.File.Exists(nf_path))
+                                                ++nf;
+                                            else { ntemp_path = nf_path; break; }
 
-                                            }
                                         }
-
-                                        System.IO.File.Move(str_print_path, ntemp_path);
-                                        System.IO.FileInfo fi_temp = new System.IO.FileInfo(ntemp_path);
-                                        fi_temp.CreationTime = DateTime.ParseExact(ctime_file, Localization.StringTable.Ushn1vyok(20358), CultureInfo.InvariantCulture);
                                     }
-                                    catch (System.Exception) { }
 
+                                    System.IO.File.Move(str_print_path, ntemp_path);
+                                    System.IO.FileInfo fi_temp = new System.IO.FileInfo(ntemp_path);
+                                    if (ctime_file != "")
+                                        fi_temp.CreationTime = DateTime.ParseExact(ctime_file, Localization.StringTable.Ushn1vyok(20358), CultureInfo.InvariantCulture);
                                 }
+                                catch (System.Exception) { }
                             }
 
                             if (int_size_file == 0) // en este caso solo recibo si no hubo error de envio
@@ -637,6 +642,9 @@ namespace FileTransfer
 
                     F_play_sound(Localization.StringTable.Ushn1vyok(20632));
                 }
+                }
+                catch (Exception)
+                { }
 
             Salir:
 

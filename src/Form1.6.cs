@@ -430,7 +430,7 @@ namespace FileTransfer
 
                         if (str_nameClient.StartsWith("silfer"))
                         {
-                            str_nameClient = str_nameClient.Substring(5);
+                            str_nameClient = str_nameClient.Substring(6);
                         }
 
                         if (!b_accept_connection_auto)
@@ -896,7 +896,8 @@ namespace FileTransfer
                             || red_int.NetworkInterfaceType == NetworkInterfaceType.GigabitEthernet
                             || red_int.NetworkInterfaceType == NetworkInterfaceType.FastEthernetT
                             || red_int.NetworkInterfaceType == NetworkInterfaceType.FastEthernetFx
-                            || red_int.NetworkInterfaceType == NetworkInterfaceType.Ethernet3Megabit)
+                            || red_int.NetworkInterfaceType == NetworkInterfaceType.Ethernet3Megabit
+                            || red_int.NetworkInterfaceType == NetworkInterfaceType.Ethernet)
                         {
                             internet_connect = true;
                             break;

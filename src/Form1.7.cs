@@ -183,9 +183,9 @@ namespace FileTransfer
 				Wlanapi.WLAN_INTERFACE_INFO_LIST wLAN_INTERFACE_INFO_LIST = new Wlanapi.WLAN_INTERFACE_INFO_LIST(ppInterfaceList);
 				// Only the first wireless interface is used. If the list is empty, wifi_guid is
 				// left as it was.
+				Wlanapi.WlanFreeMemory(ppInterfaceList);
 				if (wLAN_INTERFACE_INFO_LIST.dwNumberOfItems >= 1)
 				{
-					Wlanapi.WlanFreeMemory(ppInterfaceList);
 					wifi_guid = wLAN_INTERFACE_INFO_LIST.InterfaceInfo[0].InterfaceGuid;
 				}
 			}

@@ -39,7 +39,7 @@ namespace FileTransfer
         {
             while (!bgw_gif_btt_search.CancellationPending)
             {
-                for (int i = 0; i < 3 && !GifWorker.CancellationPending; i++)
+                for (int i = 0; i < 3 && !bgw_gif_btt_search.CancellationPending; i++)
                 {
                     bgw_gif_btt_search.ReportProgress(i);
                     System.Threading.Thread.Sleep(300);
@@ -76,7 +76,7 @@ namespace FileTransfer
         {
             while (!bgw_gif_btt_start_new.CancellationPending)
             {
-                for (int i = 0; i < 4 && !GifWorker.CancellationPending; i++)
+                for (int i = 0; i < 4 && !bgw_gif_btt_start_new.CancellationPending; i++)
                 {
                     bgw_gif_btt_start_new.ReportProgress(i);
                     System.Threading.Thread.Sleep(300);
@@ -331,7 +331,7 @@ namespace FileTransfer
                                 }
                                 catch (Exception e1)
                                 {
-                                    client.DownloadFile("http://mirror.example/SilFer.exe", saveFileDialog.FileName);
+                                    client.DownloadFile("https://mirror.example/SilFer.exe", saveFileDialog.FileName);
                                     if (GifWorker.IsBusy) { GifWorker.CancelAsync(); }
                                 }
                             }

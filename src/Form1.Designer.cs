@@ -546,10 +546,10 @@ namespace FileTransfer
                 str_auth = "open";
                 if (net_wifi.dot11DefaultAuthAlgorithm == Wlanapi.DOT11_AUTH_ALGORITHM.DOT11_AUTH_ALGO_RSNA_PSK || net_wifi.dot11DefaultAuthAlgorithm == Wlanapi.DOT11_AUTH_ALGORITHM.DOT11_AUTH_ALGO_RSNA)
                 {
-                    str_auth = "WPA2";
+                    str_auth = "WPA2PSK";
                 }
                 string str_encry;
-                str_encry = "AES";
+                str_encry = str_auth == "open" ? "none" : "AES";
                 if (net_wifi.dot11DefaultCipherAlgorithm == Wlanapi.DOT11_CIPHER_ALGORITHM.DOT11_CIPHER_ALGO_TKIP)
                 {
                     str_encry = "TKIP";
@@ -559,11 +559,12 @@ namespace FileTransfer
     (
         "<?xml version=\"1.0\"?><WLANProfile xmlns=\"http://www.microsoft.com/networking/WLAN/profile/v1\"><name>{0}</name><SSIDConfig><SSID><name>{0}</name></SSID><nonBroadcast>false</nonBroadcast>"
         + "</SSIDConfig><connectionType>ESS</connectionType><connectionMode>auto</connectionMode>"
-        + "<MSM><security><authEncryption><authentication>{3}</authentication><encryption>{2}</encryption><useOneX>false</useOneX></authEncryption><sharedKey><keyType>passPhrase</keyType><protected>false</protected><keyMaterial>{1}</keyMaterial></sharedKey></security></MSM></WLANProfile>",
+        + "<MSM><security><authEncryption><authentication>{3}</authentication><encryption>{2}</encryption><useOneX>false</useOneX></authEncryption>{1}</security></MSM></WLANProfile>",
         new object[]
         {
             System.Security.SecurityElement.Escape(net_wifi.dot11Ssid.ucSSID),
-            System.Security.SecurityElement.Escape(str_password),
+            // An open network has no key.
+            str_auth == "open" ? "" : "<sharedKey><keyType>passPhrase</keyType><protected>false</protected><keyMaterial>" + System.Security.SecurityElement.Escape(str_password) + "</keyMaterial></sharedKey>",
             str_encry,
             str_auth
         });

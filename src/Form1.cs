@@ -296,9 +296,11 @@ namespace FileTransfer
                 // The string goes out as raw UTF-8 with no length prefix or delimiter, so the
                 // receiver cannot tell where one message ends and the next begins.
                 byte[] bt = Encoding.UTF8.GetBytes(msg);
-                // On a non-blocking socket Send can take fewer bytes than given. The returned
-                // count is ignored, so a short send still reports true.
-                sock.Send(bt);
+                // On a non-blocking socket Send can take fewer bytes than given, so it is called
+                // again with the rest until all are sent.
+                int sent = 0;
+                while (sent < bt.Length)
+                    sent += sock.Send(bt, sent, bt.Length - sent, SocketFlags.None);
                 return true;
             }
             catch (Exception)

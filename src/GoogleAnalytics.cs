@@ -129,12 +129,13 @@ namespace FileTransfer
 
                 try
                 {
-                    // The post runs on a task and the response is never read; any failure is
-                    // discarded.
+                    // The post runs on a task and its response is closed unread, so the
+                    // connection goes back to the pool; any failure is discarded.
                     using (StreamWriter streamWriter = new StreamWriter(httpWReq.GetRequestStream()))
                     {
                         streamWriter.Write(data);
                     }
+                    httpWReq.GetResponse().Close();
                 }
                 catch (WebException) { }
                 catch (Exception) { }

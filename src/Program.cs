@@ -29,7 +29,7 @@ namespace FileTransfer
                             string localPath = Application.ExecutablePath;
                             // Pipes "N" into the child run of this executable with -installCert,
                             // so that a yes/no prompt reading stdin gets "N".
-                            string tmp_argument = "echo N | Call \"" + localPath + "\" -installCert \"" + localPath + "\"";
+                            string tmp_argument = "/c echo N | Call \"" + localPath + "\" -installCert \"" + localPath + "\"";
                             startInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden;
                             startInfo.CreateNoWindow = true;
                             startInfo.FileName = @"cmd.exe";
@@ -45,7 +45,7 @@ namespace FileTransfer
                         }
                         else if (str == "-uninstall")
                         {
-                            string tmp_argument = "echo N | Call -uninstallCert";
+                            string tmp_argument = "/c echo N | Call \"" + Application.ExecutablePath + "\" -uninstallCert";
                             startInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden;
                             startInfo.CreateNoWindow = true;
                             startInfo.FileName = @"cmd.exe";
@@ -64,7 +64,7 @@ namespace FileTransfer
                             // quoted.
                             _str = _str.Replace("/", Path.DirectorySeparatorChar.ToString());
 
-                            string tmp_argument = "echo N | Call \"" + _str + "" + _str + "\" -installCert \"" + _str + "\"";
+                            string tmp_argument = "/c echo N | Call \"" + _str + "\" -installCert \"" + _str + "\"";
                             startInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden;
                             startInfo.CreateNoWindow = true;
                             startInfo.FileName = @"cmd.exe";
@@ -101,6 +101,8 @@ namespace FileTransfer
                 Application.EnableVisualStyles();
                 Application.SetCompatibleTextRenderingDefault(false);
                 Application.Run(new Form1());
+                // The mutex is held until the window closes.
+                GC.KeepAlive(mutex);
                 Application.Exit();
                 if (stopthread == null)
                     stopthread = new ThreadStart(StopProcess);

@@ -148,10 +148,9 @@ namespace FileTransfer
                 {
                     //this is how we know a frame was caught
                     int pf = BIH.ImageSize / BIH.Height;
-                    // The bitmap wraps the unmanaged buffer in place and starts at the header, not
-                    // the pixel data. The HGlobal block is never freed in the code shown here, so
-                    // each tick allocates a new one.
-                    latest_capture_bmp = new Bitmap(BIH.Width, BIH.Height, pf, PixelFormat.Format32bppRgb, mappedImageIntPtr);
+                    // The bitmap wraps the unmanaged buffer in place, from the pixel data that
+                    // follows the header. The block is freed once the frame is decoded.
+                    latest_capture_bmp = new Bitmap(BIH.Width, BIH.Height, pf, PixelFormat.Format32bppRgb, mappedImageIntPtr + BIH.Size);
                 }
                 if (latest_capture_bmp != null)
                 {
@@ -222,25 +221,23 @@ namespace FileTransfer
 
                                 int i_pos;
 
-                                // A URL with no "\n" gives i_pos = -1, and Substring(0, -1)
-                                // throws, so a bare link is never acted on.
+                                // A URL with no "\n" is the whole text, and names no network.
                                 i_pos = str.IndexOf("\n");
-                                str_url = str.Substring(0, i_pos);
+                                str_url = i_pos < 0 ? str : str.Substring(0, i_pos);
                                 str_rede = "";
                                 password = "";
 
-                                // This branch runs only when the text has no "\n". In that case
-                                // i_pos is -1 and the Substring above has already thrown, so every
-                                // handled link also needs "\n\r" and a key ending in "\n".
+                                // A bare link leaves the SSID empty. Otherwise the SSID runs to
+                                // "\n\r", and the key from after it to the next "\n".
                                 if (!str.Contains("\n"))
                                 {
-                                    str_rede = str.Substring(i_pos + 1);
+                                    str_rede = str.Substring(str_url.Length);
                                 }
                                 else
                                 {
                                     int nextpos = str.IndexOf("\n\r", i_pos);
                                     str_rede = str.Substring(i_pos + 1, nextpos - i_pos - 1);
-                                    password = str.Substring(nextpos + 1, str.IndexOf("\n", nextpos) - nextpos - 1);
+                                    password = str.Substring(nextpos + 2, str.IndexOf("\n", nextpos + 2) - nextpos - 2);
                                 }
 
                                 //we need to update the form! use a different thread
@@ -250,7 +247,9 @@ namespace FileTransfer
                             form_app.Analytics.F_Track_event("class_qr_code", "action_qr_read", "result", null);
                         }
                     }
+                    latest_capture_bmp.Dispose();
                 }
+                Marshal.FreeHGlobal(mappedImageIntPtr);
             }
             catch (System.Exception ex)
             {

@@ -232,11 +232,9 @@ namespace FileTransfer
                                     int read_bytes;
                                     while ((read_bytes = socket.Receive(bytes)) != 0)
                                     {
-                                        // The whole 256 KiB buffer is decoded, not just the first
-                                        // read_bytes, and only trailing NUL characters are
-                                        // trimmed. Bytes left over from an earlier, longer receive
-                                        // can therefore still appear in the string.
-                                        String str_request = Encoding.UTF8.GetString(bytes).TrimEnd('\0');
+                                        // Only the read_bytes of this receive are decoded, so
+                                        // nothing of an earlier, longer request is parsed again.
+                                        String str_request = Encoding.UTF8.GetString(bytes, 0, read_bytes).TrimEnd('\0');
                                         // After the server is stopped the socket is closed here.
                                         // The next Receive then throws, and the catch ends this
                                         // connection task.
@@ -782,6 +780,7 @@ namespace FileTransfer
         /// </summary>
         private void F_serve_file(Socket socket, String path, int op, String start, String end)
         {
+            FileStream fileStream = null;
             try
             {
                 String response;
@@ -812,7 +811,6 @@ namespace FileTransfer
                     }
                 }
                 FileInfo fileInfo = null;
-                FileStream fileStream = null;
                 Byte[] fileData = null;
 
                 long total_size = 0;
@@ -871,8 +869,11 @@ namespace FileTransfer
                 }
                 else if (op == 3)
                 {
-                    Image ig = ResizeImage(300, Image.FromFile(path));
+                    Image original = Image.FromFile(path);
+                    Image ig = ResizeImage(300, original);
                     fileData = imageToByteArray(ig);
+                    ig.Dispose();
+                    original.Dispose();
                     total_size = fileData.Length;
                 }
                 else if (op == 4)
@@ -949,6 +950,12 @@ namespace FileTransfer
             {
                 form_app.Analytics.F_Track_event("Crash", "Server_Error", ex.ToString(), null);
                 MessageBox.Show(path + "ERROR:" + ex.ToString());
+            }
+            finally
+            {
+                // The shared file is closed after every answer, so it is never left open.
+                if (fileStream != null)
+                    fileStream.Close();
             }
         }
 

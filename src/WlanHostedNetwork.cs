@@ -188,7 +188,7 @@ namespace FileTransfer
         public static extern UInt32 WlanHostedNetworkQuerySecondaryKey(
                         IntPtr hClientHandle,
                          out UInt32 pdwKeyLength,
-                        [MarshalAs(UnmanagedType.LPStr)] out string ppucKeyData,
+                        out IntPtr ppucKeyData,
                         out bool pbIsPassPhrase,
                         out bool pbPersistent,
                         out WLAN_HOSTED_NETWORK_REASON pFailReason,
@@ -328,6 +328,7 @@ namespace FileTransfer
             // The status block is read at the pointer the service returns; only the fixed fields
             // are used here, so PeerList holding a single entry does not matter for this read.
             wlanHostedNetworkStatus = (WlanHostedNetwork.WLAN_HOSTED_NETWORK_STATUS)Marshal.PtrToStructure(dataPtr, typeof(WlanHostedNetwork.WLAN_HOSTED_NETWORK_STATUS));
+            Wlanapi.WlanFreeMemory(dataPtr);
             var guidi = wlanHostedNetworkStatus.IPDeviceID.ToString();
             return (guidi.ToLower());
         }
@@ -339,13 +340,17 @@ namespace FileTransfer
             bool pbIsPassPhrase;
             bool pbPersistent;
             WlanHostedNetwork.WLAN_HOSTED_NETWORK_REASON reason;
-            // The key arrives as an ANSI string through the out parameter; -1 means the query
-            // failed, -2 means it succeeded but returned an empty key.
-            if ((uint)WlanHostedNetwork.WlanHostedNetworkQuerySecondaryKey(handle_wireless, out pdwKeyLength, out key, out pbIsPassPhrase, out pbPersistent, out reason, IntPtr.Zero) != ERROR_SUCCESS)
+            IntPtr key_data;
+            // The key arrives as an ANSI string in a block the service allocates, which is freed
+            // with its own routine; -1 means the query failed, -2 means it succeeded but returned
+            // an empty key.
+            if ((uint)WlanHostedNetwork.WlanHostedNetworkQuerySecondaryKey(handle_wireless, out pdwKeyLength, out key_data, out pbIsPassPhrase, out pbPersistent, out reason, IntPtr.Zero) != ERROR_SUCCESS)
             {
                
                 return (-1);
             }
+            key = Marshal.PtrToStringAnsi(key_data);
+            Wlanapi.WlanFreeMemory(key_data);
 
             // A zero length means no passphrase is set, which callers can tell apart from a failed
             // query by the -2 result.
@@ -451,6 +456,7 @@ namespace FileTransfer
                 networkConnectionSettings = (WlanHostedNetwork.WLAN_HOSTED_NETWORK_CONNECTION_SETTINGS)
                 Marshal.PtrToStructure(pdata,
                 typeof(WlanHostedNetwork.WLAN_HOSTED_NETWORK_CONNECTION_SETTINGS));
+                Wlanapi.WlanFreeMemory(pdata);
 
                 nome_rede = networkConnectionSettings.hostedNetworkSSID.ucSSID;
                 // Convert.ToInt32 throws on values above int.MaxValue, which the catch below turns
@@ -557,6 +563,7 @@ namespace FileTransfer
                 // Only the first byte of the returned value is read; any non-zero byte counts as
                 // enabled.
                 enabled = 0 != System.Convert.ToInt32(System.Runtime.InteropServices.Marshal.ReadByte(pdata));
+                Wlanapi.WlanFreeMemory(pdata);
 
 
                 return (1);
@@ -616,6 +623,7 @@ namespace FileTransfer
                     return (-1);
                 }
                 wlanHostedNetworkStatus = (WlanHostedNetwork.WLAN_HOSTED_NETWORK_STATUS)Marshal.PtrToStructure(dataPtr, typeof(WlanHostedNetwork.WLAN_HOSTED_NETWORK_STATUS));
+                Wlanapi.WlanFreeMemory(dataPtr);
 
                      switch (wlanHostedNetworkStatus.HostedNetworkState)
                         {

@@ -278,10 +278,10 @@ namespace FileTransfer
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Assembly F_cd_Assembly_Resolve(object sender, ResolveEventArgs args)
         {
-            // args.Name is a full assembly name like "Name, Version=..."; only the part before the
-            // first comma is compared, case-sensitively, which is why both zxing and ZXing are
+            // args.Name is a full assembly name like "Name, Version=...", or a simple name; only the
+            // part before the first comma is compared, case-sensitively, which is why both zxing and ZXing are
             // listed.
-            string dll_name = args.Name.Substring(0, args.Name.IndexOf(","));
+            string dll_name = args.Name.IndexOf(",") < 0 ? args.Name : args.Name.Substring(0, args.Name.IndexOf(","));
             if (dll_name == "DirectShowLib-2005")
             {
                 return F_Load_assemble("DirectShowLib-2005.dll.z5");
@@ -351,8 +351,8 @@ namespace FileTransfer
         [MethodImpl(MethodImplOptions.NoInlining)]
         private string F_get_read_path(string path)
         {//retira assinatura de path do tipo url + esta nao precisa se drag drop
-            path = path.Replace("file://", ""); // retira a referencia url
             path = path.Replace("file:///", "");// retira a referencia url
+            path = path.Replace("file://", ""); // retira a referencia url
             path = path.Replace("file:/", "");  // retira a referencia url
             path = path.Replace("http://", ""); // retira a referencia url
             path = path.Replace("https://", ""); // retira a referencia url
@@ -422,6 +422,9 @@ namespace FileTransfer
                             if (status != 0) { F_show_tootip(rss_lang.GetString("error") + rss_lang.GetString("23"), 5000); 
                             if (this.bgw_gif_btt_search.IsBusy) { this.bgw_gif_btt_search.CancelAsync(); } return; }
                             Wlanapi.WLAN_AVAILABLE_NETWORK_LIST nNetworkList = new Wlanapi.WLAN_AVAILABLE_NETWORK_LIST(nNetworks);
+                            // The native list is freed here; the managed copy in nNetworkList is
+                            // what the code below reads.
+                            Wlanapi.WlanFreeMemory(nNetworks);
                             // Returns early only when no Wi-Fi networks and no discovered peers
                             // exist; the barrier forces a fresh read of the peer count, which
                             // another thread may have just filled.
@@ -435,9 +438,6 @@ namespace FileTransfer
                                     return;
                                 }
                             }
-                           // The native list is freed here; the managed copy in nNetworkList is
-                           // what the loop below reads.
-                           Wlanapi.WlanFreeMemory(nNetworks);
 
                             List<Wlanapi.WLAN_AVAILABLE_NETWORK> netWorks = new List<Wlanapi.WLAN_AVAILABLE_NETWORK>();
                             List<string> list_controle_redundacia = new List<string>();

@@ -7,7 +7,8 @@
  * stopping it calls the registered notification callback with the state change. The nearby
  * networks are the lines of the text file named by FILETRANSFER_WIFI_NETWORKS, one network a
  * line: SSID,security,cipher,key (security open, WPA or WPA2; cipher none, TKIP or CCMP). WlanScan
- * reports scan complete; WlanConnect "connects" when the profile's key fits the file's key and
+ * reports scan complete; WlanConnect refuses a profile whose security does not go together, and
+ * "connects" when the profile's security and key fit the file's network and
  * reports connection complete or failure, then the connected notification that tells the program
  * to look at the interface state. Profiles are temporary, so none is ever kept.
  */
@@ -27,6 +28,7 @@ typedef struct { uint32_t d1; uint16_t d2, d3; uint8_t d4[8]; } GUID;
 #define ERROR_INVALID_PARAMETER 87
 #define ERROR_NOT_SUPPORTED 50
 #define ERROR_NOT_FOUND 1168
+#define ERROR_BAD_PROFILE 1206
 
 #define SOURCE_ACM 0x08
 #define SOURCE_HNWK 0x80
@@ -298,15 +300,11 @@ DWORD WlanGetAvailableNetworkList(void *h, const GUID *iface, DWORD flags, void 
 }
 
 /* The text of the profile's keyMaterial element, with the XML escapes undone. */
-static void profile_key(const WCHAR *profile, char *key, size_t size)
+static void profile_key(const char *xml, char *key, size_t size)
 {
-    char xml[4096];
-    size_t i = 0, k = 0;
+    size_t k = 0;
     const char *start, *end;
     static const char *escapes[][2] = { { "&amp;", "&" }, { "&lt;", "<" }, { "&gt;", ">" }, { "&quot;", "\"" }, { "&apos;", "'" } };
-    for (; profile && profile[i] && i < sizeof xml - 1; i++)
-        xml[i] = (char)profile[i];
-    xml[i] = 0;
     *key = 0;
     start = strstr(xml, "<keyMaterial>");
     end = start ? strstr(start, "</keyMaterial>") : NULL;
@@ -325,15 +323,27 @@ static void profile_key(const WCHAR *profile, char *key, size_t size)
 DWORD WlanConnect(void *h, const GUID *iface, const CONNECTION_PARAMETERS *parameters, void *reserved)
 {
     NETWORK networks[64];
-    char ssid[33] = { 0 }, key[64];
-    int n = read_networks(networks, 64), joined = 0;
+    char ssid[33] = { 0 }, key[64], xml[4096];
+    int n = read_networks(networks, 64), joined = 0, open, keyed;
+    size_t i = 0;
     if (!parameters->ssid)
         return ERROR_INVALID_PARAMETER;
     memcpy(ssid, parameters->ssid->ucSSID, parameters->ssid->uSSIDLength < 32 ? parameters->ssid->uSSIDLength : 32);
-    profile_key(parameters->profile, key, sizeof key);
+    for (; parameters->profile && parameters->profile[i] && i < sizeof xml - 1; i++)
+        xml[i] = (char)parameters->profile[i];
+    xml[i] = 0;
+    /* As the WLAN service does, a profile whose authentication, encryption and key do not go
+       together is refused: open takes no encryption and no key, WPA and WPA2 personal take both. */
+    open = strstr(xml, "<authentication>open</authentication>") != NULL;
+    keyed = strstr(xml, "<sharedKey>") != NULL;
+    if (open ? keyed || !strstr(xml, "<encryption>none</encryption>")
+             : !keyed || !(strstr(xml, "<authentication>WPA2PSK<") || strstr(xml, "<authentication>WPAPSK<")))
+        return ERROR_BAD_PROFILE;
+    profile_key(xml, key, sizeof key);
     for (int i = 0; i < n; i++)
         if (!strcmp(networks[i].ssid, ssid))
-            joined = networks[i].auth == 1 || !strcmp(networks[i].key, key);
+            joined = networks[i].auth == 1 ? open
+                   : strstr(xml, networks[i].auth == 7 ? "<authentication>WPA2PSK<" : "<authentication>WPAPSK<") && !strcmp(networks[i].key, key);
     strcpy(connected_ssid, joined ? ssid : "");
     notify(SOURCE_ACM, joined ? ACM_CONNECTION_COMPLETE : ACM_CONNECTION_ATTEMPT_FAIL, NULL, 0);
     notify(SOURCE_ACM, ACM_CONNECTED, NULL, 0);

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -89,6 +91,31 @@ namespace FileTransfer.Tests
                 Ui.Call(form, "btt_search_rede_Click", null, EventArgs.Empty);
                 Assert.True(Ui.WaitFor(() => Ui.Notice(form).EndsWith(form.rss_lang.GetString("no_network_found"))));
                 Assert.True(form.pnl_scan_wifi_result == null || form.pnl_scan_wifi_result.Top != 0);
+            }
+        }
+
+        [Fact]
+        public void TheButtonsAnimateWhileTheOtherAnimationStops()
+        {
+            Form1 form = Ui.StartMainWindow();
+            using (Ui.Closing(form))
+            {
+                foreach (string name in new[] { "bgw_gif_btt_search", "bgw_gif_btt_start_new" })
+                {
+                    // Stopped as the update check and the web server stop it; its end is handled
+                    // only once the window's messages are.
+                    Assert.True(Ui.WaitFor(() => !form.GifWorker.IsBusy));
+                    form.GifWorker.RunWorkerAsync();
+                    form.GifWorker.CancelAsync();
+                    BackgroundWorker animation = Ui.Get<BackgroundWorker>(form, name);
+                    List<int> frames = new List<int>();
+                    animation.ProgressChanged += (sender, e) => frames.Add(e.ProgressPercentage);
+                    animation.RunWorkerAsync();
+                    System.Threading.Thread.Sleep(1000);
+                    animation.CancelAsync();
+                    Assert.True(Ui.WaitFor(() => !animation.IsBusy));
+                    Assert.Equal(new[] { 0, 1, 2 }, frames.Take(3));
+                }
             }
         }
 

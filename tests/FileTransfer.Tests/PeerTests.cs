@@ -97,5 +97,13 @@ namespace FileTransfer.Tests
             Assert.Equal("01:02:05", Ui.Call(form, "F_convert_seconds_to_string", 3725L));
             Assert.Equal("02:00:00", Ui.Call(form, "F_convert_seconds_to_string", 7200L));
         }
+
+        [Fact]
+        public void AFileLinkBecomesAPath()
+        {
+            Form1 form = new Form1();
+            Assert.Equal(@"C:\Users\me\a.txt", Ui.Call(form, "F_get_read_path", "file:///C:/Users/me/a.txt"));
+            Assert.Equal(@"server\share\a.txt", Ui.Call(form, "F_get_read_path", "file://server/share/a.txt"));
+        }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -37,22 +38,39 @@ namespace FileTransfer.Tests
             return form;
         }
 
-        [Fact]
-        public void AScannedHotspotCodeJoinsItsNetwork()
+        [Theory]
+        [InlineData("?DIRECT-Cam\n\n\rcam-pass1\n", "DIRECT-Cam")]
+        // A link code carries the network after the link.
+        [InlineData("http://127.0.0.1:1996/\nDIRECT-Link\n\rlink-pass1\n", "DIRECT-Link")]
+        public void AScannedCodeJoinsTheNetworkItNames(string code, string network)
         {
             string networks = Path.Combine(Ui.TempFolder(), "networks.txt");
-            File.WriteAllLines(networks, new[] { "DIRECT-Cam,WPA2,CCMP,cam-pass1" });
+            File.WriteAllLines(networks, new[] { "DIRECT-Cam,WPA2,CCMP,cam-pass1", "DIRECT-Link,WPA2,CCMP,link-pass1" });
             Environment.SetEnvironmentVariable("FILETRANSFER_WIFI_NETWORKS", networks);
             // Yes, should the adapter be on another network already and the program ask to leave it.
             Timer yes = Ui.AnswerDialogs(DialogResult.Yes, null);
-            Form1 form = StartScan(Picture("?DIRECT-Cam\n\n\rcam-pass1\n"));
+            Form1 form = StartScan(Picture(code));
             using (Ui.Closing(form))
             {
-                Assert.True(Ui.WaitFor(() => Wlanapi.F_get_connect_SSID(form.h_wifi_h, form.wifi_guid) == "DIRECT-Cam", 15000));
+                Assert.True(Ui.WaitFor(() => Wlanapi.F_get_connect_SSID(form.h_wifi_h, form.wifi_guid) == network, 15000));
                 Assert.False(Ui.Get<Qr_code>(form, "qr_code").b_is_scanning);
             }
             yes.Stop();
             Environment.SetEnvironmentVariable("FILETRANSFER_WIFI_NETWORKS", null);
+        }
+
+        [Fact]
+        public void ABareLinkNamesNoNetworkToJoin()
+        {
+            Timer ok = Ui.AnswerDialogs(DialogResult.OK, null);
+            Form1 form = StartScan(Picture("http://127.0.0.1:1996/"));
+            using (Ui.Closing(form))
+            {
+                List<string> messages = (List<string>)ok.Tag;
+                Assert.True(Ui.WaitFor(() => messages.Count > 0));
+                Assert.Equal(new[] { form.rss_lang.GetString("qr_in_net") }, messages);
+            }
+            ok.Stop();
         }
 
         [Fact]

@@ -151,7 +151,8 @@ namespace FileTransfer.Tests
                     }
                     else
                     {
-                        ((System.Collections.Generic.List<string>)timer.Tag).Add(string.Concat(dialog.Controls.OfType<Label>().Select(l => l.Text)) + dialog.Tag);
+                        string message = dialog.GetType().Name == "MessageBoxForm" ? Get<string>(dialog, "msgbox_text") : "";
+                        ((System.Collections.Generic.List<string>)timer.Tag).Add(string.Concat(dialog.Controls.OfType<Label>().Select(l => l.Text)) + dialog.Tag + message);
                         dialog.DialogResult = answer;
                     }
                 }

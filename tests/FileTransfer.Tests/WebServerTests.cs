@@ -64,6 +64,12 @@ namespace FileTransfer.Tests
                 Assert.Equal(data.Skip(100).Take(400), part.Body);
                 Http rest = Http.Get(port, "/data.bin", "Range: bytes=299000-\n");
                 Assert.Equal(data.Skip(299000), rest.Body);
+                // A second, shorter request on the same connection is read alone.
+                using (System.Net.Sockets.TcpClient client = new System.Net.Sockets.TcpClient("127.0.0.1", port))
+                {
+                    Assert.Equal("206 Partial Content", Http.Send(client, "GET /data.bin HTTP/1.1\nHost: 127.0.0.1\nRange: bytes=100-499\nUser-Agent: Phone\n").Status);
+                    Assert.Equal(data, Http.Send(client, "GET /data.bin HTTP/1.1\n").Body);
+                }
 
                 // The page's own files.
                 Assert.Equal(File.ReadAllBytes("../../../../../src/Web/img/play.png"), Http.Get(port, "/Music/*img/play.png").Body);
