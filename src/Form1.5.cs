@@ -109,106 +109,30 @@ namespace FileTransfer
                 // An error anywhere below still ends at Salir, so the transfer is cleaned up.
                 try
                 {
-                F_play_sound(Localization.StringTable.Ushn1vyok(19158));
-
-                if (!F_send_msg(mySocket, Localization.StringTable.Ushn1vyok(20062)))
-                {
-                    F_show_tootip(Localization.StringTable.Ushn1vyok(18650) + rss_lang.GetString(Localization.StringTable.Ushn1vyok(2568)), 7000);
-                    connected = false;
-                    goto Salir;
-                }
-
-                if (cant_files < 50) // para evitar perdidas y asl no poner un sleep muy grande para todos los casos
-                {
-                    m_timeout = 1000000;
-                    Thread.Sleep(500);
-                }
-                else
-                {
-                    m_timeout = 1000000;
-                    Thread.Sleep(1000);
-
-                    if (cant_files > 10000)
-                        m_timeout = 4000000;
-                }
-
-                string str_dest_folders = F_read_msg(mySocket, ref m_timeout, ref connected);
-
-                if (m_timeout == 0) // VERIFICANDO q no timeout
-                    goto Salir;
-
-                if (!connected)
-                    goto Salir;
-
-                if (str_dest_folders.StartsWith(Localization.StringTable.Ushn1vyok(20086)))
-                {
-                    string str_dirsep = str_dest_folders.Substring(10, 1);
-                    str_dest_folders = str_dest_folders.Remove(0, 11);
-
-                    // Comprobar q no exista ninguna carpeta con el mismo nombre
-                    str_dest_folders = str_dest_folders.Replace(str_dirsep, Path.DirectorySeparatorChar.ToString());
-
-                    if (str_dest_folders != "")
-                    {
-                        string[] folders = str_dest_folders.Split('\n');
-                        string folder_exist;
-
-                        //hay q verificar si ya existe hasta q se detecte la 1era- y no verificar todas
-                        for (int j1 = 0; j1 < folders.Length - 1; j1++)
-                        {
-                            if (Directory.Exists(dest_folder + folders[j1]))
-                            {
-                                folder_exist = Localization.StringTable.Ushn1vyok(1166) + folders[j1].Replace(Path.DirectorySeparatorChar.ToString(), "") + Localization.StringTable.Ushn1vyok(1166); ;
-
-
-                                if (!evitar_ser_reemplazado)
-                                {
-                                    string msj_hay_carpeta_en_destino = string.Format(rss_lang.GetString(Localization.StringTable.Ushn1vyok(20110)), folder_exist, dest_folder, dest_folder + Path.DirectorySeparatorChar + folder_exist);
-                                    F_show_tootip(Localization.StringTable.Ushn1vyok(18650) + msj_hay_carpeta_en_destino, 8000);
-                                    F_send_msg(mySocket, Localization.StringTable.Ushn1vyok(19222));
-
-                                    MessageBox.Show(msj_hay_carpeta_en_destino);
-                                    goto Salir;
-                                }
-                                else
-                                {
-                                    if (MessageBox.Show(string.Format(rss_lang.GetString(Localization.StringTable.Ushn1vyok(20120)), folder_exist), Localization.StringTable.Ushn1vyok(24), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
-                                    { break; }
-
-                                    F_send_msg(mySocket, Localization.StringTable.Ushn1vyok(19222));
-
-                                    goto Salir;
-                                }
-
-                            }
-                        }
-
-                        // Only folders inside the chosen folder are created.
-                        for (int j1 = 0; j1 < folders.Length - 1; j1++)
-                        {
-                            if (!Directory.Exists(dest_folder + folders[j1]) && Path.GetFullPath(dest_folder + folders[j1]).StartsWith(Path.GetFullPath(str_dest_folder).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar))
-                            { Directory.CreateDirectory(dest_folder + folders[j1]); }
-                        }
-                    }
+                    F_play_sound(Localization.StringTable.Ushn1vyok(19158));
 
                     if (!F_send_msg(mySocket, Localization.StringTable.Ushn1vyok(20062)))
                     {
                         F_show_tootip(Localization.StringTable.Ushn1vyok(18650) + rss_lang.GetString(Localization.StringTable.Ushn1vyok(2568)), 7000);
+                        connected = false;
                         goto Salir;
                     }
 
-                    mySocket.ReceiveTimeout = 20000;
-                    mySocket.SendTimeout = 20000;
+                    if (cant_files < 50) // para evitar perdidas y asl no poner un sleep muy grande para todos los casos
+                    {
+                        m_timeout = 1000000;
+                        Thread.Sleep(500);
+                    }
+                    else
+                    {
+                        m_timeout = 1000000;
+                        Thread.Sleep(1000);
 
-                    int j_error = 0;
-                    string str_print_path = "";
-                    long total_recv_file_bytes = 0;
-                    string all_size = F_convert_bytes(total_bytes);
-                    string registrado = rss_lang.GetString(Localization.StringTable.Ushn1vyok(13680));
-                    string per = "";
+                        if (cant_files > 10000)
+                            m_timeout = 4000000;
+                    }
 
-                    m_timeout = 100;
-                    string nombre_archivo = F_read_msg(mySocket, ref m_timeout, ref connected);
+                    string str_dest_folders = F_read_msg(mySocket, ref m_timeout, ref connected);
 
                     if (m_timeout == 0) // VERIFICANDO q no timeout
                         goto Salir;
@@ -216,188 +140,133 @@ namespace FileTransfer
                     if (!connected)
                         goto Salir;
 
-                    bool from_windows = (nombre_archivo != Localization.StringTable.Ushn1vyok(20132));
-                    if (from_windows)
-                    {//from windows
-                        if (dest_folder.LastIndexOf(Localization.StringTable.Ushn1vyok(1184)) == dest_folder.Length - 1)
-                            dest_folder = dest_folder.Remove(dest_folder.Length - 1, 1);
-                    }
-                    else
-                    {//from mac
-                        if (dest_folder.LastIndexOf(Localization.StringTable.Ushn1vyok(1184)) != dest_folder.Length - 1)
-                            dest_folder = str_dest_folder + Localization.StringTable.Ushn1vyok(1184);
-                    }
-
-                    if (!F_send_msg(mySocket, Localization.StringTable.Ushn1vyok(20062)))
+                    if (str_dest_folders.StartsWith(Localization.StringTable.Ushn1vyok(20086)))
                     {
-                        F_show_tootip(Localization.StringTable.Ushn1vyok(18650) + rss_lang.GetString(Localization.StringTable.Ushn1vyok(2568)), 7000);
-                        goto Salir;
-                    }
+                        string str_dirsep = str_dest_folders.Substring(10, 1);
+                        str_dest_folders = str_dest_folders.Remove(0, 11);
 
-                    // Update taskbar
-                    Thread.MemoryBarrier();
-                    if (int_index_progress_taskbar == -1)
-                    {
-                        int_index_progress_taskbar = index;
-                        Thread.MemoryBarrier();
-                        hay_error_taskbar = true;
-                        F_progress_taskbar(0, true);
-                    }
+                        // Comprobar q no exista ninguna carpeta con el mismo nombre
+                        str_dest_folders = str_dest_folders.Replace(str_dirsep, Path.DirectorySeparatorChar.ToString());
 
-                    F_set_visible_pgb(pgb150, lbl155, true, flow155, cant_files);
-
-                    // take speed
-                    Thread speed_tr = new Thread(new ParameterizedThreadStart(F_time_and_MB_per_socond));
-                    speed_tr.Start(ST);
-
-
-
-                    // cuentas GA
-                    List<string> list_file_devices = new List<string>();
-                    PeerInfo node = F_get_peerInfo(pub, index);
-                    Analytics.F_Track_event(Localization.StringTable.Ushn1vyok(20142), Localization.StringTable.Ushn1vyok(20162), node.OS, total_bytes);
-
-
-
-                    for (int j1 = 0; j1 < cant_files; j1++)
-                    {
-
-                        try
+                        if (str_dest_folders != "")
                         {
+                            string[] folders = str_dest_folders.Split('\n');
+                            string folder_exist;
 
-                            while (true)
+                            //hay q verificar si ya existe hasta q se detecte la 1era- y no verificar todas
+                            for (int j1 = 0; j1 < folders.Length - 1; j1++)
                             {
-                                m_timeout = 500;
-                                str = F_read_msg(mySocket, ref m_timeout, ref connected);
-
-                                if (m_timeout == 0) // VERIFICANDO q no timeout
-                                    goto Salir;
-
-                                if (!connected)
-                                    goto Salir;
-
-                                if (str == Localization.StringTable.Ushn1vyok(20180))
+                                if (Directory.Exists(dest_folder + folders[j1]))
                                 {
-                                    dest_folder = str_dest_folder;
-                                    if (dest_folder.LastIndexOf(Localization.StringTable.Ushn1vyok(1184)) == dest_folder.Length - 1)
-                                        dest_folder = dest_folder.Remove(dest_folder.Length - 1, 1);
-                                    F_send_msg(mySocket, Localization.StringTable.Ushn1vyok(20188));
-                                }
-                                else
-                                    break;
-                            }
-
-                            // start ok
-                            int begin_nlinea_folder = str.IndexOf(Localization.StringTable.Ushn1vyok(1142));
-                            int end_nlinea_folder = str.IndexOf(Localization.StringTable.Ushn1vyok(1148));
-
-                            int begin_size_file = str.IndexOf(Localization.StringTable.Ushn1vyok(1142), end_nlinea_folder + 1);
-                            int end_size_file = str.IndexOf(Localization.StringTable.Ushn1vyok(1148), begin_size_file + 1);
-
-                            int begin_id_file = str.IndexOf(Localization.StringTable.Ushn1vyok(1142), end_size_file + 1);
-                            int end_id_file = str.IndexOf(Localization.StringTable.Ushn1vyok(1148), begin_id_file + 1);
-
-                            int begin_ctime_file = str.IndexOf(Localization.StringTable.Ushn1vyok(1142), end_id_file + 1);
-                            int end_ctime_file = str.IndexOf(Localization.StringTable.Ushn1vyok(1148), begin_ctime_file + 1);
-
-                            string ctime_file = str.Substring(begin_ctime_file + 1, end_ctime_file - begin_ctime_file - 1);
-
-                            string nlinea_folder = str.Substring(begin_nlinea_folder + 1, end_nlinea_folder - begin_nlinea_folder - 1);
-
-                            string size_file = str.Substring(begin_size_file + 1, end_size_file - begin_size_file - 1);
-
-                            string nombre_file_enemisor = str.Substring(begin_id_file + 1, end_id_file - begin_id_file - 1);
-                            
-                            nlinea_folder = nlinea_folder.Replace(str_dirsep, Path.DirectorySeparatorChar.ToString());
-
-                            if (nlinea_folder.IndexOf(Localization.StringTable.Ushn1vyok(1172)) != -1)
-                                nlinea_folder = nlinea_folder.Replace(Localization.StringTable.Ushn1vyok(1172), "");
-                            str_print_path = dest_folder + nlinea_folder;
-
-                            long int_size_file = Convert.ToInt64(size_file);
-
-                            long total_recv_file_bytes_xfile = 0;
-                            long size_file_enemisor = 0;
-
-                            if (str.EndsWith(Localization.StringTable.Ushn1vyok(20216))) // archivo 0bytes
-                            {
-                                total_recv_file_bytes += int_size_file;
-                                // A transfer of empty files only has no size to divide by.
-                                temp = total_bytes == 0 ? 100 : (int)((total_recv_file_bytes * 100) / total_bytes);
-
-                                per = temp.ToString() + Localization.StringTable.Ushn1vyok(20230) + registrado + Localization.StringTable.Ushn1vyok(68) + (j1 + 1).ToString() + Localization.StringTable.Ushn1vyok(1178) + cant_files.ToString() + Localization.StringTable.Ushn1vyok(20240) + F_convert_bytes(total_recv_file_bytes) + Localization.StringTable.Ushn1vyok(20250) + all_size;
-                                BeginInvoke(show_data_in_ms, -2, pgb150, lbl155, flow155, false, str_print_path, false, per, temp);
-
-                                if (hay_error_taskbar) { F_progress_taskbar(temp, false); }
-
-                                F_send_msg(mySocket, Localization.StringTable.Ushn1vyok(20188));
-
-                                j_error = 0;
-                                m_timeout = 100;
-                                str = F_read_msg(mySocket, ref m_timeout, ref connected);
-
-                                if (m_timeout == 0) // VERIFICANDO q no timeout
-                                    goto Salir;
-
-                                if (!connected)
-                                    goto Salir;
-
-                                if (str == Localization.StringTable.Ushn1vyok(20180))
-                                {
-                                    dest_folder = str_dest_folder;
-                                    if (dest_folder.LastIndexOf(Localization.StringTable.Ushn1vyok(1184)) == dest_folder.Length - 1)
-                                        dest_folder = dest_folder.Remove(dest_folder.Length - 1, 1);
-                                }
-
-                                F_send_msg(mySocket, Localization.StringTable.Ushn1vyok(20188));
-                                continue;
-                            }
+                                    folder_exist = Localization.StringTable.Ushn1vyok(1166) + folders[j1].Replace(Path.DirectorySeparatorChar.ToString(), "") + Localization.StringTable.Ushn1vyok(1166); ;
 
 
-                            byte[] dataFile = new byte[262144];
-
-
-                            // A file too long to write safely, or outside the chosen folder, is skipped.
-                            if (str_print_path.Length > 260 || !Path.GetFullPath(str_print_path).StartsWith(Path.GetFullPath(str_dest_folder).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar))
-                            {
-                                total_recv_file_bytes_xfile += int_size_file;
-
-                                if (F_send_msg(mySocket, Localization.StringTable.Ushn1vyok(20258)))
-                                {
-                                    list_file_devices.Add(Localization.StringTable.Ushn1vyok(19728) + str_print_path);
-
-                                    continue;
-                                }
-                                else
-                                {
-                                    F_show_tootip(Localization.StringTable.Ushn1vyok(18650) + rss_lang.GetString(Localization.StringTable.Ushn1vyok(2568)), 6000);
-                                    goto Salir;
-                                }
-                            }
-
-                            fileStream = null;
-                            if (System.IO.File.Exists(str_print_path))
-                            {
-                                System.IO.FileInfo fi = new System.IO.FileInfo(str_print_path);
-
-                                // comprobar si el size de los equivalentes es el mismo
-                                if ((evitar_ser_reemplazado) && (int_size_file == fi.Length))
-                                {
-                                    if (!F_send_msg(mySocket, Localization.StringTable.Ushn1vyok(20278))) // skip file already exists exactly
+                                    if (!evitar_ser_reemplazado)
                                     {
-                                        F_show_tootip(Localization.StringTable.Ushn1vyok(18650) + rss_lang.GetString(Localization.StringTable.Ushn1vyok(2568)), 6000);
+                                        string msj_hay_carpeta_en_destino = string.Format(rss_lang.GetString(Localization.StringTable.Ushn1vyok(20110)), folder_exist, dest_folder, dest_folder + Path.DirectorySeparatorChar + folder_exist);
+                                        F_show_tootip(Localization.StringTable.Ushn1vyok(18650) + msj_hay_carpeta_en_destino, 8000);
+                                        F_send_msg(mySocket, Localization.StringTable.Ushn1vyok(19222));
+
+                                        MessageBox.Show(msj_hay_carpeta_en_destino);
+                                        goto Salir;
+                                    }
+                                    else
+                                    {
+                                        if (MessageBox.Show(string.Format(rss_lang.GetString(Localization.StringTable.Ushn1vyok(20120)), folder_exist), Localization.StringTable.Ushn1vyok(24), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+                                        { break; }
+
+                                        F_send_msg(mySocket, Localization.StringTable.Ushn1vyok(19222));
+
                                         goto Salir;
                                     }
 
-                                    total_recv_file_bytes += fi.Length;
-                                    temp = (int)((total_recv_file_bytes * 100) / total_bytes);
+                                }
+                            }
 
-                                    per = temp.ToString() + Localization.StringTable.Ushn1vyok(20230) + registrado + Localization.StringTable.Ushn1vyok(68) + (j1 + 1).ToString() + Localization.StringTable.Ushn1vyok(1178) + cant_files.ToString() + Localization.StringTable.Ushn1vyok(20240) + F_convert_bytes(total_recv_file_bytes) + Localization.StringTable.Ushn1vyok(20250) + all_size;
-                                    BeginInvoke(show_data_in_ms, 100, pgb150, lbl155, flow155, false, "", false, per, temp);
+                            // Only folders inside the chosen folder are created.
+                            for (int j1 = 0; j1 < folders.Length - 1; j1++)
+                            {
+                                if (!Directory.Exists(dest_folder + folders[j1]) && Path.GetFullPath(dest_folder + folders[j1]).StartsWith(Path.GetFullPath(str_dest_folder).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar))
+                                { Directory.CreateDirectory(dest_folder + folders[j1]); }
+                            }
+                        }
 
-                                    if (hay_error_taskbar) { F_progress_taskbar(temp, false); }
+                        if (!F_send_msg(mySocket, Localization.StringTable.Ushn1vyok(20062)))
+                        {
+                            F_show_tootip(Localization.StringTable.Ushn1vyok(18650) + rss_lang.GetString(Localization.StringTable.Ushn1vyok(2568)), 7000);
+                            goto Salir;
+                        }
+
+                        mySocket.ReceiveTimeout = 20000;
+                        mySocket.SendTimeout = 20000;
+
+                        int j_error = 0;
+                        string str_print_path = "";
+                        long total_recv_file_bytes = 0;
+                        string all_size = F_convert_bytes(total_bytes);
+                        string registrado = rss_lang.GetString(Localization.StringTable.Ushn1vyok(13680));
+                        string per = "";
+
+                        m_timeout = 100;
+                        string nombre_archivo = F_read_msg(mySocket, ref m_timeout, ref connected);
+
+                        if (m_timeout == 0) // VERIFICANDO q no timeout
+                            goto Salir;
+
+                        if (!connected)
+                            goto Salir;
+
+                        bool from_windows = (nombre_archivo != Localization.StringTable.Ushn1vyok(20132));
+                        if (from_windows)
+                        {//from windows
+                            if (dest_folder.LastIndexOf(Localization.StringTable.Ushn1vyok(1184)) == dest_folder.Length - 1)
+                                dest_folder = dest_folder.Remove(dest_folder.Length - 1, 1);
+                        }
+                        else
+                        {//from mac
+                            if (dest_folder.LastIndexOf(Localization.StringTable.Ushn1vyok(1184)) != dest_folder.Length - 1)
+                                dest_folder = str_dest_folder + Localization.StringTable.Ushn1vyok(1184);
+                        }
+
+                        if (!F_send_msg(mySocket, Localization.StringTable.Ushn1vyok(20062)))
+                        {
+                            F_show_tootip(Localization.StringTable.Ushn1vyok(18650) + rss_lang.GetString(Localization.StringTable.Ushn1vyok(2568)), 7000);
+                            goto Salir;
+                        }
+
+                        // Update taskbar
+                        Thread.MemoryBarrier();
+                        if (int_index_progress_taskbar == -1)
+                        {
+                            int_index_progress_taskbar = index;
+                            Thread.MemoryBarrier();
+                            hay_error_taskbar = true;
+                            F_progress_taskbar(0, true);
+                        }
+
+                        F_set_visible_pgb(pgb150, lbl155, true, flow155, cant_files);
+
+                        // take speed
+                        Thread speed_tr = new Thread(new ParameterizedThreadStart(F_time_and_MB_per_socond));
+                        speed_tr.Start(ST);
 
 
+
+                        // cuentas GA
+                        List<string> list_file_devices = new List<string>();
+                        PeerInfo node = F_get_peerInfo(pub, index);
+                        Analytics.F_Track_event(Localization.StringTable.Ushn1vyok(20142), Localization.StringTable.Ushn1vyok(20162), node.OS, total_bytes);
+
+
+
+                        for (int j1 = 0; j1 < cant_files; j1++)
+                        {
+
+                            try
+                            {
+
+                                while (true)
+                                {
                                     m_timeout = 500;
                                     str = F_read_msg(mySocket, ref m_timeout, ref connected);
 
@@ -406,6 +275,60 @@ namespace FileTransfer
 
                                     if (!connected)
                                         goto Salir;
+
+                                    if (str == Localization.StringTable.Ushn1vyok(20180))
+                                    {
+                                        dest_folder = str_dest_folder;
+                                        if (dest_folder.LastIndexOf(Localization.StringTable.Ushn1vyok(1184)) == dest_folder.Length - 1)
+                                            dest_folder = dest_folder.Remove(dest_folder.Length - 1, 1);
+                                        F_send_msg(mySocket, Localization.StringTable.Ushn1vyok(20188));
+                                    }
+                                    else
+                                        break;
+                                }
+
+                                // start ok
+                                int begin_nlinea_folder = str.IndexOf(Localization.StringTable.Ushn1vyok(1142));
+                                int end_nlinea_folder = str.IndexOf(Localization.StringTable.Ushn1vyok(1148));
+
+                                int begin_size_file = str.IndexOf(Localization.StringTable.Ushn1vyok(1142), end_nlinea_folder + 1);
+                                int end_size_file = str.IndexOf(Localization.StringTable.Ushn1vyok(1148), begin_size_file + 1);
+
+                                int begin_id_file = str.IndexOf(Localization.StringTable.Ushn1vyok(1142), end_size_file + 1);
+                                int end_id_file = str.IndexOf(Localization.StringTable.Ushn1vyok(1148), begin_id_file + 1);
+
+                                int begin_ctime_file = str.IndexOf(Localization.StringTable.Ushn1vyok(1142), end_id_file + 1);
+                                int end_ctime_file = str.IndexOf(Localization.StringTable.Ushn1vyok(1148), begin_ctime_file + 1);
+
+                                string ctime_file = str.Substring(begin_ctime_file + 1, end_ctime_file - begin_ctime_file - 1);
+
+                                string nlinea_folder = str.Substring(begin_nlinea_folder + 1, end_nlinea_folder - begin_nlinea_folder - 1);
+
+                                string size_file = str.Substring(begin_size_file + 1, end_size_file - begin_size_file - 1);
+
+                                string nombre_file_enemisor = str.Substring(begin_id_file + 1, end_id_file - begin_id_file - 1);
+                            
+                                nlinea_folder = nlinea_folder.Replace(str_dirsep, Path.DirectorySeparatorChar.ToString());
+
+                                if (nlinea_folder.IndexOf(Localization.StringTable.Ushn1vyok(1172)) != -1)
+                                    nlinea_folder = nlinea_folder.Replace(Localization.StringTable.Ushn1vyok(1172), "");
+                                str_print_path = dest_folder + nlinea_folder;
+
+                                long int_size_file = Convert.ToInt64(size_file);
+
+                                long total_recv_file_bytes_xfile = 0;
+                                long size_file_enemisor = 0;
+
+                                if (str.EndsWith(Localization.StringTable.Ushn1vyok(20216))) // archivo 0bytes
+                                {
+                                    total_recv_file_bytes += int_size_file;
+                                    // A transfer of empty files only has no size to divide by.
+                                    temp = total_bytes == 0 ? 100 : (int)((total_recv_file_bytes * 100) / total_bytes);
+
+                                    per = temp.ToString() + Localization.StringTable.Ushn1vyok(20230) + registrado + Localization.StringTable.Ushn1vyok(68) + (j1 + 1).ToString() + Localization.StringTable.Ushn1vyok(1178) + cant_files.ToString() + Localization.StringTable.Ushn1vyok(20240) + F_convert_bytes(total_recv_file_bytes) + Localization.StringTable.Ushn1vyok(20250) + all_size;
+                                    BeginInvoke(show_data_in_ms, -2, pgb150, lbl155, flow155, false, str_print_path, false, per, temp);
+
+                                    if (hay_error_taskbar) { F_progress_taskbar(temp, false); }
 
                                     F_send_msg(mySocket, Localization.StringTable.Ushn1vyok(20188));
 
@@ -430,33 +353,235 @@ namespace FileTransfer
                                     continue;
                                 }
 
-                                // buscar un nombre que no este en uso
-                                int nf = 1;
-                                while (true)
-                                {
-                                    string nf_path = str_print_path.Substring(0, str_print_path.Length - fi.Extension.Length) + Localization.StringTable.Ushn1vyok(2902) + nf + fi.Extension;
-                                    if (System.IO.File.Exists(nf_path))
-                                        ++nf;
-                                    else { str_print_path = nf_path; break; }
-                                }
-                            }
-                            else
-                            {
-                                string str_print_path_xTemp = str_print_path + Localization.StringTable.Ushn1vyok(20298);
-                                if (System.IO.File.Exists(str_print_path_xTemp))
-                                {
-                                    str_print_path = str_print_path_xTemp;
-                                    System.IO.FileInfo fi_fs = new System.IO.FileInfo(str_print_path_xTemp);
 
-                                    fileStream = new System.IO.FileStream(str_print_path, System.IO.FileMode.Append, System.IO.FileAccess.Write, System.IO.FileShare.None, 262144);
+                                byte[] dataFile = new byte[262144];
 
-                                    if (!F_send_msg(mySocket, (Localization.StringTable.Ushn1vyok(20316) + fi_fs.Length.ToString())))
+
+                                // A file too long to write safely, or outside the chosen folder, is skipped.
+                                if (str_print_path.Length > 260 || !Path.GetFullPath(str_print_path).StartsWith(Path.GetFullPath(str_dest_folder).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar))
+                                {
+                                    total_recv_file_bytes_xfile += int_size_file;
+
+                                    if (F_send_msg(mySocket, Localization.StringTable.Ushn1vyok(20258)))
+                                    {
+                                        list_file_devices.Add(Localization.StringTable.Ushn1vyok(19728) + str_print_path);
+
+                                        continue;
+                                    }
+                                    else
                                     {
                                         F_show_tootip(Localization.StringTable.Ushn1vyok(18650) + rss_lang.GetString(Localization.StringTable.Ushn1vyok(2568)), 6000);
                                         goto Salir;
                                     }
+                                }
 
-                                    m_timeout = 500;
+                                fileStream = null;
+                                if (System.IO.File.Exists(str_print_path))
+                                {
+                                    System.IO.FileInfo fi = new System.IO.FileInfo(str_print_path);
+
+                                    // comprobar si el size de los equivalentes es el mismo
+                                    if ((evitar_ser_reemplazado) && (int_size_file == fi.Length))
+                                    {
+                                        if (!F_send_msg(mySocket, Localization.StringTable.Ushn1vyok(20278))) // skip file already exists exactly
+                                        {
+                                            F_show_tootip(Localization.StringTable.Ushn1vyok(18650) + rss_lang.GetString(Localization.StringTable.Ushn1vyok(2568)), 6000);
+                                            goto Salir;
+                                        }
+
+                                        total_recv_file_bytes += fi.Length;
+                                        temp = (int)((total_recv_file_bytes * 100) / total_bytes);
+
+                                        per = temp.ToString() + Localization.StringTable.Ushn1vyok(20230) + registrado + Localization.StringTable.Ushn1vyok(68) + (j1 + 1).ToString() + Localization.StringTable.Ushn1vyok(1178) + cant_files.ToString() + Localization.StringTable.Ushn1vyok(20240) + F_convert_bytes(total_recv_file_bytes) + Localization.StringTable.Ushn1vyok(20250) + all_size;
+                                        BeginInvoke(show_data_in_ms, 100, pgb150, lbl155, flow155, false, "", false, per, temp);
+
+                                        if (hay_error_taskbar) { F_progress_taskbar(temp, false); }
+
+
+                                        m_timeout = 500;
+                                        str = F_read_msg(mySocket, ref m_timeout, ref connected);
+
+                                        if (m_timeout == 0) // VERIFICANDO q no timeout
+                                            goto Salir;
+
+                                        if (!connected)
+                                            goto Salir;
+
+                                        F_send_msg(mySocket, Localization.StringTable.Ushn1vyok(20188));
+
+                                        j_error = 0;
+                                        m_timeout = 100;
+                                        str = F_read_msg(mySocket, ref m_timeout, ref connected);
+
+                                        if (m_timeout == 0) // VERIFICANDO q no timeout
+                                            goto Salir;
+
+                                        if (!connected)
+                                            goto Salir;
+
+                                        if (str == Localization.StringTable.Ushn1vyok(20180))
+                                        {
+                                            dest_folder = str_dest_folder;
+                                            if (dest_folder.LastIndexOf(Localization.StringTable.Ushn1vyok(1184)) == dest_folder.Length - 1)
+                                                dest_folder = dest_folder.Remove(dest_folder.Length - 1, 1);
+                                        }
+
+                                        F_send_msg(mySocket, Localization.StringTable.Ushn1vyok(20188));
+                                        continue;
+                                    }
+
+                                    // buscar un nombre que no este en uso
+                                    int nf = 1;
+                                    while (true)
+                                    {
+                                        string nf_path = str_print_path.Substring(0, str_print_path.Length - fi.Extension.Length) + Localization.StringTable.Ushn1vyok(2902) + nf + fi.Extension;
+                                        if (System.IO.File.Exists(nf_path))
+                                            ++nf;
+                                        else { str_print_path = nf_path; break; }
+                                    }
+                                }
+                                else
+                                {
+                                    string str_print_path_xTemp = str_print_path + Localization.StringTable.Ushn1vyok(20298);
+                                    if (System.IO.File.Exists(str_print_path_xTemp))
+                                    {
+                                        str_print_path = str_print_path_xTemp;
+                                        System.IO.FileInfo fi_fs = new System.IO.FileInfo(str_print_path_xTemp);
+
+                                        fileStream = new System.IO.FileStream(str_print_path, System.IO.FileMode.Append, System.IO.FileAccess.Write, System.IO.FileShare.None, 262144);
+
+                                        if (!F_send_msg(mySocket, (Localization.StringTable.Ushn1vyok(20316) + fi_fs.Length.ToString())))
+                                        {
+                                            F_show_tootip(Localization.StringTable.Ushn1vyok(18650) + rss_lang.GetString(Localization.StringTable.Ushn1vyok(2568)), 6000);
+                                            goto Salir;
+                                        }
+
+                                        m_timeout = 500;
+                                        str = F_read_msg(mySocket, ref m_timeout, ref connected);
+
+                                        if (m_timeout == 0) // VERIFICANDO q no timeout
+                                            goto Salir;
+
+                                        if (!connected)
+                                            goto Salir;
+
+                                        total_recv_file_bytes += fi_fs.Length;
+                                        total_recv_file_bytes_xfile = fi_fs.Length;
+                                    }
+                                }
+
+
+                                if (fileStream == null)
+                                {
+                                    try
+                                    {
+                                        str_print_path += Localization.StringTable.Ushn1vyok(20298);
+                                        fileStream = new System.IO.FileStream(str_print_path, System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.None, 262144);
+                                    }
+                                    catch (System.ArgumentException)
+                                    {
+                                        str_print_path = F_get_read_path(str_print_path);
+                                        fileStream = new System.IO.FileStream(str_print_path, System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.None, 262144);
+                                    }
+                                    catch (System.Exception)
+                                    {
+                                        goto Salir;
+                                    }
+                                }
+
+                                if (fileStream == null)
+                                {
+                                    F_send_msg(mySocket, Localization.StringTable.Ushn1vyok(19222));
+                                    goto Salir;
+                                }
+
+                                if (!F_send_msg(mySocket, Localization.StringTable.Ushn1vyok(20336)))
+                                {
+                                    F_show_tootip(Localization.StringTable.Ushn1vyok(18650) + rss_lang.GetString(Localization.StringTable.Ushn1vyok(2568)), 6000);
+                                    goto Salir;
+                                }
+
+                                if (int_size_file == 0)
+                                {
+                                    per = temp.ToString() + Localization.StringTable.Ushn1vyok(20230) + registrado + Localization.StringTable.Ushn1vyok(68) + (j1 + 1).ToString() + Localization.StringTable.Ushn1vyok(1178) + cant_files.ToString() + Localization.StringTable.Ushn1vyok(20240) + F_convert_bytes(total_recv_file_bytes) + Localization.StringTable.Ushn1vyok(20250) + all_size;
+                                    BeginInvoke(show_data_in_ms, 100, pgb150, lbl155, flow155, false, str_print_path + Localization.StringTable.Ushn1vyok(18) + int_size_file.ToString(), false, per, temp);
+                                }
+
+                                while (total_recv_file_bytes_xfile < int_size_file)
+                                {
+                                    try
+                                    {
+                                        size_file_enemisor = mySocket.Receive(dataFile);
+
+                                        if (size_file_enemisor == 0)
+                                        {
+                                            fileStream.Close();
+                                            goto Salir; // posible error de red
+                                        }
+
+                                        fileStream.Write(dataFile, 0, (int)size_file_enemisor);
+
+                                        total_recv_file_bytes_xfile += size_file_enemisor;
+                                        total_recv_file_bytes += size_file_enemisor;
+
+                                        int xfile = (int)((total_recv_file_bytes_xfile * 100) / int_size_file);
+                                        temp = (int)((total_recv_file_bytes * 100) / total_bytes);
+
+                                        per = temp.ToString() + Localization.StringTable.Ushn1vyok(20230) + registrado + Localization.StringTable.Ushn1vyok(68) + (j1 + 1).ToString() + Localization.StringTable.Ushn1vyok(1178) + cant_files.ToString() + Localization.StringTable.Ushn1vyok(20240) + F_convert_bytes(total_recv_file_bytes) + Localization.StringTable.Ushn1vyok(20250) + all_size;
+
+                                        if (xfile == 100)
+                                            BeginInvoke(show_data_in_ms, xfile, pgb150, lbl155, flow155, false, str_print_path + Localization.StringTable.Ushn1vyok(18) + int_size_file.ToString(), false, per, temp);
+                                        else
+                                            BeginInvoke(show_data_in_ms, xfile, pgb150, lbl155, flow155, false, "", false, per, temp);
+
+
+
+                                        if (hay_error_taskbar) { F_progress_taskbar(temp, false); }
+                                        if (pub) { l_bytes_servidor[index] = total_recv_file_bytes; }
+                                        else { l_bytes_client[index] = total_recv_file_bytes; }
+                                    }
+                                    catch (SocketException)
+                                    {
+                                        goto Salir;
+                                    }
+
+                                }
+
+                                if (fileStream != null)
+                                {
+                                    fileStream.Close();
+
+                                    // The file gets its real name in any case, and its creation time
+                                    // when the sender gave one.
+                                    try
+                                    {
+                                        string ntemp_path = str_print_path.Substring(0, str_print_path.Length - 7);
+
+                                        if (System.IO.File.Exists(ntemp_path))
+                                        {
+                                            System.IO.FileInfo fi = new System.IO.FileInfo(ntemp_path);
+                                            int nf = 1;
+                                            while (true)
+                                            {
+                                                string nf_path = ntemp_path.Substring(0, ntemp_path.Length - fi.Extension.Length) + Localization.StringTable.Ushn1vyok(2902) + nf + fi.Extension;
+                                                if (System.IO.File.Exists(nf_path))
+                                                    ++nf;
+                                                else { ntemp_path = nf_path; break; }
+
+                                            }
+                                        }
+
+                                        System.IO.File.Move(str_print_path, ntemp_path);
+                                        System.IO.FileInfo fi_temp = new System.IO.FileInfo(ntemp_path);
+                                        if (ctime_file != "")
+                                            fi_temp.CreationTime = DateTime.ParseExact(ctime_file, Localization.StringTable.Ushn1vyok(20358), CultureInfo.InvariantCulture);
+                                    }
+                                    catch (System.Exception) { }
+                                }
+
+                                if (int_size_file == 0) // en este caso solo recibo si no hubo error de envio
+                                {
+                                    m_timeout = 100;
                                     str = F_read_msg(mySocket, ref m_timeout, ref connected);
 
                                     if (m_timeout == 0) // VERIFICANDO q no timeout
@@ -464,123 +589,11 @@ namespace FileTransfer
 
                                     if (!connected)
                                         goto Salir;
-
-                                    total_recv_file_bytes += fi_fs.Length;
-                                    total_recv_file_bytes_xfile = fi_fs.Length;
-                                }
-                            }
-
-
-                            if (fileStream == null)
-                            {
-                                try
-                                {
-                                    str_print_path += Localization.StringTable.Ushn1vyok(20298);
-                                    fileStream = new System.IO.FileStream(str_print_path, System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.None, 262144);
-                                }
-                                catch (System.ArgumentException)
-                                {
-                                    str_print_path = F_get_read_path(str_print_path);
-                                    fileStream = new System.IO.FileStream(str_print_path, System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.None, 262144);
-                                }
-                                catch (System.Exception)
-                                {
-                                    goto Salir;
-                                }
-                            }
-
-                            if (fileStream == null)
-                            {
-                                F_send_msg(mySocket, Localization.StringTable.Ushn1vyok(19222));
-                                goto Salir;
-                            }
-
-                            if (!F_send_msg(mySocket, Localization.StringTable.Ushn1vyok(20336)))
-                            {
-                                F_show_tootip(Localization.StringTable.Ushn1vyok(18650) + rss_lang.GetString(Localization.StringTable.Ushn1vyok(2568)), 6000);
-                                goto Salir;
-                            }
-
-                            if (int_size_file == 0)
-                            {
-                                per = temp.ToString() + Localization.StringTable.Ushn1vyok(20230) + registrado + Localization.StringTable.Ushn1vyok(68) + (j1 + 1).ToString() + Localization.StringTable.Ushn1vyok(1178) + cant_files.ToString() + Localization.StringTable.Ushn1vyok(20240) + F_convert_bytes(total_recv_file_bytes) + Localization.StringTable.Ushn1vyok(20250) + all_size;
-                                BeginInvoke(show_data_in_ms, 100, pgb150, lbl155, flow155, false, str_print_path + Localization.StringTable.Ushn1vyok(18) + int_size_file.ToString(), false, per, temp);
-                            }
-
-                            while (total_recv_file_bytes_xfile < int_size_file)
-                            {
-                                try
-                                {
-                                    size_file_enemisor = mySocket.Receive(dataFile);
-
-                                    if (size_file_enemisor == 0)
-                                    {
-                                        fileStream.Close();
-                                        goto Salir; // posible error de red
-                                    }
-
-                                    fileStream.Write(dataFile, 0, (int)size_file_enemisor);
-
-                                    total_recv_file_bytes_xfile += size_file_enemisor;
-                                    total_recv_file_bytes += size_file_enemisor;
-
-                                    int xfile = (int)((total_recv_file_bytes_xfile * 100) / int_size_file);
-                                    temp = (int)((total_recv_file_bytes * 100) / total_bytes);
-
-                                    per = temp.ToString() + Localization.StringTable.Ushn1vyok(20230) + registrado + Localization.StringTable.Ushn1vyok(68) + (j1 + 1).ToString() + Localization.StringTable.Ushn1vyok(1178) + cant_files.ToString() + Localization.StringTable.Ushn1vyok(20240) + F_convert_bytes(total_recv_file_bytes) + Localization.StringTable.Ushn1vyok(20250) + all_size;
-
-                                    if (xfile == 100)
-                                        BeginInvoke(show_data_in_ms, xfile, pgb150, lbl155, flow155, false, str_print_path + Localization.StringTable.Ushn1vyok(18) + int_size_file.ToString(), false, per, temp);
-                                    else
-                                        BeginInvoke(show_data_in_ms, xfile, pgb150, lbl155, flow155, false, "", false, per, temp);
-
-
-
-                                    if (hay_error_taskbar) { F_progress_taskbar(temp, false); }
-                                    if (pub) { l_bytes_servidor[index] = total_recv_file_bytes; }
-                                    else { l_bytes_client[index] = total_recv_file_bytes; }
-                                }
-                                catch (SocketException)
-                                {
-                                    goto Salir;
                                 }
 
-                            }
+                                F_send_msg(mySocket, Localization.StringTable.Ushn1vyok(20188));
 
-                            if (fileStream != null)
-                            {
-                                fileStream.Close();
-
-                                // The file gets its real name in any case, and its creation time
-                                // when the sender gave one.
-                                try
-                                {
-                                    string ntemp_path = str_print_path.Substring(0, str_print_path.Length - 7);
-
-                                    if (System.IO.File.Exists(ntemp_path))
-                                    {
-                                        System.IO.FileInfo fi = new System.IO.FileInfo(ntemp_path);
-                                        int nf = 1;
-                                        while (true)
-                                        {
-                                            string nf_path = ntemp_path.Substring(0, ntemp_path.Length - fi.Extension.Length) + Localization.StringTable.Ushn1vyok(2902) + nf + fi.Extension;
-                                            if (System.IO.File.Exists(nf_path))
-                                                ++nf;
-                                            else { ntemp_path = nf_path; break; }
-
-                                        }
-                                    }
-
-                                    System.IO.File.Move(str_print_path, ntemp_path);
-                                    System.IO.FileInfo fi_temp = new System.IO.FileInfo(ntemp_path);
-                                    if (ctime_file != "")
-                                        fi_temp.CreationTime = DateTime.ParseExact(ctime_file, Localization.StringTable.Ushn1vyok(20358), CultureInfo.InvariantCulture);
-                                }
-                                catch (System.Exception) { }
-                            }
-
-                            if (int_size_file == 0) // en este caso solo recibo si no hubo error de envio
-                            {
+                                j_error = 0;
                                 m_timeout = 100;
                                 str = F_read_msg(mySocket, ref m_timeout, ref connected);
 
@@ -589,59 +602,46 @@ namespace FileTransfer
 
                                 if (!connected)
                                     goto Salir;
-                            }
 
-                            F_send_msg(mySocket, Localization.StringTable.Ushn1vyok(20188));
-
-                            j_error = 0;
-                            m_timeout = 100;
-                            str = F_read_msg(mySocket, ref m_timeout, ref connected);
-
-                            if (m_timeout == 0) // VERIFICANDO q no timeout
-                                goto Salir;
-
-                            if (!connected)
-                                goto Salir;
-
-                            if (str == Localization.StringTable.Ushn1vyok(20180))
-                            {
-                                dest_folder = str_dest_folder;
-                                if (dest_folder.LastIndexOf(Localization.StringTable.Ushn1vyok(1184)) == dest_folder.Length - 1)
-                                    dest_folder = dest_folder.Remove(dest_folder.Length - 1, 1);
-                            }
+                                if (str == Localization.StringTable.Ushn1vyok(20180))
+                                {
+                                    dest_folder = str_dest_folder;
+                                    if (dest_folder.LastIndexOf(Localization.StringTable.Ushn1vyok(1184)) == dest_folder.Length - 1)
+                                        dest_folder = dest_folder.Remove(dest_folder.Length - 1, 1);
+                                }
                             
-                            F_send_msg(mySocket, Localization.StringTable.Ushn1vyok(20188));
-                            continue; // recv_size preparado para recibir proximo file
+                                F_send_msg(mySocket, Localization.StringTable.Ushn1vyok(20188));
+                                continue; // recv_size preparado para recibir proximo file
 
-                        }
-                        catch (Exception)
-                        {
-                            F_send_msg(mySocket, Localization.StringTable.Ushn1vyok(20188));
-
-                            string msj_xerror_count = rss_lang.GetString(Localization.StringTable.Ushn1vyok(13680)) + Localization.StringTable.Ushn1vyok(68) + (j1 + 1).ToString() + Localization.StringTable.Ushn1vyok(1178) + cant_files.ToString();
-
-                            BeginInvoke(show_data_in_ms, -1, pgb150, lbl155, flow155, false, str_print_path, false, msj_xerror_count, temp);
-
-                            j_error++;
-                            F_show_tootip(Localization.StringTable.Ushn1vyok(20400) + str_print_path + Localization.StringTable.Ushn1vyok(20430), 10000);
-
-                            if (j_error == 3)
+                            }
+                            catch (Exception)
                             {
-                                F_show_tootip(Localization.StringTable.Ushn1vyok(20498), 10000);
-                                goto Salir;
+                                F_send_msg(mySocket, Localization.StringTable.Ushn1vyok(20188));
+
+                                string msj_xerror_count = rss_lang.GetString(Localization.StringTable.Ushn1vyok(13680)) + Localization.StringTable.Ushn1vyok(68) + (j1 + 1).ToString() + Localization.StringTable.Ushn1vyok(1178) + cant_files.ToString();
+
+                                BeginInvoke(show_data_in_ms, -1, pgb150, lbl155, flow155, false, str_print_path, false, msj_xerror_count, temp);
+
+                                j_error++;
+                                F_show_tootip(Localization.StringTable.Ushn1vyok(20400) + str_print_path + Localization.StringTable.Ushn1vyok(20430), 10000);
+
+                                if (j_error == 3)
+                                {
+                                    F_show_tootip(Localization.StringTable.Ushn1vyok(20498), 10000);
+                                    goto Salir;
+                                }
+
                             }
 
                         }
 
+
+                        foreach (string item in list_file_devices)
+                        { F_add_panel_to_flp(index, pub, false, item, true); }
+
+
+                        F_play_sound(Localization.StringTable.Ushn1vyok(20632));
                     }
-
-
-                    foreach (string item in list_file_devices)
-                    { F_add_panel_to_flp(index, pub, false, item, true); }
-
-
-                    F_play_sound(Localization.StringTable.Ushn1vyok(20632));
-                }
                 }
                 catch (Exception)
                 { }
