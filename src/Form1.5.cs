@@ -140,6 +140,9 @@ namespace FileTransfer
                     if (!connected)
                         goto Salir;
 
+                    // Received folders and files are only written under the chosen folder.
+                    string dest_root = Path.GetFullPath(str_dest_folder).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
+
                     if (str_dest_folders.StartsWith(Localization.StringTable.Ushn1vyok(20086)))
                     {
                         string str_dirsep = str_dest_folders.Substring(10, 1);
@@ -183,10 +186,9 @@ namespace FileTransfer
                                 }
                             }
 
-                            // Only folders inside the chosen folder are created.
                             for (int j1 = 0; j1 < folders.Length - 1; j1++)
                             {
-                                if (!Directory.Exists(dest_folder + folders[j1]) && Path.GetFullPath(dest_folder + folders[j1]).StartsWith(Path.GetFullPath(str_dest_folder).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar))
+                                if (!Directory.Exists(dest_folder + folders[j1]) && Path.GetFullPath(dest_folder + folders[j1]).StartsWith(dest_root))
                                 { Directory.CreateDirectory(dest_folder + folders[j1]); }
                             }
                         }
@@ -358,7 +360,7 @@ namespace FileTransfer
 
 
                                 // A file too long to write safely, or outside the chosen folder, is skipped.
-                                if (str_print_path.Length > 260 || !Path.GetFullPath(str_print_path).StartsWith(Path.GetFullPath(str_dest_folder).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar))
+                                if (str_print_path.Length > 260 || !Path.GetFullPath(str_print_path).StartsWith(dest_root))
                                 {
                                     total_recv_file_bytes_xfile += int_size_file;
 

@@ -279,8 +279,8 @@ namespace FileTransfer
         public Assembly F_cd_Assembly_Resolve(object sender, ResolveEventArgs args)
         {
             // args.Name is a full assembly name like "Name, Version=...", or a simple name; only the
-            // part before the first comma is compared, case-sensitively, which is why both zxing and ZXing are
-            // listed.
+            // part before the first comma is compared, case-sensitively, which is why both zxing
+            // and ZXing are listed.
             string dll_name = args.Name.IndexOf(",") < 0 ? args.Name : args.Name.Substring(0, args.Name.IndexOf(","));
             if (dll_name == "DirectShowLib-2005")
             {

@@ -325,13 +325,13 @@ DWORD WlanConnect(void *h, const GUID *iface, const CONNECTION_PARAMETERS *param
     NETWORK networks[64];
     char ssid[33] = { 0 }, key[64], xml[4096];
     int n = read_networks(networks, 64), joined = 0, open, keyed;
-    size_t i = 0;
+    size_t c = 0;
     if (!parameters->ssid)
         return ERROR_INVALID_PARAMETER;
     memcpy(ssid, parameters->ssid->ucSSID, parameters->ssid->uSSIDLength < 32 ? parameters->ssid->uSSIDLength : 32);
-    for (; parameters->profile && parameters->profile[i] && i < sizeof xml - 1; i++)
-        xml[i] = (char)parameters->profile[i];
-    xml[i] = 0;
+    for (; parameters->profile && parameters->profile[c] && c < sizeof xml - 1; c++)
+        xml[c] = (char)parameters->profile[c];
+    xml[c] = 0;
     /* As the WLAN service does, a profile whose authentication, encryption and key do not go
        together is refused: open takes no encryption and no key, WPA and WPA2 personal take both. */
     open = strstr(xml, "<authentication>open</authentication>") != NULL;
