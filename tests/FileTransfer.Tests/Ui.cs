@@ -122,6 +122,9 @@ namespace FileTransfer.Tests
                 {
                     Get<System.ComponentModel.BackgroundWorker>(Form, "bgw_recv").CancelAsync();
                     WaitFor(() => !Get<System.ComponentModel.BackgroundWorker>(Form, "bgw_Wait_Event_C").IsBusy);
+                    // A started hotspot's worker saves the settings on its own thread; the next
+                    // test's save must not write the same file at the same time.
+                    WaitFor(() => !Get<System.ComponentModel.BackgroundWorker>(Form, "bgw_star_svc").IsBusy);
                 }
             }
         }
