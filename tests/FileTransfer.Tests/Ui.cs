@@ -20,6 +20,13 @@ namespace FileTransfer.Tests
     {
         private const BindingFlags All = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
 
+        static Ui()
+        {
+            // The hidden windows of earlier tests keep pool threads waiting; new work gets a
+            // thread at once, as in a run of the program with its one window.
+            ThreadPool.SetMinThreads(100, 100);
+        }
+
         public static T Get<T>(object owner, string name)
         {
             Type type = owner as Type ?? owner.GetType();
@@ -117,9 +124,12 @@ namespace FileTransfer.Tests
                     Get<System.Net.Sockets.UdpClient>(discover, "sender").Close();
                     Get<System.Net.Sockets.UdpClient>(discover, "receiver").Close();
                 }
-                // The chat receive loops end with the server's receive worker.
                 if (Form is Form1)
                 {
+                    // The hidden window hears no more from the Wi-Fi service, as a closed program
+                    // does: a hotspot it stopped is not started again during a later test.
+                    WlanHostedNetwork.WlanRegisterNotification(((Form1)Form).h_wifi_h, WlanHostedNetwork.WLAN_NOTIFICATION_SOURCE.WLAN_NOTIFICATION_SOURCE_NONE, true, null, IntPtr.Zero, IntPtr.Zero, out _);
+                    // The chat receive loops end with the server's receive worker.
                     Get<System.ComponentModel.BackgroundWorker>(Form, "bgw_recv").CancelAsync();
                     WaitFor(() => !Get<System.ComponentModel.BackgroundWorker>(Form, "bgw_Wait_Event_C").IsBusy);
                     // A started hotspot's worker saves the settings on its own thread; the next
