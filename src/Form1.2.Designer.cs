@@ -142,7 +142,7 @@ namespace FileTransfer {
 			this.bgw_star_svc = new BackgroundWorker();
 			this.ttp_ntfc = new ToolTip(this.components);
 			this.GifWorker = new BackgroundWorker();
-			this.bgw_hotpost_event = new BackgroundWorker();
+			this.bgw_hotspot_event = new BackgroundWorker();
 			this.ttp_ntfc1 = new ToolTip(this.components);
 			this.tm_sleep = new Timer(this.components);
 			this.bgw_connect = new BackgroundWorker();
@@ -1951,9 +1951,9 @@ namespace FileTransfer {
 			this.GifWorker.DoWork += new DoWorkEventHandler(this.bgw_gif_DoWork);
 			this.GifWorker.ProgressChanged += new ProgressChangedEventHandler(this.bgw_gif_ProgressChanged);
 			// 
-			// bgw_hotpost_event
+			// bgw_hotspot_event
 			// 
-			this.bgw_hotpost_event.WorkerReportsProgress = true;
+			this.bgw_hotspot_event.WorkerReportsProgress = true;
 			// 
 			// ttp_ntfc1
 			// 

@@ -506,7 +506,7 @@ namespace FileTransfer
                             b_network_created = false;
                         }
                         // The hotspot is stopped through the handle opened when it was started.
-                        WlanHostedNetwork.F_w_stop_hostpot(h_wifi_h);
+                        WlanHostedNetwork.F_w_stop_hotspot(h_wifi_h);
                     }
                     // Passing true unlocks the inputs and resets the start button and counters.
                     F_tb_start_server_dsb_ctrls(true);

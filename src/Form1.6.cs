@@ -881,7 +881,7 @@ namespace FileTransfer
             {
                 int state = 0, id = 0;
 
-                WlanHostedNetwork.F_w_query_hostpost_status(h_wifi_h, ref state, ref id);
+                WlanHostedNetwork.F_w_query_hotspot_status(h_wifi_h, ref state, ref id);
 
                 string str = Wlanapi.F_get_connect_SSID(h_wifi_h, wifi_guid);
 
@@ -961,7 +961,7 @@ namespace FileTransfer
                     servidor_up = 1;
                     if (b_hostedNetwork)
                     {
-                        WlanHostedNetwork.F_w_stop_hostpot(h_wifi_h);
+                        WlanHostedNetwork.F_w_stop_hotspot(h_wifi_h);
                     }
                     else
                     {
@@ -976,7 +976,7 @@ namespace FileTransfer
                     servidor_up = 1;
                     if (b_hostedNetwork)
                     {
-                        WlanHostedNetwork.F_w_stop_hostpot(h_wifi_h);
+                        WlanHostedNetwork.F_w_stop_hotspot(h_wifi_h);
                     }
                     else
                     {
@@ -990,7 +990,7 @@ namespace FileTransfer
                     servidor_up = 1;
                     if (b_hostedNetwork)
                     {
-                        WlanHostedNetwork.F_w_stop_hostpot(h_wifi_h);
+                        WlanHostedNetwork.F_w_stop_hotspot(h_wifi_h);
                     }
                     else
                     {

@@ -65,7 +65,7 @@ namespace FileTransfer
 					WlanHostedNetwork.F_w_get_ssid(h_wifi_h, ref ssid, ref keylen);
 					tbx_wifi_name.Text = ssid;
 					string key = "";
-					WlanHostedNetwork.F_w_GetHotpostKey(h_wifi_h, ref key);
+					WlanHostedNetwork.F_w_GetHotspotKey(h_wifi_h, ref key);
 					tbx_wifi_pass.Text = key;
 				}
 				if (str_app_language == "EN")
@@ -157,7 +157,7 @@ namespace FileTransfer
 					WlanHostedNetwork.F_w_get_ssid(h_wifi_h, ref ssid2, ref keylen2);
 					tbx_wifi_name.Text = ssid2;
 					string key2 = "";
-					WlanHostedNetwork.F_w_GetHotpostKey(h_wifi_h, ref key2);
+					WlanHostedNetwork.F_w_GetHotspotKey(h_wifi_h, ref key2);
 					tbx_wifi_pass.Text = key2;
 				}
 				b_scan_by_evrilio = false;
@@ -334,7 +334,7 @@ namespace FileTransfer
 			// The hotspot is stopped only if this session started it.
 			if (b_network_created)
 			{
-				WlanHostedNetwork.F_w_stop_hostpot(h_wifi_h);
+				WlanHostedNetwork.F_w_stop_hotspot(h_wifi_h);
 			}
 			Analytics.F_end_session();
 		}
@@ -344,16 +344,16 @@ namespace FileTransfer
 		{
 			try
 			{
-				int hostpot_status = 0;
+				int hotspot_status = 0;
 				int int_return = 0;
 				// ReportProgress(2) means failure. The UI thread then turns the start controls
 				// back on and stops the busy animation.
-				if (WlanHostedNetwork.F_w_query_hostpost_status(h_wifi_h, ref hostpot_status, ref int_return) == -1)
+				if (WlanHostedNetwork.F_w_query_hotspot_status(h_wifi_h, ref hotspot_status, ref int_return) == -1)
 				{
 					bgw_star_svc.ReportProgress(2);
 					return;
 				}
-				else if (!F_set_hotpost_read())
+				else if (!F_set_hotspot_ready())
 				{
 					bgw_star_svc.ReportProgress(2);
 					return;
@@ -362,22 +362,22 @@ namespace FileTransfer
 				{
 					// A status of 2 means a hotspot is already running. It is stopped so the new
 					// SSID and key can be applied.
-					if (hostpot_status == 2)
+					if (hotspot_status == 2)
 					{
-						WlanHostedNetwork.F_w_stop_hostpot(h_wifi_h);
+						WlanHostedNetwork.F_w_stop_hotspot(h_wifi_h);
 					}
 					arg_to_bgw arg_to_bgw = (arg_to_bgw)e.Argument;
-					string hostpot_ssid = arg_to_bgw.str_arg1;
-					string hostpot_key = arg_to_bgw.str_arg2;
+					string hotspot_ssid = arg_to_bgw.str_arg1;
+					string hotspot_key = arg_to_bgw.str_arg2;
 					int num_of_persons = arg_to_bgw.int_agr1;
 					this.str_server_ip = "";
-					if (WlanHostedNetwork.F_w_set_hostpot_ssid(h_wifi_h, hostpot_ssid, 254) == -1)
+					if (WlanHostedNetwork.F_w_set_hotspot_ssid(h_wifi_h, hotspot_ssid, 254) == -1)
 					{
 						bgw_star_svc.ReportProgress(2);
 						F_show_tootip("app_tt_start" + rss_lang.GetString("app_str_err_ssid"), 10000);
 						return;
 					}
-					else if (WlanHostedNetwork.F_w_set_ssid_key(h_wifi_h, hostpot_key) != 1)
+					else if (WlanHostedNetwork.F_w_set_ssid_key(h_wifi_h, hotspot_key) != 1)
 					{
 						F_show_tootip("app_tt_start" + rss_lang.GetString("app_str_err_ssid"), 10000);
 						bgw_star_svc.ReportProgress(2);
@@ -386,7 +386,7 @@ namespace FileTransfer
 					else
 					{
 						ulong error = 0uL;
-						if (WlanHostedNetwork.F_w_start_hostpot(h_wifi_h, ref error) != 1)
+						if (WlanHostedNetwork.F_w_start_hotspot(h_wifi_h, ref error) != 1)
 						{
 							// 0x80342002 and 5 share the generic start error message. 5023 checks
 							// whether the adapter supports hosted networks at all and picks a
@@ -427,7 +427,7 @@ namespace FileTransfer
 								Properties.Settings.Default.Save();
 							}
 							b_network_created = true;
-							str_guid_hotpost = WlanHostedNetwork.F_w_hotpostGuid(h_wifi_h);
+							str_guid_hotspot = WlanHostedNetwork.F_w_hotspotGuid(h_wifi_h);
 							bgw_star_svc.ReportProgress(1);
 						}
 					}
@@ -485,7 +485,7 @@ namespace FileTransfer
 							}
 							// Code 3 marks the server state and stops the hotspot.
 							servidor_up = 1;
-							WlanHostedNetwork.F_w_stop_hostpot(h_wifi_h);
+							WlanHostedNetwork.F_w_stop_hotspot(h_wifi_h);
 							F_show_tootip("app_tt_start" + rss_lang.GetString("app_str_err_ssid"), 6000);
 							break;
 						}

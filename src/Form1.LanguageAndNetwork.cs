@@ -77,7 +77,7 @@ namespace FileTransfer
 
                 // Queries the hosted network; state 2 is the only value for which the peer count
                 // is shown, otherwise the label keeps its previous text.
-                WlanHostedNetwork.F_w_query_hostpost_status(h_wifi_h, ref hostedNetworkState, ref memberCount);
+                WlanHostedNetwork.F_w_query_hotspot_status(h_wifi_h, ref hostedNetworkState, ref memberCount);
                 if (hostedNetworkState == 2)
                 {
                     this.lbl_num_peer.Text = (rss_lang.GetString(StringTable.Ushn1vyok(18798)) + memberCount.ToString());
@@ -260,7 +260,7 @@ namespace FileTransfer
         /// exists with a Profiles value other than 1. Returns false when the hotspot query fails or
         /// an exception occurs, and true when ready or after giving up with a message.
         /// </summary>
-        private bool F_set_hotpost_read()
+        private bool F_set_hotspot_ready()
         {
             // register this app on firewall
                 string app_path = System.Windows.Forms.Application.ExecutablePath;
@@ -275,7 +275,7 @@ namespace FileTransfer
                         bool is_enable = true;
                         // A -1 result from the hotspot query means the state could not be read,
                         // and the caller gets false.
-                        if (WlanHostedNetwork.F_w_hostpost_is_enable(h_wifi_h, ref is_enable) == -1)
+                        if (WlanHostedNetwork.F_w_hotspot_is_enable(h_wifi_h, ref is_enable) == -1)
                             return false;
                         bool result = false;
                         NetFwTypeLib.INetFwPolicy2 firewallPolicy

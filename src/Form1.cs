@@ -111,7 +111,7 @@ namespace FileTransfer
         private BackgroundWorker bgw_star_svc;
         private ToolTip ttp_ntfc;
         public BackgroundWorker GifWorker;
-        private BackgroundWorker bgw_hotpost_event;
+        private BackgroundWorker bgw_hotspot_event;
         private ToolTip ttp_ntfc1;
         private System.Windows.Forms.Timer tm_sleep;
         private BackgroundWorker bgw_connect;
@@ -205,9 +205,9 @@ namespace FileTransfer
         /// </summary>
         int flp_size;
         /// <summary>
-        /// Variable to store the guid of actual hotpost in the network try to discover by protocol PNRP
+        /// Variable to store the guid of actual hotspot in the network try to discover by protocol PNRP
         /// </summary>
-        string str_guid_hotpost;
+        string str_guid_hotspot;
         /// <summary>
         /// Variable to store the actual language of interface
         /// </summary>

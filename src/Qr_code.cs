@@ -364,7 +364,7 @@ namespace FileTransfer
                 int i_ap_status = 0;
                 int i_ap_error = 0;
 
-                WlanHostedNetwork.F_w_query_hostpost_status(form_app.h_wifi_h, ref i_ap_status, ref i_ap_error);
+                WlanHostedNetwork.F_w_query_hotspot_status(form_app.h_wifi_h, ref i_ap_status, ref i_ap_error);
                 if (i_ap_status == (int)WlanHostedNetwork.WLAN_HOSTED_NETWORK_STATE.wlan_hosted_network_active)
                 {
                     //if we are connected to this hotspost, nothing to do
@@ -476,7 +476,7 @@ namespace FileTransfer
             bool b_show_qr = false;
             int i_ap_status = 0;
             int i_ap_error = 0;
-            WlanHostedNetwork.F_w_query_hostpost_status(form_app.h_wifi_h, ref i_ap_status, ref i_ap_error);
+            WlanHostedNetwork.F_w_query_hotspot_status(form_app.h_wifi_h, ref i_ap_status, ref i_ap_error);
             if (i_ap_status == (int)WlanHostedNetwork.WLAN_HOSTED_NETWORK_STATE.wlan_hosted_network_active)
             {
                 b_show_qr = true;
@@ -510,7 +510,7 @@ namespace FileTransfer
                     //add the password only if adv_segurity is on
                     string str_password = "";
 
-                    WlanHostedNetwork.F_w_GetHotpostKey(form_app.h_wifi_h, ref str_password);
+                    WlanHostedNetwork.F_w_GetHotspotKey(form_app.h_wifi_h, ref str_password);
 
                     str_generate_qr = str_generate_qr + str_password + "\n";
 

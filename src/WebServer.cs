@@ -674,7 +674,7 @@ namespace FileTransfer
                 if (op == 0 || op == 2)
                 {
                     int i = 0, i1 = 0;
-                    WlanHostedNetwork.F_w_query_hostpost_status(form_app.h_wifi_h, ref i, ref i1);
+                    WlanHostedNetwork.F_w_query_hotspot_status(form_app.h_wifi_h, ref i, ref i1);
 
 
                     // Only the status value 2 shows the hotspot panel. Any other value hides it.
@@ -689,7 +689,7 @@ namespace FileTransfer
                         {
                             form_app.pnl_web_hotspot.Visible = true;
                             string key = "";
-                            WlanHostedNetwork.F_w_GetHotpostKey(form_app.h_wifi_h, ref key);
+                            WlanHostedNetwork.F_w_GetHotspotKey(form_app.h_wifi_h, ref key);
                             form_app.lbl_web_name_link1.Text = string.Format(form_app.rss_lang.GetString("Server_41"), ssid, key);
                             form_app.link1.Text = str_ip;
 

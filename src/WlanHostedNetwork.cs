@@ -290,7 +290,7 @@ namespace FileTransfer
 
             // WlanOpenHandle is called with client version 2; any failure here, before a handle
             // exists, returns -1, and the caller must not use handle_wireless afterwards.
-            if ((uint)WlanHostedNetwork.WlanOpenHandle(0x00000002, System.IntPtr.Zero, out api_version, out handle_wireless) != ERROR_SUCCESS)
+            if (WlanHostedNetwork.WlanOpenHandle(0x00000002, System.IntPtr.Zero, out api_version, out handle_wireless) != ERROR_SUCCESS)
             {
              
                 return (-1);
@@ -300,7 +300,7 @@ namespace FileTransfer
             // InitSettings runs right after the handle opens so the hosted network has default
             // settings before any query or set; a failure here also returns -1, with the handle
             // already open.
-            if ((uint)WlanHostedNetwork.WlanHostedNetworkInitSettings(
+            if (WlanHostedNetwork.WlanHostedNetworkInitSettings(
                 handle_wireless,
                 out failReason,
                 System.IntPtr.Zero) != ERROR_SUCCESS)
@@ -316,12 +316,12 @@ namespace FileTransfer
         /// Returns the adapter GUID in lower case, or an empty string when the status query fails.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static string F_w_hotpostGuid(IntPtr handle_wireless)
+        public static string F_w_hotspotGuid(IntPtr handle_wireless)
         {
            
             WlanHostedNetwork.WLAN_HOSTED_NETWORK_STATUS wlanHostedNetworkStatus;
             IntPtr dataPtr = new IntPtr();
-            if ((uint)WlanHostedNetwork.WlanHostedNetworkQueryStatus(handle_wireless, out dataPtr, System.IntPtr.Zero) != ERROR_SUCCESS)
+            if (WlanHostedNetwork.WlanHostedNetworkQueryStatus(handle_wireless, out dataPtr, System.IntPtr.Zero) != ERROR_SUCCESS)
             {
                 return ("");
             }
@@ -334,7 +334,7 @@ namespace FileTransfer
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static int F_w_GetHotpostKey(IntPtr handle_wireless, ref string key)
+        public static int F_w_GetHotspotKey(IntPtr handle_wireless, ref string key)
         {
              UInt32 pdwKeyLength;
             bool pbIsPassPhrase;
@@ -344,7 +344,7 @@ namespace FileTransfer
             // The key arrives as an ANSI string in a block the service allocates, which is freed
             // with its own routine; -1 means the query failed, -2 means it succeeded but returned
             // an empty key.
-            if ((uint)WlanHostedNetwork.WlanHostedNetworkQuerySecondaryKey(handle_wireless, out pdwKeyLength, out key_data, out pbIsPassPhrase, out pbPersistent, out reason, IntPtr.Zero) != ERROR_SUCCESS)
+            if (WlanHostedNetwork.WlanHostedNetworkQuerySecondaryKey(handle_wireless, out pdwKeyLength, out key_data, out pbIsPassPhrase, out pbPersistent, out reason, IntPtr.Zero) != ERROR_SUCCESS)
             {
                
                 return (-1);
@@ -380,7 +380,7 @@ namespace FileTransfer
             System.Boolean bPersistent = true;
        
 
-            if ((uint)WlanHostedNetwork.WlanHostedNetworkSetSecondaryKey(
+            if (WlanHostedNetwork.WlanHostedNetworkSetSecondaryKey(
                 handle_wireless,
                 dwKeyLength,
                 key,
@@ -397,7 +397,7 @@ namespace FileTransfer
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static int F_w_start_hostpot(IntPtr handle_wireless, ref ulong error)
+        public static int F_w_start_hotspot(IntPtr handle_wireless, ref ulong error)
         {
 
             WlanHostedNetwork.WLAN_HOSTED_NETWORK_REASON reason;
@@ -441,7 +441,7 @@ namespace FileTransfer
                 System.IntPtr pdata = new System.IntPtr();
                 WlanHostedNetwork.WLAN_OPCODE_VALUE_TYPE value_type;
 
-                if ((uint)WlanHostedNetwork.WlanHostedNetworkQueryProperty(handle_wireless,
+                if (WlanHostedNetwork.WlanHostedNetworkQueryProperty(handle_wireless,
                      WlanHostedNetwork.WLAN_HOSTED_NETWORK_OPCODE.wlan_hosted_network_opcode_connection_settings,
                                           out data_size,
                                           out pdata,
@@ -474,7 +474,7 @@ namespace FileTransfer
 
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static int F_w_set_hostpot_ssid(IntPtr handle_wireless, string nome_rede, int maxpeer)
+        public static int F_w_set_hotspot_ssid(IntPtr handle_wireless, string nome_rede, int maxpeer)
         {
 
             WlanHostedNetwork.WLAN_HOSTED_NETWORK_CONNECTION_SETTINGS networkConnectionSettings = new
@@ -496,7 +496,7 @@ namespace FileTransfer
             // The settings are copied into unmanaged memory because SetProperty takes a raw
             // pointer and byte size.
             System.Runtime.InteropServices.Marshal.StructureToPtr(networkConnectionSettings, connectionPasstr, false);
-            if ((uint)WlanHostedNetwork.WlanHostedNetworkSetProperty(
+            if (WlanHostedNetwork.WlanHostedNetworkSetProperty(
                 handle_wireless,
                 WlanHostedNetwork.WLAN_HOSTED_NETWORK_OPCODE.wlan_hosted_network_opcode_connection_settings,
                 (uint)System.Runtime.InteropServices.Marshal.SizeOf(networkConnectionSettings),
@@ -517,11 +517,11 @@ namespace FileTransfer
         /// that started it.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static int F_w_stop_hostpot(IntPtr handle_wireless)
+        public static int F_w_stop_hotspot(IntPtr handle_wireless)
         {
             WlanHostedNetwork.WLAN_HOSTED_NETWORK_REASON reason;
 
-            if ((uint)WlanHostedNetwork.WlanHostedNetworkForceStop(
+            if (WlanHostedNetwork.WlanHostedNetworkForceStop(
                 handle_wireless,
                 out reason,
                 System.IntPtr.Zero) != ERROR_SUCCESS)
@@ -539,7 +539,7 @@ namespace FileTransfer
         /// failure, and exceptions are also shown to the user in a message box.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static int F_w_hostpost_is_enable(IntPtr handle_wireless, ref bool enabled)
+        public static int F_w_hotspot_is_enable(IntPtr handle_wireless, ref bool enabled)
         {
 
             try
@@ -548,7 +548,7 @@ namespace FileTransfer
                 System.IntPtr pdata = new System.IntPtr();
                 WlanHostedNetwork.WLAN_OPCODE_VALUE_TYPE value_type;
 
-                if ((uint)WlanHostedNetwork.WlanHostedNetworkQueryProperty(
+                if (WlanHostedNetwork.WlanHostedNetworkQueryProperty(
                     handle_wireless,
                     WlanHostedNetwork.WLAN_HOSTED_NETWORK_OPCODE.wlan_hosted_network_opcode_enable,
                     out data_size,
@@ -589,7 +589,7 @@ namespace FileTransfer
             int status = 0, number_of_connect_perr = 0;
             // The return value is ignored; when the query fails, status keeps its initial 0, so a
             // failed query reads as not started.
-            F_w_query_hostpost_status(handle_wireless, ref status, ref  number_of_connect_perr);
+            F_w_query_hotspot_status(handle_wireless, ref status, ref  number_of_connect_perr);
 
             if (status != 2)
             {
@@ -607,7 +607,7 @@ namespace FileTransfer
         /// only when active, so otherwise the caller's value is left unchanged.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static int F_w_query_hostpost_status(
+        public static int F_w_query_hotspot_status(
             IntPtr handle_wireless, 
             ref int status,
             ref int number_of_connect_perr
@@ -617,7 +617,7 @@ namespace FileTransfer
             {
                 WlanHostedNetwork.WLAN_HOSTED_NETWORK_STATUS wlanHostedNetworkStatus;
                 IntPtr dataPtr = new IntPtr();
-                if ((uint)WlanHostedNetwork.WlanHostedNetworkQueryStatus(handle_wireless, out dataPtr, System.IntPtr.Zero) != ERROR_SUCCESS)
+                if (WlanHostedNetwork.WlanHostedNetworkQueryStatus(handle_wireless, out dataPtr, System.IntPtr.Zero) != ERROR_SUCCESS)
                 {
                     
                     return (-1);

@@ -315,7 +315,7 @@ namespace FileTransfer
                 foreach (NetworkInterface _net in _nets)
                 {
                     // Id is a GUID wrapped in braces; it is stripped and lowercased so it can
-                    // match str_guid_hotpost, which must be stored in that same form.
+                    // match str_guid_hotspot, which must be stored in that same form.
                     string str_id = _net.Id;
                     //a propriedade NetworkInterface.Id retorna como se fosse guid
                     //entretanto ela coloca chaves e pontos a mais, que nao necessário
@@ -323,8 +323,8 @@ namespace FileTransfer
                     if (str_id.IndexOf("{") != -1) { str_id = str_id.Replace("{", ""); }
                     str_id = str_id.ToLower(); // deixando as letras minusculas
 
-                    if (str_id == str_guid_hotpost)
-                    { //se o id do adaptador for o mesmo da hotpost retora o ip da rede
+                    if (str_id == str_guid_hotspot)
+                    { //se o id do adaptador for o mesmo da hotspot retora o ip da rede
                         IPInterfaceProperties depro_hotspot_net = _net.GetIPProperties(); // pota do adptador de rede
                         foreach (UnicastIPAddressInformation adess_hotspot_net in depro_hotspot_net.UnicastAddresses)
                         { // lista os ips da porta do adptador de rede
@@ -371,7 +371,7 @@ namespace FileTransfer
                 // marshalled with BeginInvoke; only hosted-network and auto-configuration (ACM)
                 // sources are handled and every other source is ignored.
                 if (notification_data.notificationSource == WlanHostedNetwork.WLAN_NOTIFICATION_SOURCE.WLAN_NOTIFICATION_SOURCE_HNWK)
-                {//inicio de hostpost
+                {//inicio de hotspot
                     if (notification_data.notificationCode == (long)WlanHostedNetwork.WLAN_HOSTED_NETWORK_NOTIFICATION_CODE.wlan_hosted_network_state_change) // mudanca de estado
                     {
                         // dataPtr is only read as a state-change structure inside this branch,
@@ -398,7 +398,7 @@ namespace FileTransfer
                         int num_peer = 0;
                         // The peer count comes from a fresh status query instead of the
                         // notification payload, so the label always shows the current total.
-                        WlanHostedNetwork.F_w_query_hostpost_status(h_wifi_h, ref flags, ref num_peer);
+                        WlanHostedNetwork.F_w_query_hotspot_status(h_wifi_h, ref flags, ref num_peer);
 
                         this.BeginInvoke(new Action(() => UpdatePeerCount(num_peer)));
                     }

@@ -42,7 +42,7 @@ namespace FileTransfer.Tests
                 string ssid = "", key = "";
                 int peers = 0;
                 WlanHostedNetwork.F_w_get_ssid(form.h_wifi_h, ref ssid, ref peers);
-                WlanHostedNetwork.F_w_GetHotpostKey(form.h_wifi_h, ref key);
+                WlanHostedNetwork.F_w_GetHotspotKey(form.h_wifi_h, ref key);
                 // The hotspot comes first in the code, with its key; a joined network may follow.
                 string code = "";
                 Ui.WaitFor(() => qr.Visible && qr.Image != null
@@ -96,10 +96,10 @@ namespace FileTransfer.Tests
                 string ssid = "", key = "";
                 int peers = 0;
                 WlanHostedNetwork.F_w_get_ssid(form.h_wifi_h, ref ssid, ref peers);
-                WlanHostedNetwork.F_w_GetHotpostKey(form.h_wifi_h, ref key);
+                WlanHostedNetwork.F_w_GetHotspotKey(form.h_wifi_h, ref key);
                 Assert.Equal("TTL-Kitchen", ssid);
                 Assert.Equal("12345678", key);
-                WlanHostedNetwork.F_w_stop_hostpot(form.h_wifi_h);
+                WlanHostedNetwork.F_w_stop_hotspot(form.h_wifi_h);
             }
         }
 
