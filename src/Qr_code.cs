@@ -132,9 +132,7 @@ namespace FileTransfer
                 // The first call with a null buffer only reports the size needed. The second call
                 // fills the buffer of that size.
                 ibasicVideo.GetCurrentImage(ref Size, IntPtr.Zero);
-                IntPtr mappedImageIntPtr;
-                mappedImageIntPtr = new IntPtr();
-                mappedImageIntPtr = Marshal.AllocHGlobal(Size);
+                IntPtr mappedImageIntPtr = Marshal.AllocHGlobal(Size);
                 ibasicVideo.GetCurrentImage(ref Size, mappedImageIntPtr);
                 BitmapInfoHeader BIH = new BitmapInfoHeader();
 
@@ -147,10 +145,10 @@ namespace FileTransfer
                 if (BIH.Height > 0)
                 {
                     //this is how we know a frame was caught
-                    int pf = BIH.ImageSize / BIH.Height;
+                    int stride = BIH.ImageSize / BIH.Height;
                     // The bitmap wraps the unmanaged buffer in place, from the pixel data that
                     // follows the header. The block is freed once the frame is decoded.
-                    latest_capture_bmp = new Bitmap(BIH.Width, BIH.Height, pf, PixelFormat.Format32bppRgb, mappedImageIntPtr + BIH.Size);
+                    latest_capture_bmp = new Bitmap(BIH.Width, BIH.Height, stride, PixelFormat.Format32bppRgb, mappedImageIntPtr + BIH.Size);
                 }
                 if (latest_capture_bmp != null)
                 {
@@ -261,7 +259,7 @@ namespace FileTransfer
 
         }
 
-        public static Boolean F_generate_gr_code(String str, PictureBox ptb)
+        public static Boolean F_generate_qr_code(String str, PictureBox ptb)
         {
             try
             {
@@ -275,7 +273,6 @@ namespace FileTransfer
                 //compatible with win10
                 //https://stackoverflow.com/questions/54788433/packing-zxing-net-with-my-application
 
-                MultiFormatWriter qr = new MultiFormatWriter();
                 var barcodeWriter = new BarcodeWriter
                 {
                     Format = BarcodeFormat.QR_CODE,
@@ -544,7 +541,7 @@ namespace FileTransfer
             {
                 // When neither a hotspot nor a connected network exists, no code is drawn and the
                 // picture box is hidden instead.
-                F_generate_gr_code(str_generate_qr, form_app.ptb_qr_hotspot);
+                F_generate_qr_code(str_generate_qr, form_app.ptb_qr_hotspot);
             }
             else
             {

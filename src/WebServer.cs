@@ -307,7 +307,7 @@ namespace FileTransfer
                                         }
                                         else if (str_request.StartsWith("HEAD"))
                                         {
-                                            form_app.F_send_msg(socket, F_genarate_header(0, "text/html", "200 OK"));
+                                            form_app.F_send_msg(socket, F_generate_header(0, "text/html", "200 OK"));
                                         }
                                         // Request File
                                         else if (str_request.StartsWith("PUT"))
@@ -399,7 +399,7 @@ namespace FileTransfer
 
                                                 if (filename == "")
                                                 {
-                                                    form_app.F_send_msg(socket, F_genarate_header(0, "text/html", "200 NO FILE NAME"));
+                                                    form_app.F_send_msg(socket, F_generate_header(0, "text/html", "200 NO FILE NAME"));
                                                 }
                                                 else
                                                 {
@@ -451,7 +451,7 @@ namespace FileTransfer
                                                         // and ends this connection through the outer catch.
                                                         if (form_app.F_show_Mbox_return(form_app.rss_lang.GetString("WebServer_38") + "\n\n" + files_count + " " + str_file_folder + " (" + request_size + ")", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
                                                         {
-                                                            form_app.F_send_msg(socket, F_genarate_header(0, "text/html", "200 NO FILE NAME"));
+                                                            form_app.F_send_msg(socket, F_generate_header(0, "text/html", "200 NO FILE NAME"));
                                                             socket.Close();
                                                             cu.accept = false;
                                                             List_cliente_uploads.Add(cu);
@@ -483,7 +483,7 @@ namespace FileTransfer
                                                             }));
                                                             if (!b_selected)
                                                             {
-                                                                form_app.F_send_msg(socket, F_genarate_header(0, "text/html", "200 NO FILE NAME"));
+                                                                form_app.F_send_msg(socket, F_generate_header(0, "text/html", "200 NO FILE NAME"));
                                                                 socket.Close();
                                                                 return;
                                                             }
@@ -555,7 +555,7 @@ namespace FileTransfer
                                                     // that resolves to the folder itself.
                                                     if (!full_name.StartsWith(base_folder, StringComparison.OrdinalIgnoreCase) || full_name.Length <= base_folder.Length)
                                                     {
-                                                        form_app.F_send_msg(socket, F_genarate_header(0, "text/html", "200 NO FILE NAME"));
+                                                        form_app.F_send_msg(socket, F_generate_header(0, "text/html", "200 NO FILE NAME"));
                                                         socket.Close();
                                                         break;
                                                     }
@@ -627,7 +627,7 @@ namespace FileTransfer
 
                                                     }
                                                     file_sv.Close();
-                                                    form_app.F_send_msg(socket, F_genarate_header(0, "text/html", "200 OK"));
+                                                    form_app.F_send_msg(socket, F_generate_header(0, "text/html", "200 OK"));
                                                     File.Move(filename, filename.Substring(0, filename.Length - ".!QB".Length));
                                                 }
                                             }
@@ -697,11 +697,11 @@ namespace FileTransfer
                             // after the SSID. Otherwise only the link and SSID are encoded.
                             if (Properties.Settings.Default.adv_segurity)
                             {
-                                Qr_code.F_generate_gr_code(str_ip + "    " + ssid + "-:-" + key + "-w-", form_app.ptb_web_hotspot);
+                                Qr_code.F_generate_qr_code(str_ip + "    " + ssid + "-:-" + key + "-w-", form_app.ptb_web_hotspot);
                             }
                             else
                             {
-                                Qr_code.F_generate_gr_code(str_ip + "    " + ssid, form_app.ptb_web_hotspot);
+                                Qr_code.F_generate_qr_code(str_ip + "    " + ssid, form_app.ptb_web_hotspot);
                             }
                         }));
                     }
@@ -732,7 +732,7 @@ namespace FileTransfer
                             // The Wi-Fi label passes the resource key itself as the second format
                             // argument, where the hotspot label passes its key.
                             form_app.lbl_web_name_link2.Text = string.Format(form_app.rss_lang.GetString("Server_41"), connect_ssid, "Manager_18");
-                            Qr_code.F_generate_gr_code(link_2 + "    " + connect_ssid, form_app.ptb_web_wifi);
+                            Qr_code.F_generate_qr_code(link_2 + "    " + connect_ssid, form_app.ptb_web_wifi);
                         }
                         else
                         {
@@ -800,7 +800,7 @@ namespace FileTransfer
                         if (!shared_files.ContainsKey(path))
                         {
                             response = F_generate_stop();
-                            response = F_genarate_header(F_get_str_length(response), "text/html", "200 OK") + response;
+                            response = F_generate_header(F_get_str_length(response), "text/html", "200 OK") + response;
                             form_app.F_send_msg(socket, response);
                             return;
                         }
@@ -835,7 +835,7 @@ namespace FileTransfer
                     }
                     catch (Exception ex)
                     {
-                        response = F_genarate_header(0, "text/html", "200 FILE IN USE");
+                        response = F_generate_header(0, "text/html", "200 FILE IN USE");
                         form_app.F_send_msg(socket, response);
                         return;
                     }
@@ -888,19 +888,19 @@ namespace FileTransfer
                 {
                     if (op == 4 || op == 2 || op == 1)
                     {
-                        response = F_genarate_header(total_size, "image/png", "200 OK");
+                        response = F_generate_header(total_size, "image/png", "200 OK");
                     }
                     else if (op == 0)
                     {
-                        response = F_genarate_header(fileInfo.Name, total_size, F_GetMimeType(path), "attachment");
+                        response = F_generate_header(fileInfo.Name, total_size, F_GetMimeType(path), "attachment");
                     }
                     else if (op == 5)
                     {
-                        response = F_genarate_header(fileInfo.Name, total_size, F_GetMimeType(path), "inline");
+                        response = F_generate_header(fileInfo.Name, total_size, F_GetMimeType(path), "inline");
                     }
                     else
                     {
-                        response = F_genarate_header(total_size, F_GetMimeType(path), "200 OK");
+                        response = F_generate_header(total_size, F_GetMimeType(path), "200 OK");
                     }
                 }
                 else
@@ -910,7 +910,7 @@ namespace FileTransfer
                     // 900 body bytes are then sent; "bytes=100-499" sends 400.
                     String range = "bytes " + start + "-" + end_value.ToString() + "/" + total_size;
                     total_size = end_value - start_value + 1;
-                    response = F_genarate_parcial_header(total_size, F_GetMimeType(path), range);
+                    response = F_generate_parcial_header(total_size, F_GetMimeType(path), range);
                 }
                 form_app.F_send_msg(socket, response);
 
@@ -1011,7 +1011,7 @@ namespace FileTransfer
         /// Content-Length must be the byte count of the body. Callers pass the UTF-8 length for
         /// strings, not the char count.
         /// </summary>
-        private String F_genarate_header(long size, String content_type, string status_code)
+        private String F_generate_header(long size, String content_type, string status_code)
         {
             String response = "HTTP/1.1 " + status_code + "\r\n";
             response += "Server: CustomFileStreamHttpServerDemo(Microsoft .NET)\r\nDate: " + date + "\r\n";
@@ -1024,7 +1024,7 @@ namespace FileTransfer
         /// <summary>
         /// The disposition is "attachment" for downloads and "inline" for previews.
         /// </summary>
-        private String F_genarate_header(String file_atacht, long size, String content_type, string content_disposition)
+        private String F_generate_header(String file_atacht, long size, String content_type, string content_disposition)
         {
             String response = "HTTP/1.1 200 OK" + "\r\nServer: CustomFileStreamHttpServerDemo(Microsoft .NET)\r\nDate: " + date + "\r\n";
             response += "Last-Modified: " + date + "\r\n";
@@ -1034,7 +1034,7 @@ namespace FileTransfer
             response += "Content-Length: " + size + "\r\n\r\n";
             return response;
         }
-        private String F_genarate_parcial_header(long size, String content_type, string range)
+        private String F_generate_parcial_header(long size, String content_type, string range)
         {
             String response = "HTTP/1.1 206 Partial Content" + "\r\nServer: CustomFileStreamHttpServerDemo(Microsoft .NET)\r\nDate: " + date + "\r\n";
             response += "Last-Modified: " + date + "\r\n";
@@ -1085,7 +1085,7 @@ namespace FileTransfer
             }
             return new byte[0];
         }
-        private string F_generate_0(string musica)
+        private string F_generate_music_title(string musica)
         {
             return
             @"<div class=""button-shadow"">
@@ -1094,7 +1094,7 @@ namespace FileTransfer
                                                     </div>
                                                 </div>";
         }
-        private string F_generate_1(string video)
+        private string F_generate_video_row(string video)
         {
             return
             @"</div>
@@ -1103,7 +1103,7 @@ namespace FileTransfer
                                             </div>
                                         </div>";
         }
-        private string F_generate_2(string file)
+        private string F_generate_files_title(string file)
         {
             return
             @"<div class=""button-shadow"">
@@ -1112,7 +1112,7 @@ namespace FileTransfer
                                                     </div>
                                                 </div>";
         }
-        private string F_generate_3(string aplicativo)
+        private string F_generate_apps_title(string aplicativo)
         {
             return
             @"<div class=""button-shadow"">
@@ -1139,7 +1139,7 @@ namespace FileTransfer
                                         
                                         <script>" + javascript + "</script>";
         }
-        private string F_genarete_audio(string titulo, string info, string info1, string image, string path)
+        private string F_generate_audio(string titulo, string info, string info1, string image, string path)
         {
             return @" 			<a class=""musicPlay"" href=""Music/*" + path.Replace(@"\", "/").Replace("'", "%27") + @"""> 
                                                 <img class=""play imgs1"" alt="""" src=""Music/img/play.png"" /> 
@@ -1163,7 +1163,7 @@ namespace FileTransfer
 				                                <a id=""div_mouse"" class=""title"" title=""" + titulo + @""" rel=""" + info + @""" href=""Music/*" + path + @"""></a>";
         }
 
-        private string F_generete_image(string path, string name)
+        private string F_generate_image(string path, string name)
         {
             return @"<a rel=""img_view_8"" href=""" + path + @""">
 							<img id=""F_size"" class=""imgs1"" src=""" + path + @""" alt="""" title=""" + name + @"""/>
@@ -1208,7 +1208,7 @@ namespace FileTransfer
 
                 foreach (CustomModelAudio item in viewItems_audio)
                 {
-                    str += F_genarete_audio(item.name, item.Artist, item.size, item.img, "/" + item.path);
+                    str += F_generate_audio(item.name, item.Artist, item.size, item.img, "/" + item.path);
                 }
             }
             catch (Exception ex)
@@ -1226,7 +1226,7 @@ namespace FileTransfer
             {
                 foreach (CustomModelPicture item in viewItems_picture)
                 {
-                    str += F_generete_image(item.path, item.name);
+                    str += F_generate_image(item.path, item.name);
                 }
             }
             catch (Exception ex)
@@ -1237,7 +1237,7 @@ namespace FileTransfer
             return str;
         }
 
-        private string F_generete_video(string titulo, string info, string path)
+        private string F_generate_video(string titulo, string info, string path)
         {
             return @"<a class=""musicPlay"" href=""Music/*" + path.Replace(@"\", @"/").Replace("'", "%27") + @"""> 
                         <img class=""play imgs1"" alt="""" src=""Music/img/play.png"" /> 
@@ -1301,7 +1301,7 @@ namespace FileTransfer
             {
                 foreach (CustomModelAudio item in viewItems_video)
                 {
-                    str += F_generete_video(item.name, item.size + " | " + item.Artist, "/" + item.path);
+                    str += F_generate_video(item.name, item.size + " | " + item.Artist, "/" + item.path);
                 }
             }
             catch (Exception ex) { }
@@ -1512,9 +1512,9 @@ namespace FileTransfer
                 // appended inside the closing script tag.
                 str_response = F_generate_start(Properties.Settings.Default.PC_name, form_app.rss_lang.GetString("PicturesCap") + " (" + num_image + ")", form_app.rss_lang.GetString("Search"), new StreamReader(str1).ReadToEnd());
                 str_response += str_image;
-                str_response += F_generate_0(form_app.rss_lang.GetString("MusicCap") + " (" + num_music + ")") + str_music;
-                str_response += F_generate_1(form_app.rss_lang.GetString("VideoCap") + " (" + num_video + ")") + str_video;
-                str_response += F_generate_2(form_app.rss_lang.GetString("FilesCap") + " (" + num_file + ")") + str_file;
+                str_response += F_generate_music_title(form_app.rss_lang.GetString("MusicCap") + " (" + num_music + ")") + str_music;
+                str_response += F_generate_video_row(form_app.rss_lang.GetString("VideoCap") + " (" + num_video + ")") + str_video;
+                str_response += F_generate_files_title(form_app.rss_lang.GetString("FilesCap") + " (" + num_file + ")") + str_file;
                 str1 = assembly.GetManifestResourceStream("FileTransfer.Web.script.js");
                 // Localized captions are placed inside single-quoted JavaScript strings. A caption
                 // containing a quote would end the string early.
@@ -1522,10 +1522,10 @@ namespace FileTransfer
                 javascript += @"getMultiGaleria('" + form_app.rss_lang.GetString("PicturesCap") + @"').localize();" + "\n";
                 javascript += @"getMultiMusica('" + form_app.rss_lang.GetString("MusicCap") + @"').localize();" + "\n";
                 javascript += new StreamReader(str1).ReadToEnd();
-                str_response += F_generate_3(form_app.rss_lang.GetString("AppCap") + " (" + num_app + ")") + str_app + F_generate_end(form_app.rss_lang.GetString("Choose_file"), form_app.rss_lang.GetString("Send_message"), javascript);
+                str_response += F_generate_apps_title(form_app.rss_lang.GetString("AppCap") + " (" + num_app + ")") + str_app + F_generate_end(form_app.rss_lang.GetString("Choose_file"), form_app.rss_lang.GetString("Send_message"), javascript);
                 // The header is prefixed with the UTF-8 byte length of the finished page, and the
                 // whole string is sent as-is for "/".
-                str_response = F_genarate_header(F_get_str_length(str_response), "text/html", "200 OK") + str_response;
+                str_response = F_generate_header(F_get_str_length(str_response), "text/html", "200 OK") + str_response;
                 date = DateTime.Now.ToUniversalTime().ToString("r");
                 form_app.Invoke(new Action(delegate
                 {

@@ -21,7 +21,7 @@ namespace FileTransfer.Tests
                 graphics.Clear(Color.White);
                 if (code != null)
                 {
-                    Assert.True(Qr_code.F_generate_gr_code(code, box));
+                    Assert.True(Qr_code.F_generate_qr_code(code, box));
                     graphics.DrawImage(box.Image, 60, 60);
                 }
                 page.Save(file, ImageFormat.Png);
