@@ -1024,12 +1024,12 @@ namespace FileTransfer
         /// <summary>
         /// The disposition is "attachment" for downloads and "inline" for previews.
         /// </summary>
-        private String F_generate_header(String file_atacht, long size, String content_type, string content_disposition)
+        private String F_generate_header(String file_name, long size, String content_type, string content_disposition)
         {
             String response = "HTTP/1.1 200 OK" + "\r\nServer: CustomFileStreamHttpServerDemo(Microsoft .NET)\r\nDate: " + date + "\r\n";
             response += "Last-Modified: " + date + "\r\n";
             response += "Content-Type: " + content_type + "\r\n";
-            response += "Content-Disposition: " + content_disposition + "; filename =\"" + file_atacht + "\"\r\n";
+            response += "Content-Disposition: " + content_disposition + "; filename =\"" + file_name + "\"\r\n";
             response += "Accept-Ranges: bytes\r\n";
             response += "Content-Length: " + size + "\r\n\r\n";
             return response;
@@ -1071,12 +1071,12 @@ namespace FileTransfer
         /// <summary>
         /// Icon extraction failure returns an empty array, so an empty image body is sent.
         /// </summary>
-        private byte[] F_get_app_image(string paht)
+        private byte[] F_get_app_image(string path)
         {
             try
             {
                 ImageConverter converter = new ImageConverter();
-                System.Drawing.Icon ico = Icon.ExtractAssociatedIcon(paht);
+                System.Drawing.Icon ico = Icon.ExtractAssociatedIcon(path);
                 Byte[] ImageArray = (byte[])converter.ConvertTo(ico.ToBitmap(), typeof(byte[]));
                 return ImageArray;
             }
