@@ -59,12 +59,12 @@ namespace FileTransfer
                         }
                         else if (str == "-callingFromInstaller")
                         {
-                            string _str = Application.ExecutablePath;
+                            string localPath = Application.ExecutablePath;
                             // Turns forward slashes into the platform separator before the path is
                             // quoted.
-                            _str = _str.Replace("/", Path.DirectorySeparatorChar.ToString());
+                            localPath = localPath.Replace("/", Path.DirectorySeparatorChar.ToString());
 
-                            string tmp_argument = "/c echo N | Call \"" + _str + "\" -installCert \"" + _str + "\"";
+                            string tmp_argument = "/c echo N | Call \"" + localPath + "\" -installCert \"" + localPath + "\"";
                             startInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden;
                             startInfo.CreateNoWindow = true;
                             startInfo.FileName = @"cmd.exe";
@@ -104,16 +104,13 @@ namespace FileTransfer
                 // The mutex is held until the window closes.
                 GC.KeepAlive(mutex);
                 Application.Exit();
-                if (stopthread == null)
-                    stopthread = new ThreadStart(StopProcess);
                 // After Run returns, a separate thread kills the process 1 s later, so lingering
                 // threads cannot keep it alive.
-                new Thread(stopthread).Start();
+                new Thread(StopProcess).Start();
             }
             catch { }
         }
 
-        static ThreadStart stopthread;
         static void StopProcess()
         {
             try
