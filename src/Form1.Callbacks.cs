@@ -61,7 +61,7 @@ namespace FileTransfer
                 try
                 {
                     Label label = (Label)Owner.tbc_chat.TabPages[Info.str_tb].Controls[Info.str_pc];
-                    label.Text = Info.Prefix + Owner.F_convert_seconds_to_string(l_remain_seconds) + "" + Info.velocidade + Info.str_bytes_per_second + "";
+                    label.Text = Info.Prefix + Owner.F_convert_seconds_to_string(l_remain_seconds) + Info.velocidade + Info.str_bytes_per_second;
                 }
                 catch (Exception)
                 {
@@ -84,7 +84,7 @@ namespace FileTransfer
                 try
                 {
                     Label label = (Label)Owner.tbc_chat.TabPages[Info.str_tb].Controls[Info.str_pc];
-                    label.Text = Info.Prefix + Owner.F_convert_seconds_to_string(l_remain_seconds) + "" + Info.velocidade + Info.str_bytes_per_second + "";
+                    label.Text = Info.Prefix + Owner.F_convert_seconds_to_string(l_remain_seconds) + Info.velocidade + Info.str_bytes_per_second;
                 }
                 catch (Exception)
                 {
@@ -202,7 +202,7 @@ namespace FileTransfer
                     }
                     if (lookup.ip == null)
                     {
-                        Owner.F_show_tootip("" + Owner.rss_lang.GetString("Falha na conexão"), 5000);
+                        Owner.F_show_tootip(Owner.rss_lang.GetString("Falha na conexão"), 5000);
 
                         // Stops both search animations so they do not keep running after the
                         // failure notice.
@@ -341,18 +341,18 @@ namespace FileTransfer
             public List<Wlanapi.WLAN_AVAILABLE_NETWORK> netWorks;
             public Form1 Owner;
 
-            public void ApplyNetworkLayoutA()
+            public void ApplyNetworkLayout()
             {
                 Owner.F_criar_layout(netWorks);
             }
         }
 
-        private sealed class NetworkLayoutB
+        private sealed class NetworkLayoutState
         {
             public List<Wlanapi.WLAN_AVAILABLE_NETWORK> netWorks;
             public Form1 Owner;
 
-            public void ApplyNetworkLayoutB()
+            public void ApplyNetworkLayout()
             {
                 Owner.F_criar_layout(netWorks);
             }
@@ -363,7 +363,7 @@ namespace FileTransfer
             public List<Wlanapi.WLAN_AVAILABLE_NETWORK> netWorks;
             public Form1 Owner;
 
-            public void ApplyNetworkLayoutC()
+            public void ApplyNetworkLayout()
             {
                 Owner.F_criar_layout(netWorks);
             }
@@ -405,7 +405,7 @@ namespace FileTransfer
                 Owner.F_criar_layout(netWorks);
             }
 
-            public void RefreshPeersAndLayoutAgain()
+            public void RefreshPeerOnlyLayout()
             {
                 Owner.deviceDiscover.F_append_web_to_peers();
                 Owner.F_criar_layout(netWorks);
@@ -450,7 +450,7 @@ namespace FileTransfer
             }
         }
 
-        private sealed class MessageBoxState2
+        private sealed class MessageBoxWithIconState
         {
             public Form1 Owner;
             public string msg;

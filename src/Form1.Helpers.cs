@@ -468,7 +468,7 @@ namespace FileTransfer
                             }
                             else if (deviceDiscover.list_peerInfo.Count > 0)
                             {
-                                this.BeginInvoke(new Action(() => RefreshPeersAndLayoutAgain(netWorks)));
+                                this.BeginInvoke(new Action(() => RefreshPeerOnlyLayout(netWorks)));
                             }
                             else
                             {

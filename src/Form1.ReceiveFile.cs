@@ -23,9 +23,9 @@ namespace FileTransfer
         {
             int temp = 0;
 
-            string pgb150 = "";
-            string lbl155 = "";
-            string flow155 = "";
+            string tb_name = "";
+            string pgb_name = "";
+            string lbl_f_name = "";
             string ms = "";
 
             bool pub = false;
@@ -70,9 +70,9 @@ namespace FileTransfer
                 if (flow.IndexOf(Localization.StringTable.Ushn1vyok(17684)) == 0) // servidor
                 {
                     mySocket = SocketArray[index];
-                    pgb150 = Localization.StringTable.Ushn1vyok(17684) + index.ToString();
-                    lbl155 = Localization.StringTable.Ushn1vyok(19858) + index.ToString();
-                    flow155 = Localization.StringTable.Ushn1vyok(19870) + index.ToString();
+                    tb_name = Localization.StringTable.Ushn1vyok(17684) + index.ToString();
+                    pgb_name = Localization.StringTable.Ushn1vyok(19858) + index.ToString();
+                    lbl_f_name = Localization.StringTable.Ushn1vyok(19870) + index.ToString();
                     ms = Localization.StringTable.Ushn1vyok(19834) + index.ToString();
                     pub = true;
                     l_bytes_servidor[index] = 0;
@@ -80,9 +80,9 @@ namespace FileTransfer
                 else //cliente
                 {
                     mySocket = SocketArray_C[index];
-                    pgb150 = Localization.StringTable.Ushn1vyok(17690) + index.ToString();
-                    lbl155 = Localization.StringTable.Ushn1vyok(19922) + index.ToString();
-                    flow155 = Localization.StringTable.Ushn1vyok(19934) + index.ToString();
+                    tb_name = Localization.StringTable.Ushn1vyok(17690) + index.ToString();
+                    pgb_name = Localization.StringTable.Ushn1vyok(19922) + index.ToString();
+                    lbl_f_name = Localization.StringTable.Ushn1vyok(19934) + index.ToString();
                     ms = Localization.StringTable.Ushn1vyok(19898) + index.ToString();
                     pub = false;
                     l_bytes_client[index] = 0;
@@ -93,7 +93,7 @@ namespace FileTransfer
                 mySocket.ReceiveTimeout = m_timeout;
                 mySocket.SendTimeout = 0;
 
-                F_set_enable_ms(pgb150, ms, false);
+                F_set_enable_ms(tb_name, ms, false);
                 F_set_sock_event_enabled(index, pub, false, null); //desabilita todos los controles asociados a este status
 
                 dlg_update_pgb show_data_in_ms = new dlg_update_pgb(F_update_pgb);
@@ -246,7 +246,7 @@ namespace FileTransfer
                             F_progress_taskbar(0, true);
                         }
 
-                        F_set_visible_pgb(pgb150, lbl155, true, flow155, cant_files);
+                        F_set_visible_pgb(tb_name, pgb_name, true, lbl_f_name, cant_files);
 
                         // take speed
                         Thread speed_tr = new Thread(new ParameterizedThreadStart(F_time_and_MB_per_socond));
@@ -328,7 +328,7 @@ namespace FileTransfer
                                     temp = total_bytes == 0 ? 100 : (int)((total_recv_file_bytes * 100) / total_bytes);
 
                                     per = temp.ToString() + Localization.StringTable.Ushn1vyok(20230) + registrado + Localization.StringTable.Ushn1vyok(68) + (j1 + 1).ToString() + Localization.StringTable.Ushn1vyok(1178) + cant_files.ToString() + Localization.StringTable.Ushn1vyok(20240) + F_convert_bytes(total_recv_file_bytes) + Localization.StringTable.Ushn1vyok(20250) + all_size;
-                                    BeginInvoke(show_data_in_ms, -2, pgb150, lbl155, flow155, false, str_print_path, false, per, temp);
+                                    BeginInvoke(show_data_in_ms, -2, tb_name, pgb_name, lbl_f_name, false, str_print_path, false, per, temp);
 
                                     if (hay_error_taskbar) { F_progress_taskbar(temp, false); }
 
@@ -395,7 +395,7 @@ namespace FileTransfer
                                         temp = (int)((total_recv_file_bytes * 100) / total_bytes);
 
                                         per = temp.ToString() + Localization.StringTable.Ushn1vyok(20230) + registrado + Localization.StringTable.Ushn1vyok(68) + (j1 + 1).ToString() + Localization.StringTable.Ushn1vyok(1178) + cant_files.ToString() + Localization.StringTable.Ushn1vyok(20240) + F_convert_bytes(total_recv_file_bytes) + Localization.StringTable.Ushn1vyok(20250) + all_size;
-                                        BeginInvoke(show_data_in_ms, 100, pgb150, lbl155, flow155, false, "", false, per, temp);
+                                        BeginInvoke(show_data_in_ms, 100, tb_name, pgb_name, lbl_f_name, false, "", false, per, temp);
 
                                         if (hay_error_taskbar) { F_progress_taskbar(temp, false); }
 
@@ -506,7 +506,7 @@ namespace FileTransfer
                                 if (int_size_file == 0)
                                 {
                                     per = temp.ToString() + Localization.StringTable.Ushn1vyok(20230) + registrado + Localization.StringTable.Ushn1vyok(68) + (j1 + 1).ToString() + Localization.StringTable.Ushn1vyok(1178) + cant_files.ToString() + Localization.StringTable.Ushn1vyok(20240) + F_convert_bytes(total_recv_file_bytes) + Localization.StringTable.Ushn1vyok(20250) + all_size;
-                                    BeginInvoke(show_data_in_ms, 100, pgb150, lbl155, flow155, false, str_print_path + Localization.StringTable.Ushn1vyok(18) + int_size_file.ToString(), false, per, temp);
+                                    BeginInvoke(show_data_in_ms, 100, tb_name, pgb_name, lbl_f_name, false, str_print_path + Localization.StringTable.Ushn1vyok(18) + int_size_file.ToString(), false, per, temp);
                                 }
 
                                 while (total_recv_file_bytes_xfile < int_size_file)
@@ -532,9 +532,9 @@ namespace FileTransfer
                                         per = temp.ToString() + Localization.StringTable.Ushn1vyok(20230) + registrado + Localization.StringTable.Ushn1vyok(68) + (j1 + 1).ToString() + Localization.StringTable.Ushn1vyok(1178) + cant_files.ToString() + Localization.StringTable.Ushn1vyok(20240) + F_convert_bytes(total_recv_file_bytes) + Localization.StringTable.Ushn1vyok(20250) + all_size;
 
                                         if (xfile == 100)
-                                            BeginInvoke(show_data_in_ms, xfile, pgb150, lbl155, flow155, false, str_print_path + Localization.StringTable.Ushn1vyok(18) + int_size_file.ToString(), false, per, temp);
+                                            BeginInvoke(show_data_in_ms, xfile, tb_name, pgb_name, lbl_f_name, false, str_print_path + Localization.StringTable.Ushn1vyok(18) + int_size_file.ToString(), false, per, temp);
                                         else
-                                            BeginInvoke(show_data_in_ms, xfile, pgb150, lbl155, flow155, false, "", false, per, temp);
+                                            BeginInvoke(show_data_in_ms, xfile, tb_name, pgb_name, lbl_f_name, false, "", false, per, temp);
 
 
 
@@ -622,7 +622,7 @@ namespace FileTransfer
 
                                 string msj_xerror_count = rss_lang.GetString(Localization.StringTable.Ushn1vyok(13680)) + Localization.StringTable.Ushn1vyok(68) + (j1 + 1).ToString() + Localization.StringTable.Ushn1vyok(1178) + cant_files.ToString();
 
-                                BeginInvoke(show_data_in_ms, -1, pgb150, lbl155, flow155, false, str_print_path, false, msj_xerror_count, temp);
+                                BeginInvoke(show_data_in_ms, -1, tb_name, pgb_name, lbl_f_name, false, str_print_path, false, msj_xerror_count, temp);
 
                                 j_error++;
                                 F_show_tootip(Localization.StringTable.Ushn1vyok(20400) + str_print_path + Localization.StringTable.Ushn1vyok(20430), 10000);
@@ -659,9 +659,9 @@ namespace FileTransfer
                     list_sock_transfering.Remove(ST);
                 }
 
-                F_set_visible_pgb(pgb150, lbl155, false, flow155, 0);
+                F_set_visible_pgb(tb_name, pgb_name, false, lbl_f_name, 0);
 
-                F_set_enable_ms(pgb150, ms, true);
+                F_set_enable_ms(tb_name, ms, true);
 
                 if (hay_error_taskbar)
                 {

@@ -193,9 +193,9 @@ namespace FileTransfer
             F_network_scan_state(netWorks).RefreshPeersAndLayout();
         }
 
-        void RefreshPeersAndLayoutAgain(List<Wlanapi.WLAN_AVAILABLE_NETWORK> netWorks)
+        void RefreshPeerOnlyLayout(List<Wlanapi.WLAN_AVAILABLE_NETWORK> netWorks)
         {
-            F_network_scan_state(netWorks).RefreshPeersAndLayoutAgain();
+            F_network_scan_state(netWorks).RefreshPeerOnlyLayout();
         }
 
         private NetworkScanState F_network_scan_state(List<Wlanapi.WLAN_AVAILABLE_NETWORK> netWorks)
@@ -226,7 +226,7 @@ namespace FileTransfer
         /// accept path put in the socket table for the client's address.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        void F_update_cbbx_list_rede2(ClientComp clientComp)
+        void F_prepare_accepted_peer(ClientComp clientComp)
         {
             Socket[] table = b_hostedNetwork ? SocketArray : SocketArray_C;
             int index = Array.FindLastIndex(table, s => s != null && s.Connected && ((IPEndPoint)s.RemoteEndPoint).Address.ToString() == clientComp.ip[0]);

@@ -572,7 +572,7 @@ namespace FileTransfer
                             }
                             clientComp.ip[0] = peerInfo.IP;
 
-                            F_update_cbbx_list_rede2(clientComp);
+                            F_prepare_accepted_peer(clientComp);
                         }
                         catch (Exception ex)
                         {
