@@ -461,10 +461,10 @@ namespace FileTransfer
                         }
 
                         arg_to_bgw arg = new arg_to_bgw();
-                        arg.str_arg1 = ssid;
-                        arg.str_arg2 = pass;
+                        arg.str_ssid = ssid;
+                        arg.str_key = pass;
                         // The hotspot itself is started on the worker so the form does not block.
-                        arg.int_agr1 = 0;
+                        arg.int_num_of_persons = 0;
                         bgw_star_svc.RunWorkerAsync(arg);
                     }
                     if (b_new_evrilio)

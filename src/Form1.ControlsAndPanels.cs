@@ -43,10 +43,10 @@ namespace FileTransfer
 
         public class arg_to_bgw
         {
-            public string str_arg1;
-            public string str_arg2;
+            public string str_ssid;
+            public string str_key;
             public string str_arg3;
-            public int int_agr1;
+            public int int_num_of_persons;
         }
 
         public class arg_to_F_send_File_drop

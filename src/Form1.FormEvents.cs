@@ -367,9 +367,9 @@ namespace FileTransfer
 						WlanHostedNetwork.F_w_stop_hotspot(h_wifi_h);
 					}
 					arg_to_bgw arg_to_bgw = (arg_to_bgw)e.Argument;
-					string hotspot_ssid = arg_to_bgw.str_arg1;
-					string hotspot_key = arg_to_bgw.str_arg2;
-					int num_of_persons = arg_to_bgw.int_agr1;
+					string hotspot_ssid = arg_to_bgw.str_ssid;
+					string hotspot_key = arg_to_bgw.str_key;
+					int num_of_persons = arg_to_bgw.int_num_of_persons;
 					this.str_server_ip = "";
 					if (WlanHostedNetwork.F_w_set_hotspot_ssid(h_wifi_h, hotspot_ssid, 254) == -1)
 					{
