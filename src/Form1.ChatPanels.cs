@@ -699,11 +699,11 @@ namespace FileTransfer
                     {
                         // A smaller font is used for the current speed while the progress bar
                         // takes space.
-                        tbc_chat.TabPages[tb].Controls[lbl_current_speed].Font = new Font("Microsoft Sans Serif", (float)8, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+                        tbc_chat.TabPages[tb].Controls[lbl_current_speed].Font = new Font("Microsoft Sans Serif", 8f, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
                     }
                     else
                     {
-                        tbc_chat.TabPages[tb].Controls[lbl_current_speed].Font = new Font("Microsoft Sans Serif", (float)10, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+                        tbc_chat.TabPages[tb].Controls[lbl_current_speed].Font = new Font("Microsoft Sans Serif", 10f, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
                     }
 
 
@@ -741,7 +741,7 @@ namespace FileTransfer
 
                 // Places the tooltip over the filled end of the bar. For example, width 200 at 40
                 // % gives x = 80 px.
-                float location = pgb.Width * (float)0.01 * pgb.Value;
+                float location = pgb.Width * 0.01f * pgb.Value;
                 ttp_geral.Show(pgb.Value + Brand.rsx.Names.PERCENTAGEM, pgb, (int)location, -22, 1000);
             }
             catch (Exception)
