@@ -239,13 +239,13 @@ namespace FileTransfer
                     // the setting is off, nothing is loaded.
                     sound = "FileTransfer.sounds." + sound;
                     Assembly _assembly = Assembly.GetExecutingAssembly();
-                    Stream _imageStream = _assembly.GetManifestResourceStream(sound);
-                    SoundPlayer simpleSound = new SoundPlayer(_imageStream);
+                    Stream _stream = _assembly.GetManifestResourceStream(sound);
+                    SoundPlayer simpleSound = new SoundPlayer(_stream);
                     // The sound is read from the stream before it plays asynchronously, so the
                     // stream can be closed right after starting playback.
                     simpleSound.Load();
                     simpleSound.Play();
-                    _imageStream.Close();
+                    _stream.Close();
                 }
             }
             catch (Exception ex)
@@ -255,17 +255,17 @@ namespace FileTransfer
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public Assembly F_Load_assemble(string assemble)
+        public Assembly F_Load_assembly(string assembly_name)
         {
             try
             {
-                assemble = "FileTransfer.assembles." + assemble;
+                assembly_name = "FileTransfer.assembles." + assembly_name;
                 Assembly _asm = Assembly.GetExecutingAssembly();
-                Stream _imageStream = _asm.GetManifestResourceStream(assemble);
+                Stream _stream = _asm.GetManifestResourceStream(assembly_name);
                 // Loads an embedded assembly by reading the whole resource into memory; on failure
                 // null is returned, so the runtime reports the assembly as unresolved.
-                Byte[] _bytes = new Byte[_imageStream.Length];
-                _imageStream.Read(_bytes, 0, (int)_imageStream.Length);
+                Byte[] _bytes = new Byte[_stream.Length];
+                _stream.Read(_bytes, 0, (int)_stream.Length);
                 return Assembly.Load(_bytes);
             }
             catch (Exception ex)
@@ -284,23 +284,23 @@ namespace FileTransfer
             string dll_name = args.Name.IndexOf(",") < 0 ? args.Name : args.Name.Substring(0, args.Name.IndexOf(","));
             if (dll_name == "DirectShowLib-2005")
             {
-                return F_Load_assemble("DirectShowLib-2005.dll.z5");
+                return F_Load_assembly("DirectShowLib-2005.dll.z5");
             }
             else if (dll_name == "zxing")
             {
-                return F_Load_assemble("zxing.dll.z5");
+                return F_Load_assembly("zxing.dll.z5");
             }
             else if (dll_name == "ZXing")
             {
-                return F_Load_assemble("zxing.dll.z5");
+                return F_Load_assembly("zxing.dll.z5");
             }
             else if (dll_name == "taglib-sharp")
             {
-                return F_Load_assemble("taglib-sharp.dll.z5");
+                return F_Load_assembly("taglib-sharp.dll.z5");
             }
             else if (dll_name == "Microsoft.WindowsAPICodePack.Shell")
             {
-                return F_Load_assemble("Microsoft.WindowsAPICodePack.Shell.dll.z5");
+                return F_Load_assembly("Microsoft.WindowsAPICodePack.Shell.dll.z5");
             }
             // Returning null lets the runtime keep its normal failure for any other assembly.
             return null;
