@@ -240,7 +240,7 @@ namespace FileTransfer
                         proc.Start();
                         // The result is ignored; the loop re-reads the firewall rules whether the
                         // child finished or the 90 seconds ran out.
-                        bool yyu = proc.WaitForExit(90000);
+                        proc.WaitForExit(90000);
                         proc.Close();
                         permit_show_message = false;
                     }
@@ -337,7 +337,7 @@ namespace FileTransfer
                         proc.Start();
                         // Waits only 10 seconds here, shorter than the 90 in the firewall check;
                         // the loop then re-checks either way.
-                        bool yyu = proc.WaitForExit(10000);
+                        proc.WaitForExit(10000);
                         proc.Close();
                         permit_show_message = false;
                     }catch(Exception)
@@ -407,12 +407,12 @@ namespace FileTransfer
                     NETWORKLIST.INetwork net = netcon.GetNetwork();
                     if(NetWork_name == net.GetName())
                     {
-                        var rr = StringTable.Ushn1vyok(33912) + netcon.GetAdapterId() + StringTable.Ushn1vyok(33918);
+                        var adapter_id = StringTable.Ushn1vyok(33912) + netcon.GetAdapterId() + StringTable.Ushn1vyok(33918);
 
 						System.Net.NetworkInformation.NetworkInterface[] interfaces = NetworkInterface.GetAllNetworkInterfaces();
 						foreach (NetworkInterface i in interfaces)
 						{
-							if (rr.Equals(i.Id, StringComparison.CurrentCultureIgnoreCase))
+							if (adapter_id.Equals(i.Id, StringComparison.CurrentCultureIgnoreCase))
 							{
 								IPInterfaceProperties adapterProperties = i.GetIPProperties();
 								foreach (UnicastIPAddressInformation x in adapterProperties.UnicastAddresses)
