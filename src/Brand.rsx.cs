@@ -1,7 +1,7 @@
 namespace Brand
 {
     /// <summary>
-    /// Hidden strings of Form1.4.cs. Each member holds its own name; the character is a
+    /// Hidden strings of Form1.ChatPanels.cs. Each member holds its own name; the character is a
     /// placeholder.
     /// </summary>
     internal static class rsx

@@ -3,8 +3,9 @@ using Localization;
 namespace FileTransfer
 {
     /// <summary>
-    /// Hidden strings of Form1.3.cs. The chat controls' name prefixes are the same strings as
-    /// the numbers Form1.2.cs names them with; every other member holds its own name.
+    /// Hidden strings of Form1.ChatAndServer.cs. The chat controls' name prefixes are the same
+    /// strings as the numbers Form1.ChatWindow.cs names them with; every other member holds its
+    /// own name.
     /// </summary>
     internal static class Glo
     {
