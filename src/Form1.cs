@@ -181,11 +181,11 @@ namespace FileTransfer
         int AnchorY;//var to indicade the position of mouse in the y axes
 
         /// <summary>
-        /// var of a Number of Socket connected with this aplication as client
+        /// var of a Number of Socket connected with this aplication as server
         /// </summary>
         private int EventTotal;
         /// <summary>
-        /// var of a Number of Socket connected with this aplication server
+        /// var of a Number of Socket connected with this aplication as client
         /// </summary>
         private int EventTotal_C;
         /// <summary>
@@ -239,11 +239,11 @@ namespace FileTransfer
         /// </summary>
         public System.Resources.ResourceManager rss_lang;
         /// <summary>
-        /// Array of sockt to store all connection of application like client
+        /// Array of sockt to store all connection of application like server
         /// </summary>
         Socket[] SocketArray;
         /// <summary>
-        /// Array of sockt to store all connection of application like server
+        /// Array of sockt to store all connection of application like client
         /// </summary>
         Socket[] SocketArray_C;
         /// <summary>
