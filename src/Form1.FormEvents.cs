@@ -61,8 +61,8 @@ namespace FileTransfer
 				if (Properties.Settings.Default.start_server)
 				{
 					string ssid = "";
-					int keylen = 0;
-					WlanHostedNetwork.F_w_get_ssid(h_wifi_h, ref ssid, ref keylen);
+					int maxpeer = 0;
+					WlanHostedNetwork.F_w_get_ssid(h_wifi_h, ref ssid, ref maxpeer);
 					tbx_wifi_name.Text = ssid;
 					string key = "";
 					WlanHostedNetwork.F_w_GetHotspotKey(h_wifi_h, ref key);
@@ -152,13 +152,13 @@ namespace FileTransfer
 				}
 				if (Properties.Settings.Default.start_server)
 				{
-					string ssid2 = "";
-					int keylen2 = 0;
-					WlanHostedNetwork.F_w_get_ssid(h_wifi_h, ref ssid2, ref keylen2);
-					tbx_wifi_name.Text = ssid2;
-					string key2 = "";
-					WlanHostedNetwork.F_w_GetHotspotKey(h_wifi_h, ref key2);
-					tbx_wifi_pass.Text = key2;
+					string ssid = "";
+					int maxpeer = 0;
+					WlanHostedNetwork.F_w_get_ssid(h_wifi_h, ref ssid, ref maxpeer);
+					tbx_wifi_name.Text = ssid;
+					string key = "";
+					WlanHostedNetwork.F_w_GetHotspotKey(h_wifi_h, ref key);
+					tbx_wifi_pass.Text = key;
 				}
 				b_scan_by_evrilio = false;
 				// The delegate is kept in a field so it stays alive while native code holds the
