@@ -606,8 +606,8 @@ namespace FileTransfer
                 // Owner is the MenuStrip, and the MenuStrip's Parent is the TabPage. This chain
                 // depends on the nesting built in F_criar_janela_chat.
                 ToolStripItem toolstripitem_cb_color = menuitem.OwnerItem;//ToolStripItem
-                Control ownner = toolstripitem_cb_color.Owner;//MenuStrip esse aqui
-                ownner = ownner.Parent;//TabPage
+                Control owner = toolstripitem_cb_color.Owner;//MenuStrip esse aqui
+                owner = owner.Parent;//TabPage
 
                 // The index is the part of the name after the first eight characters. It is kept
                 // as a string so that it can be appended to the tab and panel keys exactly as
@@ -621,17 +621,17 @@ namespace FileTransfer
                 // The type of tab is picked by the prefix of the TabPage name, tested in order.
                 // Any name that matches none of the first three prefixes falls into the last
                 // branch.
-                if (ownner.Name.IndexOf(Localization.StringTable.Ushn1vyok(17684)) == 0)
+                if (owner.Name.IndexOf(Localization.StringTable.Ushn1vyok(17684)) == 0)
                 {
                     tbp_name = Localization.StringTable.Ushn1vyok(17684) + str_index;
                     flp_name = Localization.StringTable.Ushn1vyok(18478) + str_index;
                 }
-                else if (ownner.Name.IndexOf(Localization.StringTable.Ushn1vyok(17690)) == 0)
+                else if (owner.Name.IndexOf(Localization.StringTable.Ushn1vyok(17690)) == 0)
                 {
                     tbp_name = Localization.StringTable.Ushn1vyok(17690) + str_index;
                     flp_name = Localization.StringTable.Ushn1vyok(18490) + str_index;
                 }
-                else if (ownner.Name.IndexOf(Localization.StringTable.Ushn1vyok(18502)) == 0)
+                else if (owner.Name.IndexOf(Localization.StringTable.Ushn1vyok(18502)) == 0)
                 {
                     tbp_name = Localization.StringTable.Ushn1vyok(18502) + str_index;
                     flp_name = Localization.StringTable.Ushn1vyok(18478) + str_index;

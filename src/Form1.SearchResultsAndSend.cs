@@ -264,9 +264,9 @@ namespace FileTransfer
             int index = arg.index;
             bool pub = arg.servidor;
             string prefix = pub ? StringTable.Ushn1vyok(17684) : StringTable.Ushn1vyok(17690);
-            string pgb150 = prefix + index;
-            string lbl155 = (pub ? StringTable.Ushn1vyok(19858) : StringTable.Ushn1vyok(19922)) + index;
-            string flow155 = (pub ? StringTable.Ushn1vyok(19870) : StringTable.Ushn1vyok(19934)) + index;
+            string tb_name = prefix + index;
+            string pgb_name = (pub ? StringTable.Ushn1vyok(19858) : StringTable.Ushn1vyok(19922)) + index;
+            string lbl_f_name = (pub ? StringTable.Ushn1vyok(19870) : StringTable.Ushn1vyok(19934)) + index;
             string ms = (pub ? StringTable.Ushn1vyok(19834) : StringTable.Ushn1vyok(19898)) + index;
             Socket mySocket = pub ? SocketArray[index] : SocketArray_C[index];
             Socket_transfering ST = new Socket_transfering { socket = mySocket, index = index, b_servidor = pub };
@@ -290,7 +290,7 @@ namespace FileTransfer
                 int longest_path = files.Select(f => f.Key.Length).DefaultIfEmpty(0).Max();
                 ST.total_bytes = total_bytes;
 
-                F_set_enable_ms(pgb150, ms, false);
+                F_set_enable_ms(tb_name, ms, false);
                 F_set_sock_event_enabled(index, pub, false, null);
                 mySocket.Blocking = true;
                 mySocket.ReceiveTimeout = 0;
@@ -312,7 +312,7 @@ namespace FileTransfer
                 mySocket.SendTimeout = 20000;
                 taskbar = int_index_progress_taskbar == -1;
                 if (taskbar) { int_index_progress_taskbar = index; F_progress_taskbar(0, true); }
-                F_set_visible_pgb(pgb150, lbl155, true, flow155, files.Count);
+                F_set_visible_pgb(tb_name, pgb_name, true, lbl_f_name, files.Count);
                 new Thread(new ParameterizedThreadStart(F_time_and_MB_per_socond)).Start(ST);
                 dlg_update_pgb show_data_in_ms = new dlg_update_pgb(F_update_pgb);
                 string registrado = rss_lang.GetString(StringTable.Ushn1vyok(13680));
@@ -366,7 +366,7 @@ namespace FileTransfer
                                 temp = (int)(total_sent * 100 / total_bytes);
                                 string per = temp + StringTable.Ushn1vyok(20230) + registrado + StringTable.Ushn1vyok(68) + (j1 + 1) + StringTable.Ushn1vyok(1178) + files.Count + StringTable.Ushn1vyok(20240) + F_convert_bytes(total_sent) + StringTable.Ushn1vyok(20250) + all_size;
                                 int xfile = (int)(stream.Position * 100 / file.Length);
-                                BeginInvoke(show_data_in_ms, xfile, pgb150, lbl155, flow155, true, xfile == 100 ? file.FullName + StringTable.Ushn1vyok(18) + file.Length : "", false, per, temp);
+                                BeginInvoke(show_data_in_ms, xfile, tb_name, pgb_name, lbl_f_name, true, xfile == 100 ? file.FullName + StringTable.Ushn1vyok(18) + file.Length : "", false, per, temp);
                                 if (taskbar) { F_progress_taskbar(temp, false); }
                             }
                         }
@@ -386,8 +386,8 @@ namespace FileTransfer
 
             Salir:
                 list_sock_transfering.Remove(ST);
-                F_set_visible_pgb(pgb150, lbl155, false, flow155, 0);
-                F_set_enable_ms(pgb150, ms, true);
+                F_set_visible_pgb(tb_name, pgb_name, false, lbl_f_name, 0);
+                F_set_enable_ms(tb_name, ms, true);
                 if (taskbar)
                 {
                     int_index_progress_taskbar = -1;
