@@ -108,7 +108,7 @@ namespace FileTransfer
         {
             while (sender.Client != null)
             {
-                string state = WebServer.b_starde ? WebServer.port + ":w" : "0:";
+                string state = WebServer.b_started ? WebServer.port + ":w" : "0:";
                 SendBroadCast("", Properties.Settings.Default.PC_name + separator + state);
                 Thread.Sleep(announce_interval);
             }

@@ -165,7 +165,7 @@ namespace FileTransfer
                 Properties.Settings.Default.PC_name = name_clean;
                 Properties.Settings.Default.Save();
                 tbx_name.Text = name_clean;
-                F_show_tootip("SilFer - " + rss_lang.GetString("sucesso"), 4000);
+                F_show_tooltip("SilFer - " + rss_lang.GetString("sucesso"), 4000);
             }
 
         }
@@ -176,7 +176,7 @@ namespace FileTransfer
             if (bgw_bindar.IsBusy)
             {
                 
-                F_show_tootip("SilFer - " + rss_lang.GetString("wait"), 7000);
+                F_show_tooltip("SilFer - " + rss_lang.GetString("wait"), 7000);
                 return;
             }
 
@@ -350,7 +350,7 @@ namespace FileTransfer
                     if (!b_auto)
                     {
                         if (GifWorker.IsBusy) { GifWorker.CancelAsync(); }
-                        F_show_tootip("SilFer - " + rss_lang.GetString("apto_atualizar"), 5000);
+                        F_show_tooltip("SilFer - " + rss_lang.GetString("apto_atualizar"), 5000);
                     }
                 }
                 else
@@ -358,14 +358,14 @@ namespace FileTransfer
                     if (!b_auto)
                     {
                         if (GifWorker.IsBusy) { GifWorker.CancelAsync(); }
-                        F_show_tootip("SilFer - " + rss_lang.GetString("apto_atualizar"), 5000);
+                        F_show_tooltip("SilFer - " + rss_lang.GetString("apto_atualizar"), 5000);
 
                     }
 
                 }
                 if (b_update)
                 {
-                    F_show_tootip("SilFer - " + rss_lang.GetString("sucesso"), 4000);
+                    F_show_tooltip("SilFer - " + rss_lang.GetString("sucesso"), 4000);
                 }
                 Properties.Settings.Default.last_check = dt_now;
                 Properties.Settings.Default.Save();
@@ -375,7 +375,7 @@ namespace FileTransfer
 
                 if (!b_auto)
                 {
-                    F_show_tootip("SilFer - "+rss_lang.GetString("error_update"), 5000);
+                    F_show_tooltip("SilFer - "+rss_lang.GetString("error_update"), 5000);
 
                     if (GifWorker.IsBusy) { GifWorker.CancelAsync(); }
                 }
@@ -430,7 +430,7 @@ namespace FileTransfer
             {
                 webServer = new WebServer(this);
             }
-            if (!WebServer.b_starde)
+            if (!WebServer.b_started)
             {
                 btt_start_webserver.Text = rss_lang.GetString("parar");
                 webServer.F_start_web_server();
@@ -472,7 +472,7 @@ namespace FileTransfer
                 if (e.Data.GetDataPresent(DataFormats.FileDrop))
                 {
                     String[] array_all = (String[])e.Data.GetData(DataFormats.FileDrop);
-                    if (!WebServer.b_starde)
+                    if (!WebServer.b_started)
                     {
                         btt_start_webserver.PerformClick();
                     }

@@ -104,7 +104,7 @@ namespace FileTransfer
             /// </summary>
             public void PrepareNewSocket()
             {
-                Owner.F_preepare_new_socket(newSocket, true, peerInfo);
+                Owner.F_prepare_new_socket(newSocket, true, peerInfo);
             }
         }
 
@@ -116,7 +116,7 @@ namespace FileTransfer
 
             public void PrepareOutgoingSocket()
             {
-                Owner.F_preepare_new_socket(sock_connect, false, peerInfo);
+                Owner.F_prepare_new_socket(sock_connect, false, peerInfo);
             }
         }
 
@@ -130,8 +130,8 @@ namespace FileTransfer
                 // The panel is hidden before either branch runs, so an SSID that matches neither
                 // prefix only closes the panel.
                 Owner.F_show_panel(false);
-                // Sets qr_code.int_attemp_op to 5 before the connect or the scan starts.
-                Owner.qr_code.int_attemp_op = 5;
+                // Sets qr_code.int_attempt_op to 5 before the connect or the scan starts.
+                Owner.qr_code.int_attempt_op = 5;
 
                 // The demo SSID prefix is checked first. If ssid_prefix is itself a prefix of
                 // ssid_comp_demo, demo networks never reach the scan branch.
@@ -202,7 +202,7 @@ namespace FileTransfer
                     }
                     if (lookup.ip == null)
                     {
-                        Owner.F_show_tootip(Owner.rss_lang.GetString("Falha na conexão"), 5000);
+                        Owner.F_show_tooltip(Owner.rss_lang.GetString("Falha na conexão"), 5000);
 
                         // Stops both search animations so they do not keep running after the
                         // failure notice.

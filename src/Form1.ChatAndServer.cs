@@ -191,7 +191,7 @@ namespace FileTransfer
             }
             catch (Exception ex)
             {
-                F_show_tootip(Glo.ew, 5000);
+                F_show_tooltip(Glo.ew, 5000);
                 MessageBox.Show(ex.Message);
             }
         }
@@ -227,13 +227,13 @@ namespace FileTransfer
                 }
                 else
                 {
-                    F_show_tootip(Glo.i + rss_lang.GetString(Glo.not_found), 6000);
+                    F_show_tooltip(Glo.i + rss_lang.GetString(Glo.not_found), 6000);
                 }
             }
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
-                F_show_tootip(Glo.ew_open, 5000);
+                F_show_tooltip(Glo.ew_open, 5000);
             }
         }
 
@@ -285,7 +285,7 @@ namespace FileTransfer
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void F_qr_connet_ssid(string ssid, int op, string password)
+        public void F_qr_connect_ssid(string ssid, int op, string password)
         {
             Wlanapi.WLAN_AVAILABLE_NETWORK wlan_con = new Wlanapi.WLAN_AVAILABLE_NETWORK();
             wlan_con.dot11Ssid.ucSSID = ssid;
@@ -342,14 +342,14 @@ namespace FileTransfer
                 // has reached the last of the 500 slots.
                 if (list_index_sock_C.Count == 0 && EventTotal_C >= 499)
                 {
-                    F_show_tootip(Glo.i + rss_lang.GetString(Glo.bd), 5000);
+                    F_show_tooltip(Glo.i + rss_lang.GetString(Glo.bd), 5000);
                     if (GifWorker.IsBusy)
                         GifWorker.CancelAsync();
                     return;
                 }
                 if (IPAddress.TryParse(str_ip, out ip) == false)
                 {
-                    F_show_tootip(Glo.i + rss_lang.GetString(Glo.be), 5000);
+                    F_show_tooltip(Glo.i + rss_lang.GetString(Glo.be), 5000);
                     if (GifWorker.IsBusy)
                         GifWorker.CancelAsync();
                     return;
@@ -370,7 +370,7 @@ namespace FileTransfer
                     }
                     else
                     {
-                        F_show_tootip(Glo.gi + rss_lang.GetString(Glo.bf), 6000);
+                        F_show_tooltip(Glo.gi + rss_lang.GetString(Glo.bf), 6000);
                         if (!GifWorker.IsBusy)
                             GifWorker.RunWorkerAsync();
                     }
@@ -378,7 +378,7 @@ namespace FileTransfer
             }
             catch (Exception ex)
             {
-                F_show_tootip(Glo.bj, 7000);
+                F_show_tooltip(Glo.bj, 7000);
                 if (GifWorker.IsBusy)
                     GifWorker.CancelAsync();
                 MessageBox.Show(ex.Message);
@@ -422,13 +422,13 @@ namespace FileTransfer
                             // A hotspot passphrase must be 8 to 63 characters.
                             if (tbx_wifi_pass.Text.Length < 8 || tbx_wifi_pass.Text.Length > 63)
                             {
-                                F_show_tootip(Glo.i + rss_lang.GetString(Glo.fu), 6000);
+                                F_show_tooltip(Glo.i + rss_lang.GetString(Glo.fu), 6000);
                                 F_tb_start_server_dsb_ctrls(true);
                                 return;
                             }
                             if (tbx_wifi_name.Text == "")
                             {
-                                F_show_tootip(Glo.i + rss_lang.GetString(Glo.fv), 6000);
+                                F_show_tooltip(Glo.i + rss_lang.GetString(Glo.fv), 6000);
                                 F_tb_start_server_dsb_ctrls(true);
                                 return;
                             }
@@ -515,7 +515,7 @@ namespace FileTransfer
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
-                F_show_tootip(Glo.fa, 5000);
+                F_show_tooltip(Glo.fa, 5000);
             }
         }
 
@@ -638,7 +638,7 @@ namespace FileTransfer
             }
             catch (Exception)
             {
-                F_show_tootip(Glo.ew, 5000);
+                F_show_tooltip(Glo.ew, 5000);
             }
         }
 

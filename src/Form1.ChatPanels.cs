@@ -138,7 +138,7 @@ namespace FileTransfer
                 bgw_gif_btt_search.CancelAsync();
             }
 
-            F_show_tootip(Brand.rsx.Names.STR_MENU_TOP_ERROR + rss_lang.GetString("error_wifi"), 6000);
+            F_show_tooltip(Brand.rsx.Names.STR_MENU_TOP_ERROR + rss_lang.GetString("error_wifi"), 6000);
         }
         #endregion
         #region Add msg to chat
@@ -336,7 +336,7 @@ namespace FileTransfer
 
                     // The side is decided by the "flp_S" prefix. Every other name counts as client
                     // side.
-                    bool b_sevidor = c.Name.StartsWith("flp_S");
+                    bool b_servidor = c.Name.StartsWith("flp_S");
                     int index;
                     // Recovers the session index from whichever control received the drop. For
                     // example, "flp_S3" has 'l' as its second character, so the name is cut after
@@ -377,7 +377,7 @@ namespace FileTransfer
 
                     arg_to_F_send_File_drop arg = new arg_to_F_send_File_drop();
                     arg.index = index;
-                    arg.servidor = b_sevidor;
+                    arg.servidor = b_servidor;
                     arg.array_files = list_files.ToArray();
                     arg.array_folder = list_dir.ToArray();
 
@@ -763,12 +763,12 @@ namespace FileTransfer
                 if (b_servidor)
                 {
                     SocketArray[index] = s;
-                    sock_udate_server.Close();
+                    sock_update_server.Close();
                 }
                 else
                 {
                     SocketArray_C[index] = s;
-                    sock_udate_client.Close();
+                    sock_update_client.Close();
                 }
             }
             else
@@ -776,12 +776,12 @@ namespace FileTransfer
                 if (b_servidor)
                 {
                     SocketArray[index] = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                    sock_udate_server.Close();
+                    sock_update_server.Close();
                 }
                 else
                 {
                     SocketArray_C[index] = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                    sock_udate_client.Close();
+                    sock_update_client.Close();
                 }
             }
         }

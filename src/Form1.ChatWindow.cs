@@ -140,7 +140,7 @@ namespace FileTransfer
                 msg_enviar.ScrollBars = ScrollBars.None;
                 msg_enviar.Name = nome_socket + Localization.StringTable.Ushn1vyok(17940) + index.ToString();
                 msg_enviar.KeyDown += new KeyEventHandler(this.tbx_chat_KeyDown);
-                msg_enviar.TextChanged += new EventHandler(this.tbx_textchanded);
+                msg_enviar.TextChanged += new EventHandler(this.tbx_textchanged);
 
                 Label label_welcome_text = new System.Windows.Forms.Label();
                 label_welcome_text.BackColor = System.Drawing.Color.White;
@@ -268,7 +268,7 @@ namespace FileTransfer
                 tsm_continue_transfer.Text = rss_lang.GetString(Localization.StringTable.Ushn1vyok(18078));
                 tsm_continue_transfer.DisplayStyle = ToolStripItemDisplayStyle.Text;
                 tsm_continue_transfer.Enabled = true;
-                tsm_continue_transfer.Click+=new EventHandler(this.btt_conntinue_transfer_Clicked);
+                tsm_continue_transfer.Click+=new EventHandler(this.btt_continue_transfer_Clicked);
                 tsm_continue_transfer.Margin = new Padding(0);
                 tsm_continue_transfer.Padding = new Padding(0);
                 tsm_continue_transfer.CheckOnClick = true;

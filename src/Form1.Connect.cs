@@ -30,7 +30,7 @@ namespace FileTransfer
                 {
                     List<Socket> list_sockets = new List<Socket>();
 
-                    sock_udate_server = new System.Net.Sockets.Socket(System.Net.Sockets.AddressFamily.InterNetwork, System.Net.Sockets.SocketType.Stream, System.Net.Sockets.ProtocolType.Tcp);
+                    sock_update_server = new System.Net.Sockets.Socket(System.Net.Sockets.AddressFamily.InterNetwork, System.Net.Sockets.SocketType.Stream, System.Net.Sockets.ProtocolType.Tcp);
 
                     int count = 0;
                     foreach (Socket sock in SocketArray)
@@ -52,7 +52,7 @@ namespace FileTransfer
                         count++;
                     }
                     
-                    list_sockets.Add(sock_udate_server);
+                    list_sockets.Add(sock_update_server);
                     F_select_connected(list_sockets);
                     int index_servidor = 0;
                     foreach (Socket sock in list_sockets)
@@ -145,7 +145,7 @@ namespace FileTransfer
                 {
                     if (switch_on == str_server_ip && servidor_up == 1)
                     {
-                        F_show_tootip("Error!" + rss_lang.GetString("camera_error_it_is_yourself"), 6000);
+                        F_show_tooltip("Error!" + rss_lang.GetString("camera_error_it_is_yourself"), 6000);
                         bgw_connect.ReportProgress(2);
                         return;
                     }
@@ -170,12 +170,12 @@ namespace FileTransfer
                         case 10064:
                         case 10065:
                         case 11001:
-                            F_show_tootip("Error!" + rss_lang.GetString("camera_connect_problem"), 6000);
+                            F_show_tooltip("Error!" + rss_lang.GetString("camera_connect_problem"), 6000);
                             deviceDiscover.F_remove_peer(switch_on);
                             break;
                         default:
                             MessageBox.Show(err.SocketErrorCode + " " + err.ErrorCode + " " + err.Message);
-                            F_show_tootip("Error!" + rss_lang.GetString("camera_connect_problem"), 6000);
+                            F_show_tooltip("Error!" + rss_lang.GetString("camera_connect_problem"), 6000);
                             break;
                     }
                     return;
@@ -194,14 +194,14 @@ namespace FileTransfer
                     if (iRxConn == 0 || iRxConn == -1 || !b_message)
                     {
                         bgw_connect.ReportProgress(2);
-                        F_show_tootip("Error!" + rss_lang.GetString("camera_broken") + " " + rss_lang.GetString("camera_try_again"), 6000);
+                        F_show_tooltip("Error!" + rss_lang.GetString("camera_broken") + " " + rss_lang.GetString("camera_try_again"), 6000);
                         sock_connect.Close();
                         return;
                     }
 
                     if (str_msg == "~")
                     {
-                        F_show_tootip("Error!" + rss_lang.GetString("board_on_same_network_as_full"), 7000);
+                        F_show_tooltip("Error!" + rss_lang.GetString("board_on_same_network_as_full"), 7000);
                         sock_connect.Close();
                         bgw_connect.ReportProgress(2);
                         return;
@@ -226,7 +226,7 @@ namespace FileTransfer
                     if (iRxConn == 0 || !b_message)
                     {
                         bgw_connect.ReportProgress(2);
-                        F_show_tootip("Error!" + rss_lang.GetString("camera_connect_problem"), 6000);
+                        F_show_tooltip("Error!" + rss_lang.GetString("camera_connect_problem"), 6000);
                         sock_connect.Close();
                         return;
                     }
@@ -245,7 +245,7 @@ namespace FileTransfer
                     host_message = F_read_msg(sock_connect, ref iRxConn, ref b_message);
                     if (iRxConn == 0 || !b_message)
                     {
-                        F_show_tootip("Error!" + rss_lang.GetString("camera_connect_problem"), 6000);
+                        F_show_tooltip("Error!" + rss_lang.GetString("camera_connect_problem"), 6000);
                         bgw_connect.ReportProgress(2);
                         sock_connect.Close();
                         return;
@@ -253,7 +253,7 @@ namespace FileTransfer
                     int ret_index = Convert.ToInt32(host_message);
                     if(index.ToString() != ret_index.ToString())
                     {
-                        F_show_tootip("Error!" + rss_lang.GetString("camera_connect_problem"), 6000);
+                        F_show_tooltip("Error!" + rss_lang.GetString("camera_connect_problem"), 6000);
                         bgw_connect.ReportProgress(2);
                         sock_connect.Close();
                         return;
@@ -266,7 +266,7 @@ namespace FileTransfer
                     host_message = F_read_msg(sock_connect, ref iRxConn, ref b_message);
                     if (iRxConn == 0 || !b_message)
                     {
-                        F_show_tootip("Error!" + rss_lang.GetString("camera_broken"), 6000);
+                        F_show_tooltip("Error!" + rss_lang.GetString("camera_broken"), 6000);
                         bgw_connect.ReportProgress(2);
                         sock_connect.Close();
                         return;
@@ -277,7 +277,7 @@ namespace FileTransfer
                 }
                 catch (System.Exception)
                 {
-                    F_show_tootip("Error!" + rss_lang.GetString("camera_connect_problem"), 6000);
+                    F_show_tooltip("Error!" + rss_lang.GetString("camera_connect_problem"), 6000);
                     bgw_connect.ReportProgress(2);
                     sock_connect.Close();
                     return;
@@ -450,7 +450,7 @@ namespace FileTransfer
             t_update.SetApartmentState(ApartmentState.STA);
             t_update.Start(true);
 
-            qr_code.F_updade_qr_code();
+            qr_code.F_update_qr_code();
 
             Analytics.F_start_session();
 
@@ -534,7 +534,7 @@ namespace FileTransfer
                         }
                         new Thread(delegate ()
                         {
-                            F_show_tootip(rss_lang.GetString("camera_connect_discover_devices"), 600000);
+                            F_show_tooltip(rss_lang.GetString("camera_connect_discover_devices"), 600000);
                         }).Start();
                         return;
                     }
@@ -581,7 +581,7 @@ namespace FileTransfer
                 str_last_connect_password = str_password;
                 if (Wlanapi.WlanConnect(h_wifi_h, ref wifi_guid, ref wlanConn, IntPtr.Zero) != 0)
                 {
-                    F_show_tootip("Error!" + rss_lang.GetString("error_not_is_possiblo_to_connect"), 5000);
+                    F_show_tooltip("Error!" + rss_lang.GetString("error_not_is_possiblo_to_connect"), 5000);
                     return;
                 }
                 else

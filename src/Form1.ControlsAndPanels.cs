@@ -383,7 +383,7 @@ namespace FileTransfer
             // run off the UI thread. The tab changes are marshalled through a control's Invoke.
             Thread.Sleep(1500);
             btt_start_new.Invoke(new Action(() => tbc_main.SelectedTab = tbg_connect));
-            F_show_tootip(StringTable.Get(17492) + rss_lang.GetString(StringTable.Get(34862)), 7000);
+            F_show_tooltip(StringTable.Get(17492) + rss_lang.GetString(StringTable.Get(34862)), 7000);
             Thread.Sleep(5000);
             btt_start_new.Invoke(new Action(() => tbc_main.SelectedTab = tbp_rede_new));
         }
@@ -407,7 +407,7 @@ namespace FileTransfer
             pnl_scan_wifi_result.color = Color.FromArgb(180, 0, 0, 0);
             if (pnl_scan_wifi_result.type != 2)
             {
-                F_add_peer_searche_result();
+                F_add_peer_search_result();
             }
             else
             {
@@ -676,7 +676,7 @@ namespace FileTransfer
                                                                            (
                                                                            netWorks
                                                                            );
-                                                                       F_show_pnl_searche_people
+                                                                       F_show_pnl_search_people
                                                                            ();
                                                                        // Type 1 must be set before ShowScanPanel. That
                                                                        // method only builds the camera frame when type is
@@ -746,7 +746,7 @@ namespace FileTransfer
                                                                            (
                                                                            netWorks
                                                                            );
-                                                                       F_show_pnl_searche_people
+                                                                       F_show_pnl_search_people
                                                                            ();
                                                                        pnl_scan_wifi_result
                                                                            .type =
@@ -819,7 +819,7 @@ namespace FileTransfer
                                                                            (
                                                                            netWorks
                                                                            );
-                                                                       F_show_pnl_searche_people
+                                                                       F_show_pnl_search_people
                                                                            ();
                                                                        pnl_scan_wifi_result
                                                                            .type =

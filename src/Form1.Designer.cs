@@ -1664,7 +1664,7 @@ namespace FileTransfer {
 			this.tbx_find_peer.Name = Localization.StringTable.Ushn1vyok(25132);
 			this.tbx_find_peer.Size = new Size(227, 23);
 			this.tbx_find_peer.TabIndex = 26;
-			this.tbx_find_peer.TextChanged += new EventHandler(this.tbx_textchanded);
+			this.tbx_find_peer.TextChanged += new EventHandler(this.tbx_textchanged);
 			this.tbx_find_peer.KeyDown += new KeyEventHandler(this.tbx_KeyDown);
 			// 
 			// lbl_wt_tbx_find_peer
@@ -1763,7 +1763,7 @@ namespace FileTransfer {
 			this.tbx_wifi_name.Name = Localization.StringTable.Ushn1vyok(32504);
 			this.tbx_wifi_name.Size = new Size(244, 23);
 			this.tbx_wifi_name.TabIndex = 0;
-			this.tbx_wifi_name.TextChanged += new EventHandler(this.tbx_textchanded);
+			this.tbx_wifi_name.TextChanged += new EventHandler(this.tbx_textchanged);
 			// 
 			// lbl_wt_tbx_wifi_name
 			// 
@@ -1803,7 +1803,7 @@ namespace FileTransfer {
 			this.tbx_wifi_pass.Size = new Size(244, 23);
 			this.tbx_wifi_pass.TabIndex = 22;
 			this.tbx_wifi_pass.UseSystemPasswordChar = true;
-			this.tbx_wifi_pass.TextChanged += new EventHandler(this.tbx_textchanded);
+			this.tbx_wifi_pass.TextChanged += new EventHandler(this.tbx_textchanged);
 			this.tbx_wifi_pass.KeyDown += new KeyEventHandler(this.tbx_KeyDown);
 			// 
 			// lbl_wt_tbx_wifi_pass

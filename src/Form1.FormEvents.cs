@@ -14,7 +14,7 @@ namespace FileTransfer
 {
 	public partial class Form1 : Form
 	{
-		//Tootip CallBack to set size
+		//Tooltip CallBack to set size
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ttp_ntfc_Popup(object sender, PopupEventArgs e)
@@ -23,7 +23,7 @@ namespace FileTransfer
 			{
 				ToolTip toolTip = (ToolTip)sender;
 				Font f = new Font("Calibri", 11f);
-				// The text shown, which F_show_tootip keeps in Tag: under Mono, GetToolTip does not
+				// The text shown, which F_show_tooltip keeps in Tag: under Mono, GetToolTip does not
 				// return a text given to Show.
 				e.ToolTipSize = TextRenderer.MeasureText((string)toolTip.Tag, f);
 				// 29 and 6 pixels of padding are added around the measured text so the Calibri 11
@@ -47,7 +47,7 @@ namespace FileTransfer
 				if (Properties.Settings.Default.welcome || Properties.Settings.Default.PC_name == "")
 				{
 					Properties.Settings.Default.Reset();
-					F_searche_and_set_lang();
+					F_search_and_set_lang();
 					Form_welcome frm_wlc = new Form_welcome();
 					frm_wlc.ShowDialog();
 					Properties.Settings.Default.welcome = false;
@@ -374,12 +374,12 @@ namespace FileTransfer
 					if (WlanHostedNetwork.F_w_set_hotspot_ssid(h_wifi_h, hotspot_ssid, 254) == -1)
 					{
 						bgw_star_svc.ReportProgress(2);
-						F_show_tootip("app_tt_start" + rss_lang.GetString("app_str_err_ssid"), 10000);
+						F_show_tooltip("app_tt_start" + rss_lang.GetString("app_str_err_ssid"), 10000);
 						return;
 					}
 					else if (WlanHostedNetwork.F_w_set_ssid_key(h_wifi_h, hotspot_key) != 1)
 					{
-						F_show_tootip("app_tt_start" + rss_lang.GetString("app_str_err_ssid"), 10000);
+						F_show_tooltip("app_tt_start" + rss_lang.GetString("app_str_err_ssid"), 10000);
 						bgw_star_svc.ReportProgress(2);
 						return;
 					}
@@ -413,7 +413,7 @@ namespace FileTransfer
 							else
 							{
 								MessageBox.Show("ERRO code: " + error);
-								F_show_tootip("app_tt_start" + rss_lang.GetString("app_str_err_ssid"), 6000);
+								F_show_tooltip("app_tt_start" + rss_lang.GetString("app_str_err_ssid"), 6000);
 								bgw_star_svc.ReportProgress(2);
 							}
 						}
@@ -454,7 +454,7 @@ namespace FileTransfer
 					case 2:
 						{
 							F_tb_start_server_dsb_ctrls(true);
-							F_show_tootip("app_tt_start" + rss_lang.GetString("app_str_err_start"), 6000);
+							F_show_tooltip("app_tt_start" + rss_lang.GetString("app_str_err_start"), 6000);
 							// Only the animation worker for the current layout is cancelled, and
 							// only while it is still busy.
 							if (b_new_evrilio)
@@ -486,7 +486,7 @@ namespace FileTransfer
 							// Code 3 marks the server state and stops the hotspot.
 							servidor_up = 1;
 							WlanHostedNetwork.F_w_stop_hotspot(h_wifi_h);
-							F_show_tootip("app_tt_start" + rss_lang.GetString("app_str_err_ssid"), 6000);
+							F_show_tooltip("app_tt_start" + rss_lang.GetString("app_str_err_ssid"), 6000);
 							break;
 						}
 				}
@@ -516,7 +516,7 @@ namespace FileTransfer
 				while (!bgw_recv.CancellationPending)
 				{
 					List<Socket> list = new List<Socket>();
-					sock_udate_client = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+					sock_update_client = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
 					int i = 0;
 					Socket[] socketArray_C = SocketArray_C;
 					foreach (Socket socket in socketArray_C)
@@ -543,7 +543,7 @@ namespace FileTransfer
 						}
 						i++;
 					}
-					list.Add(sock_udate_client);
+					list.Add(sock_update_client);
 					// Waits until at least one socket is readable or has closed; afterwards the list
 					// holds only the ready sockets, so the loop below touches nothing else.
 					F_select_connected(list);
@@ -554,7 +554,7 @@ namespace FileTransfer
 						{
 							// The index into SocketArray_C is looked up on every pass because the
 							// list after Select no longer lines up with the array. A socket not in
-							// the array, such as sock_udate_client, gives -1.
+							// the array, such as sock_update_client, gives -1.
 							List<Socket> list2 = SocketArray_C.ToList();
 							j = list2.IndexOf(ready_socket);
 							byte[] buffer = new byte[10000];

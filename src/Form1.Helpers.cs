@@ -388,9 +388,9 @@ namespace FileTransfer
                             }
                         }
 
-                        if (WebServer.b_starde) { webServer.F_set_ip_link(2); }
+                        if (WebServer.b_started) { webServer.F_set_ip_link(2); }
 
-                        qr_code.F_updade_qr_code();
+                        qr_code.F_update_qr_code();
                     }
                     else if (notification_data.notificationCode == (long)WlanHostedNetwork.WLAN_HOSTED_NETWORK_NOTIFICATION_CODE.wlan_hosted_network_peer_state_change) // peer na rede
                     {
@@ -419,7 +419,7 @@ namespace FileTransfer
                             b_scan_by_evrilio = false;
                             IntPtr nNetworks = new IntPtr();
                             uint status = Wlanapi.WlanGetAvailableNetworkList(h_wifi_h, ref wifi_guid, Wlanapi.WLAN_AVAILABLE_NETWORK_INCLUDE_ALL_ADHOC_PROFILES, IntPtr.Zero, ref nNetworks);
-                            if (status != 0) { F_show_tootip(rss_lang.GetString("error") + rss_lang.GetString("23"), 5000); 
+                            if (status != 0) { F_show_tooltip(rss_lang.GetString("error") + rss_lang.GetString("23"), 5000); 
                             if (this.bgw_gif_btt_search.IsBusy) { this.bgw_gif_btt_search.CancelAsync(); } return; }
                             Wlanapi.WLAN_AVAILABLE_NETWORK_LIST nNetworkList = new Wlanapi.WLAN_AVAILABLE_NETWORK_LIST(nNetworks);
                             // The native list is freed here; the managed copy in nNetworkList is
@@ -433,7 +433,7 @@ namespace FileTransfer
                                 Thread.MemoryBarrier();
                                 if (deviceDiscover.list_peerInfo.Count < 1)
                                 {
-                                    F_show_tootip(rss_lang.GetString("error") + rss_lang.GetString("no_network_found"), 5000);
+                                    F_show_tooltip(rss_lang.GetString("error") + rss_lang.GetString("no_network_found"), 5000);
                                     if (this.bgw_gif_btt_search.IsBusy) { this.bgw_gif_btt_search.CancelAsync(); }
                                     return;
                                 }
@@ -472,7 +472,7 @@ namespace FileTransfer
                             }
                             else
                             {
-                                F_show_tootip(rss_lang.GetString("error") + rss_lang.GetString("no_network_found"), 5000); 
+                                F_show_tooltip(rss_lang.GetString("error") + rss_lang.GetString("no_network_found"), 5000); 
                             }
                            // Stops the search animation worker on every path that got this far.
                            if (this.bgw_gif_btt_search.IsBusy) { this.bgw_gif_btt_search.CancelAsync(); }
@@ -485,7 +485,7 @@ namespace FileTransfer
                         {
                             if (this.bgw_gif_btt_search.IsBusy) { this.bgw_gif_btt_search.CancelAsync(); }
                             b_scan_by_evrilio = false;
-                            F_show_tootip(rss_lang.GetString("error") + rss_lang.GetString("error_scan"), 5000); 
+                            F_show_tooltip(rss_lang.GetString("error") + rss_lang.GetString("error_scan"), 5000); 
                         }
                     }
                     else if (notification_data.notificationCode == (long)WlanHostedNetwork.WLAN_NOTIFICATION_ACM.wlan_notification_acm_connection_attempt_fail)//falha ao conectar
@@ -502,21 +502,21 @@ namespace FileTransfer
                     }
                     else if (notification_data.notificationCode == (long)WlanHostedNetwork.WLAN_NOTIFICATION_ACM.wlan_notification_acm_disconnected)//desconectado da rede
                     {
-                        if (WebServer.b_starde)
+                        if (WebServer.b_started)
                         {
                             // The web server link is switched to the client address, and the QR
                             // code is rebuilt so it shows the address in use now.
                             webServer.F_set_ip_link(1);
                         }
-                        qr_code.F_updade_qr_code();
+                        qr_code.F_update_qr_code();
                     }
                     else if (notification_data.notificationCode == (long)WlanHostedNetwork.WLAN_NOTIFICATION_ACM.wlan_notification_acm_connected)//conectado
                     {
-                        if (WebServer.b_starde)
+                        if (WebServer.b_started)
                         {
                             webServer.F_set_ip_link(1);
                         }
-                        qr_code.F_updade_qr_code();
+                        qr_code.F_update_qr_code();
 
                         // Only connections that this window started are followed up; the flag is
                         // cleared first so the follow-up runs once.
@@ -546,24 +546,24 @@ namespace FileTransfer
                                 {//deleta perfil do device para evitar reconexões indesejaveis
                                     if (Wlanapi.WlanDeleteProfile(h_wifi_h, ref wifi_guid, str_ssid, IntPtr.Zero) == 0) 
                                     {
-                                        F_show_tootip(rss_lang.GetString("error") + rss_lang.GetString("forget_network"), 10000); 
+                                        F_show_tooltip(rss_lang.GetString("error") + rss_lang.GetString("forget_network"), 10000); 
                                     }
                                 }
                                 else
                                 {
                                     
                                     // Without a profile, the join is retried with the last
-                                    // password; int_attemp_op is raised before each call, so there
+                                    // password; int_attempt_op is raised before each call, so there
                                     // are at most four retries before the counter resets and a
                                     // wrong-password tip is shown.
-                                    if (qr_code.int_attemp_op <= 3)
+                                    if (qr_code.int_attempt_op <= 3)
                                     {                                                    
-                                        F_qr_connet_ssid(str_ssid, qr_code.int_attemp_op += 1, str_last_connect_password);                                                      
+                                        F_qr_connect_ssid(str_ssid, qr_code.int_attempt_op += 1, str_last_connect_password);                                                      
                                     }
                                     else
                                     {
-                                        qr_code.int_attemp_op = 0;
-                                        F_show_tootip(rss_lang.GetString("error") + rss_lang.GetString("invalid_password_q"), 10000);
+                                        qr_code.int_attempt_op = 0;
+                                        F_show_tooltip(rss_lang.GetString("error") + rss_lang.GetString("invalid_password_q"), 10000);
                                     }
                                 }
 						    }
@@ -671,7 +671,7 @@ namespace FileTransfer
 			}
 			catch (Exception ex)
 			{
-				F_show_tootip(rss_lang.GetString("color"), 5000);
+				F_show_tooltip(rss_lang.GetString("color"), 5000);
 				Analytics.F_send_exception("5450", ex);
 			}
 		}

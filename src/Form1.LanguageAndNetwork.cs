@@ -59,7 +59,7 @@ namespace FileTransfer
                     this.lbl_start.Text = (rss_lang.GetString(StringTable.Ushn1vyok(18776)));
                     this.btt_start.Text = (rss_lang.GetString(StringTable.Ushn1vyok(18776)));
                 }
-                if (WebServer.b_starde)
+                if (WebServer.b_started)
                 {
                     this.btt_start_webserver.Text = (rss_lang.GetString(StringTable.Ushn1vyok(21884)));
                 }
@@ -93,7 +93,7 @@ namespace FileTransfer
                 this.lbl_cbx_adv_segurity.Text = rss_lang.GetString(StringTable.Ushn1vyok(34230));
                 this.lbl_web_3.Text = this.lbl_web_4.Text = rss_lang.GetString(StringTable.Ushn1vyok(31800));
                 this.lbl_web_5.Text = this.lbl_web_6.Text = rss_lang.GetString(StringTable.Ushn1vyok(31542));
-                if (WebServer.b_starde)
+                if (WebServer.b_started)
                 {
                     // With the web server running, the label shows the shared file count and the
                     // link is refreshed; otherwise a fixed suffix and a hint label are shown
@@ -500,7 +500,7 @@ namespace FileTransfer
         /// Maps the OS UI language to a stored app language and saves it. Returns false for an
         /// unlisted language or on error, and in that case the setting is left untouched.
         /// </summary>
-        private bool F_searche_and_set_lang()
+        private bool F_search_and_set_lang()
         {
             try
             {

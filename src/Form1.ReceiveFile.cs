@@ -113,7 +113,7 @@ namespace FileTransfer
 
                     if (!F_send_msg(mySocket, Localization.StringTable.Ushn1vyok(20062)))
                     {
-                        F_show_tootip(Localization.StringTable.Ushn1vyok(18650) + rss_lang.GetString(Localization.StringTable.Ushn1vyok(2568)), 7000);
+                        F_show_tooltip(Localization.StringTable.Ushn1vyok(18650) + rss_lang.GetString(Localization.StringTable.Ushn1vyok(2568)), 7000);
                         connected = false;
                         goto Salir;
                     }
@@ -167,7 +167,7 @@ namespace FileTransfer
                                     if (!evitar_ser_reemplazado)
                                     {
                                         string msj_hay_carpeta_en_destino = string.Format(rss_lang.GetString(Localization.StringTable.Ushn1vyok(20110)), folder_exist, dest_folder, dest_folder + Path.DirectorySeparatorChar + folder_exist);
-                                        F_show_tootip(Localization.StringTable.Ushn1vyok(18650) + msj_hay_carpeta_en_destino, 8000);
+                                        F_show_tooltip(Localization.StringTable.Ushn1vyok(18650) + msj_hay_carpeta_en_destino, 8000);
                                         F_send_msg(mySocket, Localization.StringTable.Ushn1vyok(19222));
 
                                         MessageBox.Show(msj_hay_carpeta_en_destino);
@@ -195,7 +195,7 @@ namespace FileTransfer
 
                         if (!F_send_msg(mySocket, Localization.StringTable.Ushn1vyok(20062)))
                         {
-                            F_show_tootip(Localization.StringTable.Ushn1vyok(18650) + rss_lang.GetString(Localization.StringTable.Ushn1vyok(2568)), 7000);
+                            F_show_tooltip(Localization.StringTable.Ushn1vyok(18650) + rss_lang.GetString(Localization.StringTable.Ushn1vyok(2568)), 7000);
                             goto Salir;
                         }
 
@@ -232,7 +232,7 @@ namespace FileTransfer
 
                         if (!F_send_msg(mySocket, Localization.StringTable.Ushn1vyok(20062)))
                         {
-                            F_show_tootip(Localization.StringTable.Ushn1vyok(18650) + rss_lang.GetString(Localization.StringTable.Ushn1vyok(2568)), 7000);
+                            F_show_tooltip(Localization.StringTable.Ushn1vyok(18650) + rss_lang.GetString(Localization.StringTable.Ushn1vyok(2568)), 7000);
                             goto Salir;
                         }
 
@@ -249,7 +249,7 @@ namespace FileTransfer
                         F_set_visible_pgb(tb_name, pgb_name, true, lbl_f_name, cant_files);
 
                         // take speed
-                        Thread speed_tr = new Thread(new ParameterizedThreadStart(F_time_and_MB_per_socond));
+                        Thread speed_tr = new Thread(new ParameterizedThreadStart(F_time_and_MB_per_second));
                         speed_tr.Start(ST);
 
 
@@ -372,7 +372,7 @@ namespace FileTransfer
                                     }
                                     else
                                     {
-                                        F_show_tootip(Localization.StringTable.Ushn1vyok(18650) + rss_lang.GetString(Localization.StringTable.Ushn1vyok(2568)), 6000);
+                                        F_show_tooltip(Localization.StringTable.Ushn1vyok(18650) + rss_lang.GetString(Localization.StringTable.Ushn1vyok(2568)), 6000);
                                         goto Salir;
                                     }
                                 }
@@ -387,7 +387,7 @@ namespace FileTransfer
                                     {
                                         if (!F_send_msg(mySocket, Localization.StringTable.Ushn1vyok(20278))) // skip file already exists exactly
                                         {
-                                            F_show_tootip(Localization.StringTable.Ushn1vyok(18650) + rss_lang.GetString(Localization.StringTable.Ushn1vyok(2568)), 6000);
+                                            F_show_tooltip(Localization.StringTable.Ushn1vyok(18650) + rss_lang.GetString(Localization.StringTable.Ushn1vyok(2568)), 6000);
                                             goto Salir;
                                         }
 
@@ -454,7 +454,7 @@ namespace FileTransfer
 
                                         if (!F_send_msg(mySocket, (Localization.StringTable.Ushn1vyok(20316) + fi_fs.Length.ToString())))
                                         {
-                                            F_show_tootip(Localization.StringTable.Ushn1vyok(18650) + rss_lang.GetString(Localization.StringTable.Ushn1vyok(2568)), 6000);
+                                            F_show_tooltip(Localization.StringTable.Ushn1vyok(18650) + rss_lang.GetString(Localization.StringTable.Ushn1vyok(2568)), 6000);
                                             goto Salir;
                                         }
 
@@ -499,7 +499,7 @@ namespace FileTransfer
 
                                 if (!F_send_msg(mySocket, Localization.StringTable.Ushn1vyok(20336)))
                                 {
-                                    F_show_tootip(Localization.StringTable.Ushn1vyok(18650) + rss_lang.GetString(Localization.StringTable.Ushn1vyok(2568)), 6000);
+                                    F_show_tooltip(Localization.StringTable.Ushn1vyok(18650) + rss_lang.GetString(Localization.StringTable.Ushn1vyok(2568)), 6000);
                                     goto Salir;
                                 }
 
@@ -625,11 +625,11 @@ namespace FileTransfer
                                 BeginInvoke(show_data_in_ms, -1, tb_name, pgb_name, lbl_f_name, false, str_print_path, false, msj_xerror_count, temp);
 
                                 j_error++;
-                                F_show_tootip(Localization.StringTable.Ushn1vyok(20400) + str_print_path + Localization.StringTable.Ushn1vyok(20430), 10000);
+                                F_show_tooltip(Localization.StringTable.Ushn1vyok(20400) + str_print_path + Localization.StringTable.Ushn1vyok(20430), 10000);
 
                                 if (j_error == 3)
                                 {
-                                    F_show_tootip(Localization.StringTable.Ushn1vyok(20498), 10000);
+                                    F_show_tooltip(Localization.StringTable.Ushn1vyok(20498), 10000);
                                     goto Salir;
                                 }
 

@@ -88,7 +88,7 @@ namespace FileTransfer
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void F_criar_layout(List<Wlanapi.WLAN_AVAILABLE_NETWORK> netWorks)
         {
-            F_show_pnl_searche_people();
+            F_show_pnl_search_people();
             foreach (Wlanapi.WLAN_AVAILABLE_NETWORK net_wifi in netWorks)
             {
                 WifiConnectStarter starter = new WifiConnectStarter();
@@ -105,7 +105,7 @@ namespace FileTransfer
         /// Empties the result panel for a new list of peers.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        void F_show_pnl_searche_people()
+        void F_show_pnl_search_people()
         {
             F_prepare_pnl_scan_wifi_result();
             pnl_scan_wifi_result.panel.Controls.Clear();
@@ -115,7 +115,7 @@ namespace FileTransfer
         /// A tile per peer found (Tag the PeerInfo); a click connects to it or opens its web share.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        void F_add_peer_searche_result()
+        void F_add_peer_search_result()
         {
             foreach (PeerInfo peer in deviceDiscover.list_peerInfo)
             {
@@ -313,7 +313,7 @@ namespace FileTransfer
                 taskbar = int_index_progress_taskbar == -1;
                 if (taskbar) { int_index_progress_taskbar = index; F_progress_taskbar(0, true); }
                 F_set_visible_pgb(tb_name, pgb_name, true, lbl_f_name, files.Count);
-                new Thread(new ParameterizedThreadStart(F_time_and_MB_per_socond)).Start(ST);
+                new Thread(new ParameterizedThreadStart(F_time_and_MB_per_second)).Start(ST);
                 dlg_update_pgb show_data_in_ms = new dlg_update_pgb(F_update_pgb);
                 string registrado = rss_lang.GetString(StringTable.Ushn1vyok(13680));
                 string all_size = F_convert_bytes(total_bytes);
@@ -401,7 +401,7 @@ namespace FileTransfer
             catch (Exception)
             {
                 list_sock_transfering.Remove(ST);
-                F_show_tootip(Glo.ew, 5000);
+                F_show_tooltip(Glo.ew, 5000);
             }
         }
 
@@ -422,7 +422,7 @@ namespace FileTransfer
         /// <summary>
         /// The hint label inside a text box shows only while the box is empty.
         /// </summary>
-        private void tbx_textchanded(object sender, EventArgs e)
+        private void tbx_textchanged(object sender, EventArgs e)
         {
             TextBox tbx = (TextBox)sender;
             foreach (Control hint in tbx.Controls)

@@ -199,20 +199,20 @@ namespace FileTransfer
            }
             catch (Exception ex)
             {
-                F_show_tootip(Localization.StringTable.Get(21720), 5000);
+                F_show_tooltip(Localization.StringTable.Get(21720), 5000);
                 MessageBox.Show(ex.Message);
             }
         }
         #endregion sele_tabPage_main
 
         #region Auxiliar_functions
-        public void F_show_tootip(string text, int tempo)
+        public void F_show_tooltip(string text, int tempo)
         {
             try
             {
                 if (this.InvokeRequired)
                 {
-                    dlg_str_int Dlg = new dlg_str_int(F_show_tootip);
+                    dlg_str_int Dlg = new dlg_str_int(F_show_tooltip);
                     this.BeginInvoke(Dlg, new object[] { text, tempo });
                 }
                 else
@@ -271,7 +271,7 @@ namespace FileTransfer
                 }
                 if (int_try > 2)
                 {
-                    F_show_tootip(Localization.StringTable.Get(18650) + rss_lang.GetString(Localization.StringTable.Get(2568)), 5000);
+                    F_show_tooltip(Localization.StringTable.Get(18650) + rss_lang.GetString(Localization.StringTable.Get(2568)), 5000);
                     sock_listen.Close();
                     bgw_bindar.ReportProgress(3);
                     return;
@@ -358,7 +358,7 @@ namespace FileTransfer
                     {
                         F_send_msg(newSocket, "self");
 
-                        F_show_tootip(Localization.StringTable.Get(18650) + rss_lang.GetString("txt_server_connect_its_self"), 6000);
+                        F_show_tooltip(Localization.StringTable.Get(18650) + rss_lang.GetString("txt_server_connect_its_self"), 6000);
                         System.Threading.Thread.Sleep(100);
                         newSocket.Close();
                         continue;
@@ -501,7 +501,7 @@ namespace FileTransfer
                             {
                                 F_send_msg(newSocket, "servidor lotado");
 
-                                F_show_tootip(rss_lang.GetString("txt_peer_connect_error"), 8000);
+                                F_show_tooltip(rss_lang.GetString("txt_peer_connect_error"), 8000);
 
 
                                 newSocket.Close();
@@ -538,7 +538,7 @@ namespace FileTransfer
                             {
                                 F_send_msg(newSocket, "servidor lotado");
 
-                                F_show_tootip(rss_lang.GetString("txt_peer_connect_error"), 8000);
+                                F_show_tooltip(rss_lang.GetString("txt_peer_connect_error"), 8000);
 
                                 newSocket.Close();
                                 return;
@@ -617,7 +617,7 @@ namespace FileTransfer
             
         }
 
-        private void F_time_and_MB_per_socond(object O_sock_transfer)
+        private void F_time_and_MB_per_second(object O_sock_transfer)
         {
             try
             {
@@ -969,7 +969,7 @@ namespace FileTransfer
                     }
 
 
-                    F_show_tootip(Localization.StringTable.Get(18650) + rss_lang.GetString(Localization.StringTable.Get(2568)), 8000);
+                    F_show_tooltip(Localization.StringTable.Get(18650) + rss_lang.GetString(Localization.StringTable.Get(2568)), 8000);
                 }
                 else if (prog == 3)
                 {
@@ -983,7 +983,7 @@ namespace FileTransfer
                         F_tb_start_server_dsb_ctrls(true);
                     }
 
-                    F_show_tootip(Localization.StringTable.Get(18650) + rss_lang.GetString(Localization.StringTable.Get(2568)), 5000);
+                    F_show_tooltip(Localization.StringTable.Get(18650) + rss_lang.GetString(Localization.StringTable.Get(2568)), 5000);
                 }
                 else
                 {

@@ -228,12 +228,12 @@ namespace FileTransfer
         /// Object of socket to update the socket to accept more connection while it is accepting 
         /// or rejecting a connection
         /// </summary>
-        Socket sock_udate_server;
+        Socket sock_update_server;
         /// <summary>
         /// Object of socket to update the socket to accept more connection while it is accepting 
         /// or rejecting a connection
         /// </summary>
-        Socket sock_udate_client;
+        Socket sock_update_client;
         /// <summary>
         /// Object to manage the resources
         /// </summary>
@@ -364,10 +364,10 @@ namespace FileTransfer
         /// Read a msg in a socket
         /// </summary>
         /// <param name="length">Legth of read</param>
-        /// <param name="sucess">Returs if read sucess or not</param>
+        /// <param name="success">Returs if read success or not</param>
         /// <returns></returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private string F_read_msg(Socket sock, ref int length, ref bool sucess)
+        private string F_read_msg(Socket sock, ref int length, ref bool success)
         {
             try
             {
@@ -380,16 +380,16 @@ namespace FileTransfer
                 // the end of a read decodes to replacement characters.
                 string str_msg = Encoding.UTF8.GetString(bt_msg);
                 string str_string = str_msg.TrimEnd('\0');
-                sucess = true;
+                success = true;
                 return (str_string);
             }
             catch (SocketException ex)
             {
                 // On failure length carries the socket error code instead of a byte count. Callers
-                // must check sucess before treating length as a size. Only SocketException is
+                // must check success before treating length as a size. Only SocketException is
                 // caught here.
                 length = ex.ErrorCode;
-                sucess = false;
+                success = false;
                 return "";
             }
         }
@@ -398,11 +398,11 @@ namespace FileTransfer
         /// Function to do all preparation to start using a new socket to send a file or general data
         /// </summary>
         /// <param name="s">Socket to use</param>
-        /// <param name="b_servior">Is server socket?</param>
+        /// <param name="b_servidor">Is server socket?</param>
         /// <param name="peerInfo">Information of the remote client</param>
         /// <returns></returns>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private bool F_preepare_new_socket(Socket s, bool b_servior, PeerInfo peerInfo)
+        private bool F_prepare_new_socket(Socket s, bool b_servidor, PeerInfo peerInfo)
         {
             try
             {
@@ -417,7 +417,7 @@ namespace FileTransfer
                 catch (Exception) { }
                 int index = -1;
                 bool b = false;
-                if (b_servior == true)
+                if (b_servidor == true)
                 {
                     // A freed slot is reused only when no chat tab for it is still open
                     // ("tbp_chat_servidor" + i). Otherwise the tab of a closed peer would be bound
@@ -477,7 +477,7 @@ namespace FileTransfer
                 // peerInfo carries the slot index so the chat window can find its socket in
                 // SocketArray or SocketArray_C.
                 peerInfo.index = index;
-                if (b_servior == true)
+                if (b_servidor == true)
                 {
                     SocketArray[index] = s;
                     var v_ep = (IPEndPoint)s.RemoteEndPoint;
@@ -492,7 +492,7 @@ namespace FileTransfer
                         EventTotal++;
                     }
                     // Only one receive worker runs at a time. When it is already busy,
-                    // sock_udate_server is closed so that its wait wakes up and picks up the newly
+                    // sock_update_server is closed so that its wait wakes up and picks up the newly
                     // added socket.
                     if (bgw_recv.IsBusy != true)
                     {
@@ -500,9 +500,9 @@ namespace FileTransfer
                     }
                     else
                     {
-                        // This assumes sock_udate_server was set up by the running worker. Closing
+                        // This assumes sock_update_server was set up by the running worker. Closing
                         // it is the only signal the worker gets that its socket set changed.
-                        sock_udate_server.Close();
+                        sock_update_server.Close();
                     }
                     peerInfo.b_servidor = true;
                     F_criar_janela_chat(true, index, peerInfo);
@@ -515,14 +515,14 @@ namespace FileTransfer
                         EventTotal_C++;
                     }
                     // The client side follows the same rule with bgw_Wait_Event_C and
-                    // sock_udate_client.
+                    // sock_update_client.
                     if (bgw_Wait_Event_C.IsBusy != true)
                     {
                         bgw_Wait_Event_C.RunWorkerAsync();
                     }
                     else
                     {
-                        sock_udate_client.Close();
+                        sock_update_client.Close();
                     }
                     peerInfo.b_servidor = false;
                     F_criar_janela_chat(false, index, peerInfo);
@@ -538,7 +538,7 @@ namespace FileTransfer
             {
                 // Any other error shows a tooltip and a message box and then returns false. This
                 // is reached when an index runs past the socket arrays.
-                F_show_tootip("Error: F_preepare_new_socket:", 5000);
+                F_show_tooltip("Error: F_preepare_new_socket:", 5000);
                 MessageBox.Show(ex.Message);
                 return false;
             }
@@ -550,13 +550,13 @@ namespace FileTransfer
         /// <param name="sender"></param>
         /// <param name="e"></param>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void btt_conntinue_transfer_Clicked(object sender, EventArgs e)
+        private void btt_continue_transfer_Clicked(object sender, EventArgs e)
         {
             try
             {
                 // The menu item's Name is the key of the chat tab page it belongs to.
-                ToolStripMenuItem btt_conntinue_transfer = (ToolStripMenuItem)sender;
-                Control tbg_page_chat = tbc_chat.TabPages[btt_conntinue_transfer.Name];
+                ToolStripMenuItem btt_continue_transfer = (ToolStripMenuItem)sender;
+                Control tbg_page_chat = tbc_chat.TabPages[btt_continue_transfer.Name];
                 // The tab's Tag holds the continue/pause flag of that peer's transfer, and
                 // clicking flips it. A Tag that is not a bool makes the cast throw, which ends in
                 // the error box.

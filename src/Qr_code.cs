@@ -20,7 +20,7 @@ namespace FileTransfer
     class Qr_code
     {
         public string str_ip_to_connect = "";
-        public int int_attemp_op;
+        public int int_attempt_op;
 
         private Form1 form_app;
 
@@ -419,12 +419,12 @@ namespace FileTransfer
 
 
                 // SSIDs starting with these prefixes are joined automatically. str_ip_to_connect
-                // and int_attemp_op are left for the join flow to pick up.
+                // and int_attempt_op are left for the join flow to pick up.
                 if (str_rede.StartsWith("DIRECT") || str_rede.StartsWith("DESKTOP"))
                 {
-                    int_attemp_op = 0;
+                    int_attempt_op = 0;
                     str_ip_to_connect = str_ip;
-                    form_app.F_qr_connet_ssid(str_rede, 0, password);
+                    form_app.F_qr_connect_ssid(str_rede, 0, password);
                     return;
                 }
 
@@ -452,7 +452,7 @@ namespace FileTransfer
             }
         }
 
-        public void F_updade_qr_code()
+        public void F_update_qr_code()
         {
             Task.Factory.StartNew(() => this.F_handle_update_qr_code());
         }

@@ -29,7 +29,7 @@ namespace FileTransfer
         public string str_error;
         public string str_lang;
         public static int port;
-        public static bool b_starde = false;
+        public static bool b_started = false;
         public const short FILE_PICTURE = 0;
         public const short FILE_AUDIO = 1;
         public const short FILE_VIDEO = 2;
@@ -126,14 +126,14 @@ namespace FileTransfer
                 try
                 {
                     // Stopping an already stopped server does nothing.
-                    if (b_starde)
+                    if (b_started)
                     {
                         List_cliente_uploads.Clear();
                         // Closing the listening socket makes the blocked Accept throw. That ends
                         // the accept loop in F_start_web_server.
                         listen_socket.Close();
                         shared_files.Clear();
-                        b_starde = false;
+                        b_started = false;
                         str_image = "";
                         str_music = "";
                         str_video = "";
@@ -165,7 +165,7 @@ namespace FileTransfer
         public void F_start_web_server()
         {
             // A second start while the listener is bound and the server is running is ignored.
-            if (b_starde && listen_socket != null && listen_socket.IsBound)
+            if (b_started && listen_socket != null && listen_socket.IsBound)
             {
                 return;
             }
@@ -175,7 +175,7 @@ namespace FileTransfer
                 {
                     listen_socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
                     // The port search starts at 1996 and climbs by one while the address is in
-                    // use. Any other bind error abandons the start silently, with b_starde still
+                    // use. Any other bind error abandons the start silently, with b_started still
                     // false.
                     port = 1996;
                     while (true)
@@ -201,16 +201,16 @@ namespace FileTransfer
                     // has a response to send.
                     F_update_request(new string[0], false);
                     F_set_ip_link(0);
-                    // b_starde is set before Listen and before the accept loop. Receive tasks test
+                    // b_started is set before Listen and before the accept loop. Receive tasks test
                     // it to decide whether to keep serving.
-                    b_starde = true;
+                    b_started = true;
                     listen_socket.Listen(50);
                     form_app.Analytics.F_Track_event("Action", "StartServer", port + "", shared_files.Count);
                     // When neither a Wi-Fi network nor the hosted hotspot is active, the user is
                     // told that phones cannot reach the server yet.
                     if (Wlanapi.F_get_connect_SSID(form_app.h_wifi_h, form_app.wifi_guid) == "" && !WlanHostedNetwork.F_hotspot_started(form_app.h_wifi_h))
                     {
-                        form_app.F_show_tootip("Server_6" + "\n\n" + form_app.rss_lang.GetString("Server_43"), 10000);
+                        form_app.F_show_tooltip("Server_6" + "\n\n" + form_app.rss_lang.GetString("Server_43"), 10000);
                     }
                     while (true)
                     {
@@ -238,7 +238,7 @@ namespace FileTransfer
                                         // After the server is stopped the socket is closed here.
                                         // The next Receive then throws, and the catch ends this
                                         // connection task.
-                                        if (!b_starde)
+                                        if (!b_started)
                                         {
                                             socket.Close();
                                         }
@@ -477,7 +477,7 @@ namespace FileTransfer
                                                                 dialog.Title = "";
                                                                 if (dialog.ShowDialog() != CommonFileDialogResult.Ok)
                                                                 {
-                                                                    form_app.F_show_tootip("Bandeja_11" + " " + form_app.rss_lang.GetString("WebServer_41"), 7000);
+                                                                    form_app.F_show_tooltip("Bandeja_11" + " " + form_app.rss_lang.GetString("WebServer_41"), 7000);
                                                                     b_selected = false;
                                                                 }
                                                             }));
@@ -643,7 +643,7 @@ namespace FileTransfer
                             // Accept fails once the listening socket is closed by
                             // F_stop_web_Server. The server is then marked stopped and the loop
                             // ends.
-                            b_starde = false; break;
+                            b_started = false; break;
                         }
                     }
                 }
@@ -745,7 +745,7 @@ namespace FileTransfer
                 {
                     // The status text checks in order: stopped, then no network link shown, then
                     // at least one link shown.
-                    if (!b_starde)
+                    if (!b_started)
                     {
                         form_app.lbl_web_2.Text = form_app.rss_lang.GetString("Bandeja_68");
                     }
@@ -1596,7 +1596,7 @@ namespace FileTransfer
             return audio;
         }
 
-        private String F_generate_start(string name, string Imagens, string searche, string style)
+        private String F_generate_start(string name, string Imagens, string search, string style)
         {
             return      @"<!DOCTYPE html>
                           <html lang=" + str_lang + @">
@@ -1618,7 +1618,7 @@ namespace FileTransfer
                                                             <ul>
                                                                 <li><label for=""search""></label>
                                                                     <input id=""search"" class=""search"" type=""text"" onkeyup=""autocompleta(this)"" 
-                                                            placeholder='" + searche + @"'"
+                                                            placeholder='" + search + @"'"
                       + @"/>
                                                                 </li>
                                                             </ul> 	

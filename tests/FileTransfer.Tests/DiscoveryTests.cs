@@ -72,7 +72,7 @@ namespace FileTransfer.Tests
                 {
                     Assert.Equal("TestPC:§:0:", next());
                     Ui.Call(form, "btt_start_webserver_Click", null, EventArgs.Empty);
-                    Assert.True(Ui.WaitFor(() => WebServer.b_starde));
+                    Assert.True(Ui.WaitFor(() => WebServer.b_started));
                     string running = "TestPC:§:" + WebServer.port + ":w";
                     Assert.True(Ui.WaitFor(() => next() == running));
                     Ui.Call(form, "btt_start_webserver_Click", null, EventArgs.Empty);

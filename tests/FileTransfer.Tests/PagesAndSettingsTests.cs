@@ -92,7 +92,7 @@ namespace FileTransfer.Tests
             using (Bitmap bitmap = new Bitmap(300, 30))
             using (Graphics graphics = Graphics.FromImage(bitmap))
             {
-                form.F_show_tootip("Error: Wrong password.", 5000);
+                form.F_show_tooltip("Error: Wrong password.", 5000);
                 Control notice = Ui.Get<Control>(Ui.Get<ToolTip>(form, "ttp_ntfc"), "tooltip_window");
                 Size text = TextRenderer.MeasureText("Error: Wrong password.", new Font("Calibri", 11f));
                 Assert.True(Ui.WaitFor(() => notice.Visible));

@@ -19,19 +19,19 @@ namespace FileTransfer.Tests
             // Started first: a drop on a stopped server starts it and shares the files at once,
             // and the two page builds then race.
             Ui.Call(form, "btt_start_webserver_Click", null, EventArgs.Empty);
-            Assert.True(Ui.WaitFor(() => WebServer.b_starde && Ui.Get<Button>(form, "btt_start_webserver").Enabled));
+            Assert.True(Ui.WaitFor(() => WebServer.b_started && Ui.Get<Button>(form, "btt_start_webserver").Enabled));
             TabPage page = Ui.Get<TabPage>(form, "tbg_web_server");
             DataObject drop = new DataObject(DataFormats.FileDrop, files);
             Ui.Call(form, "pnl_webserver_file_DragDrop", page, new DragEventArgs(drop, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
             Label count = Ui.Get<Label>(form, "lbl_web_server_nfile");
-            Assert.True(Ui.WaitFor(() => WebServer.b_starde && count.Text == form.rss_lang.GetString("FilesCap") + ": " + files.Length));
+            Assert.True(Ui.WaitFor(() => WebServer.b_started && count.Text == form.rss_lang.GetString("FilesCap") + ": " + files.Length));
             return form;
         }
 
         private static void Stop(Form1 form)
         {
             Ui.Call(form, "btt_start_webserver_Click", null, EventArgs.Empty);
-            Assert.True(Ui.WaitFor(() => !WebServer.b_starde));
+            Assert.True(Ui.WaitFor(() => !WebServer.b_started));
         }
 
         [Fact]
@@ -128,7 +128,7 @@ namespace FileTransfer.Tests
             using (Ui.Closing(form))
             {
                 Ui.Call(form, "btt_start_webserver_Click", null, EventArgs.Empty);
-                Assert.True(Ui.WaitFor(() => WebServer.b_starde));
+                Assert.True(Ui.WaitFor(() => WebServer.b_started));
                 byte[] data = Encoding.UTF8.GetBytes("a photo from the phone");
 
                 Timer yes = Ui.AnswerDialogs(DialogResult.Yes, folder);

@@ -124,7 +124,7 @@ namespace FileTransfer.Tests
                 // The demo network is joined with the demo password of the settings.
                 Properties.Settings.Default.ssid_comp_demo_senha = "wrong-pass";
                 ((Button)tiles[0]).PerformClick();
-                Assert.True(Ui.WaitFor(() => Ui.Get<Qr_code>(form, "qr_code").int_attemp_op == 0));
+                Assert.True(Ui.WaitFor(() => Ui.Get<Qr_code>(form, "qr_code").int_attempt_op == 0));
                 Assert.Equal("", Wlanapi.F_get_connect_SSID(form.h_wifi_h, form.wifi_guid));
 
                 Properties.Settings.Default.ssid_comp_demo_senha = "demo-pass";
