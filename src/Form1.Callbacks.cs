@@ -481,7 +481,7 @@ namespace FileTransfer
         private delegate void dlg_bool(bool _bool);
         private delegate void dlg_bool_bool(bool _bool, bool _b);
         private delegate void dlg_bool_str_int(bool _bool, string str, int _int);
-        private delegate bool dlg_creat_sockt_info(Socket s, bool _bool);
+        private delegate bool dlg_create_socket_info(Socket s, bool _bool);
         private delegate void dlg_int(int _int);
         private delegate void dlg_int_bool(int _int, bool _bool);
         private delegate void dlg_int_bool_bool_str_bool(int _int, bool _bool, bool _booll, string str, bool _boolll);

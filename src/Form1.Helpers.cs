@@ -326,11 +326,11 @@ namespace FileTransfer
                     if (str_id == str_guid_hotspot)
                     { //se o id do adaptador for o mesmo da hotspot retora o ip da rede
                         IPInterfaceProperties depro_hotspot_net = _net.GetIPProperties(); // pota do adptador de rede
-                        foreach (UnicastIPAddressInformation adess_hotspot_net in depro_hotspot_net.UnicastAddresses)
+                        foreach (UnicastIPAddressInformation address_hotspot_net in depro_hotspot_net.UnicastAddresses)
                         { // lista os ips da porta do adptador de rede
-                            if (adess_hotspot_net.Address.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork)
+                            if (address_hotspot_net.Address.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork)
                             { //ipv4 da rede
-                                return adess_hotspot_net.Address.ToString();
+                                return address_hotspot_net.Address.ToString();
                             }
                         }
                         // The hosted adapter was found but has no IPv4 address, so the search

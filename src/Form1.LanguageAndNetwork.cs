@@ -582,7 +582,7 @@ namespace FileTransfer
         /// Busy-waits and keeps one CPU core spinning for the whole duration; on the UI thread it
         /// also freezes the window.
         /// </summary>
-        private void F_NOP(long durationMileseconds)
+        private void F_NOP(long durationMilliseconds)
         {
             Stopwatch stopWatch = new Stopwatch();
             stopWatch.Start();
@@ -591,7 +591,7 @@ namespace FileTransfer
             {
                 // NOP
 
-            } while (stopWatch.ElapsedMilliseconds < durationMileseconds);
+            } while (stopWatch.ElapsedMilliseconds < durationMilliseconds);
         }
 
         /// <summary>

@@ -94,9 +94,9 @@ namespace FileTransfer
             F_send_request(comand);
         }
 
-        public void F_send_screan_view(string screan)
+        public void F_send_screen_view(string screen)
         {
-            string comand = this.str_core_comand + "&t=screenview&cd=" + HttpUtility.UrlEncode(screan);
+            string comand = this.str_core_comand + "&t=screenview&cd=" + HttpUtility.UrlEncode(screen);
             F_send_request(comand);
         }
 

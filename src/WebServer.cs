@@ -33,7 +33,7 @@ namespace FileTransfer
         public const short FILE_PICTURE = 0;
         public const short FILE_AUDIO = 1;
         public const short FILE_VIDEO = 2;
-        public const short FILE_APLICATION = 3;
+        public const short FILE_APPLICATION = 3;
         public const short FILE_TEXT = 4;
         public const short FILE_OTHER = 5;
         private int num_update = 0;
@@ -42,7 +42,7 @@ namespace FileTransfer
         public List<CustomModelPicture> viewItems_picture = new List<CustomModelPicture>();
         public List<CustomModelAudio> viewItems_video = new List<CustomModelAudio>();
         public List<CustomModelFile> viewItems_file = new List<CustomModelFile>();
-        public List<CustomModelFile> viewItems_aplicattion = new List<CustomModelFile>();
+        public List<CustomModelFile> viewItems_application = new List<CustomModelFile>();
         public Dictionary<string, string> shared_files = new Dictionary<string, string>();
         private string str_response;
         private string str_image = "";
@@ -89,7 +89,7 @@ namespace FileTransfer
         public class CustomModelFile
         {
             public string name;
-            public string lengh;
+            public string length;
             public string path;
             public short img_type;
         }
@@ -1267,7 +1267,7 @@ namespace FileTransfer
             {
                 foreach (CustomModelFile item in viewItems_file)
                 {
-                    str += F_generate_file(item.name, item.lengh, "/APP_Img/*" + item.path, "/" + item.path, "PIMG/*" + item.path);
+                    str += F_generate_file(item.name, item.length, "/APP_Img/*" + item.path, "/" + item.path, "PIMG/*" + item.path);
                 }
             }
             catch (Exception ex)
@@ -1277,21 +1277,21 @@ namespace FileTransfer
             viewItems_file.Clear();
             return str;
         }
-        private string F_get_aplication()
+        private string F_get_application()
         {
             string str = "";
             try
             {
-                foreach (CustomModelFile item in viewItems_aplicattion)
+                foreach (CustomModelFile item in viewItems_application)
                 {
-                    str += F_generate_app(item.name, item.lengh, "/APP_Img/*" + item.path, "/" + item.path);
+                    str += F_generate_app(item.name, item.length, "/APP_Img/*" + item.path, "/" + item.path);
                 }
             }
             catch (Exception ex)
             {
 
             }
-            viewItems_aplicattion.Clear();
+            viewItems_application.Clear();
             return str;
         }
         private string F_get_video()
@@ -1364,7 +1364,7 @@ namespace FileTransfer
                                     }
 
                                     file.path = item_2;
-                                    file.lengh = form_app.F_convert_bytes(fileInfo.Length);
+                                    file.length = form_app.F_convert_bytes(fileInfo.Length);
                                     file.img_type = getFileIcon(item_2);
                                     if (file.img_type == FILE_PICTURE)
                                     {
@@ -1389,12 +1389,12 @@ namespace FileTransfer
                                         audio.size = form_app.F_convert_bytes(fileInfo.Length);
                                         viewItems_video.Add(audio);
                                     }
-                                    else if (file.img_type == FILE_APLICATION)
+                                    else if (file.img_type == FILE_APPLICATION)
                                     {
                                         // For applications and other files, path is overwritten
                                         // with the key for the same reason.
                                         file.path = file.name;
-                                        viewItems_aplicattion.Add(file);
+                                        viewItems_application.Add(file);
                                     }
                                     else
                                     {
@@ -1429,7 +1429,7 @@ namespace FileTransfer
                                 }
 
                                 file.path = path;
-                                file.lengh = form_app.F_convert_bytes(fileInfo.Length);
+                                file.length = form_app.F_convert_bytes(fileInfo.Length);
                                 file.img_type = getFileIcon(path);
                                 if (file.img_type == FILE_PICTURE)
                                 {
@@ -1452,10 +1452,10 @@ namespace FileTransfer
                                     audio.size = form_app.F_convert_bytes(fileInfo.Length);
                                     viewItems_video.Add(audio);
                                 }
-                                else if (file.img_type == FILE_APLICATION)
+                                else if (file.img_type == FILE_APPLICATION)
                                 {
                                     file.path = file.name;
-                                    viewItems_aplicattion.Add(file);
+                                    viewItems_application.Add(file);
                                 }
                                 else
                                 {
@@ -1474,7 +1474,7 @@ namespace FileTransfer
                 num_music += viewItems_audio.Count;
                 num_video += viewItems_video.Count;
                 num_file += viewItems_file.Count;
-                num_app += viewItems_aplicattion.Count;
+                num_app += viewItems_application.Count;
                 // The five fragments are built in parallel. Each task reads a different list and
                 // appends to a different string, and all are joined before the page is assembled.
                 Task t1 = Task.Factory.StartNew(new Action(delegate
@@ -1498,7 +1498,7 @@ namespace FileTransfer
                 }));
                 Task t5 = Task.Factory.StartNew(new Action(delegate
                 {
-                    str_app += F_get_aplication();
+                    str_app += F_get_application();
                 }));
                 t1.Wait();
                 t2.Wait();
@@ -1671,7 +1671,7 @@ namespace FileTransfer
                         FileInfo fileInfo = new FileInfo(path);
                         file.name = fileInfo.Name;
                         file.path = path;
-                        file.lengh = form_app.F_convert_bytes(fileInfo.Length);
+                        file.length = form_app.F_convert_bytes(fileInfo.Length);
                         file.img_type = getFileIcon(path);
                         result_aux.Add(file);
                     }
@@ -1710,7 +1710,7 @@ namespace FileTransfer
                 }
                 else if (extension == "apk")
                 {
-                    return FILE_APLICATION;
+                    return FILE_APPLICATION;
                 }
                 else if (extension == "mp3" ||
                     extension == "moc")

@@ -586,10 +586,10 @@ namespace FileTransfer
         public static bool F_hotspot_started(IntPtr handle_wireless)
         {
 
-            int status = 0, number_of_connect_perr = 0;
+            int status = 0, number_of_connect_peer = 0;
             // The return value is ignored; when the query fails, status keeps its initial 0, so a
             // failed query reads as not started.
-            F_w_query_hotspot_status(handle_wireless, ref status, ref  number_of_connect_perr);
+            F_w_query_hotspot_status(handle_wireless, ref status, ref  number_of_connect_peer);
 
             if (status != 2)
             {
@@ -610,7 +610,7 @@ namespace FileTransfer
         public static int F_w_query_hotspot_status(
             IntPtr handle_wireless, 
             ref int status,
-            ref int number_of_connect_perr
+            ref int number_of_connect_peer
             )
         {
             try
@@ -637,7 +637,7 @@ namespace FileTransfer
                                  status = 2;
                                  // dwNumberOfPeers is unsigned; the cast to int keeps small counts
                                  // unchanged.
-                                 number_of_connect_perr = (int)wlanHostedNetworkStatus.dwNumberOfPeers;
+                                 number_of_connect_peer = (int)wlanHostedNetworkStatus.dwNumberOfPeers;
                                  break;
                         }
                 
