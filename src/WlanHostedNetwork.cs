@@ -320,7 +320,7 @@ namespace FileTransfer
         {
            
             WlanHostedNetwork.WLAN_HOSTED_NETWORK_STATUS wlanHostedNetworkStatus;
-            IntPtr dataPtr = new IntPtr();
+            IntPtr dataPtr;
             if (WlanHostedNetwork.WlanHostedNetworkQueryStatus(handle_wireless, out dataPtr, System.IntPtr.Zero) != ERROR_SUCCESS)
             {
                 return ("");
@@ -616,7 +616,7 @@ namespace FileTransfer
             try
             {
                 WlanHostedNetwork.WLAN_HOSTED_NETWORK_STATUS wlanHostedNetworkStatus;
-                IntPtr dataPtr = new IntPtr();
+                IntPtr dataPtr;
                 if (WlanHostedNetwork.WlanHostedNetworkQueryStatus(handle_wireless, out dataPtr, System.IntPtr.Zero) != ERROR_SUCCESS)
                 {
                     
