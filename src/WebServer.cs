@@ -1077,8 +1077,7 @@ namespace FileTransfer
             {
                 ImageConverter converter = new ImageConverter();
                 System.Drawing.Icon ico = Icon.ExtractAssociatedIcon(path);
-                Byte[] ImageArray = (byte[])converter.ConvertTo(ico.ToBitmap(), typeof(byte[]));
-                return ImageArray;
+                return (byte[])converter.ConvertTo(ico.ToBitmap(), typeof(byte[]));
             }
             catch (Exception ex)
             {
